@@ -1,0 +1,39 @@
+using System;
+using Microsoft.Practices.Prism.Modularity;
+using Microsoft.Practices.Unity;
+
+namespace Valrozo.ecDeclare.Infrastructure.UI {
+    /// <summary>
+    /// Your custom Prism module for this module assembly.
+    /// </summary>
+    public class EcDeclareInfrastructureUIModule : IModule {
+        #region Constructors (1)
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="EcDeclareInfrastructureUIModule"/> class.
+        /// </summary>
+        /// <param name="container">The container.</param>
+        public EcDeclareInfrastructureUIModule(IUnityContainer container) {
+            if (container == null) {
+                throw new ArgumentNullException("container", "container is null.");
+            }
+
+			// Both controllers are registered with ContainerControlledLifetimeManager, so they are
+			// container-wide singletons. Every consumer then shares one ProjectController and one
+			// set of command instances and event subscriptions.
+			container.RegisterType<IProjectController, ProjectController>(new ContainerControlledLifetimeManager());
+			container.RegisterType<IApplicationController, ApplicationController>(new ContainerControlledLifetimeManager());
+
+        }
+        #endregion Constructors
+
+        #region Public Methods (1)
+
+        /// <summary>
+        /// Notifies the module that it has be initialized.
+        /// </summary>
+        public void Initialize() {
+        }
+        #endregion Public Methods
+    }
+}

@@ -1,0 +1,11 @@
+using Microsoft.Practices.Composite.Presentation.Events;
+
+namespace Valrozo.LabelGen.Infrastructure.UI
+{
+    /// <summary>
+    /// Carries no data, so subscribers react only to the event arriving.
+    /// </summary>
+    public class RequestToNavigateForwardsEvent : CompositePresentationEvent<EmptyEventPayload>
+    {
+    }
+}

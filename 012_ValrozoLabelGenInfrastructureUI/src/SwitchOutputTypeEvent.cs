@@ -1,0 +1,12 @@
+using Microsoft.Practices.Composite.Presentation.Events;
+using System;
+
+namespace Valrozo.LabelGen.Infrastructure.UI
+{
+    /// <summary>
+    /// The payload is a Type object, not an instance of that type.
+    /// </summary>
+    public class SwitchOutputTypeEvent : CompositePresentationEvent<Type>
+    {
+    }
+}

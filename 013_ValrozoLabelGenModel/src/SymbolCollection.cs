@@ -1,0 +1,13 @@
+namespace Valrozo.LabelGen.Model
+{
+    /// <summary>
+    /// Resource collection of symbol descriptions.
+    /// </summary>
+    public class SymbolCollection : ResourceCollection<SymbolInfo>
+    {
+        public SymbolCollection()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace Valrozo.LabelGen
+{
+	/// <summary>
+	/// Represents a part of the border of the layout of a safety label.
+	/// A border is rendered after the all the foreground parts have been rendered.
+	/// </summary>
+	public abstract class BorderLayoutPart : LayoutPart
+	{
+		protected BorderLayoutPart()
+			: base()
+		{
+		}
+	}
+}
