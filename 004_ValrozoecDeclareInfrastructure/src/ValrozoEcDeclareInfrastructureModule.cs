@@ -3,7 +3,10 @@ namespace Valrozo.ecDeclare.Infrastructure
     using Valrozo.ecDeclare.Infrastructure;
     using Valrozo.Infrastructure;
     using Microsoft.Practices.Prism.Modularity;
-    using Microsoft.Practices.Unity;
+    using Unity;
+    using Unity.Injection;
+    using Unity.Lifetime;
+    using Unity.Resolution;
     using System;
 
     public class ValrozoEcDeclareInfrastructureModule : IModule

@@ -1,7 +1,10 @@
 using System.Windows;
-using Microsoft.Practices.Composite.Modularity;
-using Microsoft.Practices.Composite.UnityExtensions;
-using Microsoft.Practices.Unity;
+using Microsoft.Practices.Prism.Modularity;
+using Microsoft.Practices.Prism.UnityExtensions;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
+using Unity.Resolution;
 
 namespace Valrozo.LabelGen.Wpf.App {
     using Valrozo.Infrastructure;

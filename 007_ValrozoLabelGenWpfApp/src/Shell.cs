@@ -5,8 +5,11 @@ namespace Valrozo.LabelGen.Wpf.App {
     using System.Windows;
     using System.Windows.Media.Animation;
     using System.Windows.Controls;
-    using Microsoft.Practices.Unity;
-    using Microsoft.Practices.Composite.Presentation.Commands;
+    using Unity;
+    using Unity.Injection;
+    using Unity.Lifetime;
+    using Unity.Resolution;
+    using Microsoft.Practices.Prism.Commands;
     using Valrozo.LabelGen.Infrastructure.UI;
     using Valrozo.LabelGen.Presentation;
 

@@ -1,5 +1,8 @@
 using System;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
+using Unity.Resolution;
 using Valrozo.ecDeclare.Infrastructure;
 using System.Reflection;
 

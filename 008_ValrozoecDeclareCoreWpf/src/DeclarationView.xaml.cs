@@ -8,7 +8,10 @@ using System.Collections.ObjectModel;
 using System.IO;
 using System.Windows.Media;
 using System.Windows.Media.Imaging;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
+using Unity.Resolution;
 using Valrozo.ecDeclare.Infrastructure;
 
 namespace Valrozo.ecDeclare.Core.Wpf

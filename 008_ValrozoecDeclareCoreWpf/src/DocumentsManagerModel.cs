@@ -4,7 +4,10 @@ using System.Collections.ObjectModel;
 using System.Linq;
 
 using Microsoft.Practices.Prism.Commands;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
+using Unity.Resolution;
 
 using Valrozo.Infrastructure;
 using Valrozo.Infrastructure.UI.Wpf;

@@ -1,6 +1,9 @@
 using Microsoft.Practices.Prism.Commands;
 using Valrozo.Infrastructure;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
+using Unity.Resolution;
 using System;
 using Valrozo.ecDeclare.Infrastructure;
 using System.Windows.Input;

@@ -1,7 +1,10 @@
 using System;
 using System.ComponentModel;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
+using Unity.Resolution;
 using Valrozo.Infrastructure.UI;
 using DevExpress.Xpf.Bars;
 using Microsoft.Practices.Prism.Commands;

@@ -15,7 +15,10 @@ namespace Valrozo.ecDeclare.Core.Wpf
     using Valrozo.Infrastructure.UI.Wpf;
 
     using Microsoft.Practices.Prism.Commands;
-    using Microsoft.Practices.Unity;
+    using Unity;
+    using Unity.Injection;
+    using Unity.Lifetime;
+    using Unity.Resolution;
 
     #endregion
     

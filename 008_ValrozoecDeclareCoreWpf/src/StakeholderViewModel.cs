@@ -1,6 +1,9 @@
 using System;
 using Microsoft.Practices.Prism.Commands;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
+using Unity.Resolution;
 using Valrozo.ecDeclare.Model;
 using Valrozo.Infrastructure;
 using Valrozo.Infrastructure.UI.Wpf;

@@ -4,7 +4,10 @@ namespace Valrozo.ecDeclare.Core.Wpf {
     using System.ComponentModel;
     using System.Linq;
 
-    using Microsoft.Practices.Unity;
+    using Unity;
+    using Unity.Injection;
+    using Unity.Lifetime;
+    using Unity.Resolution;
 
     using Valrozo.ecDeclare.Infrastructure;
     using Valrozo.ecDeclare.Model;

@@ -10,7 +10,10 @@ using Valrozo.Infrastructure;
 using Valrozo.Infrastructure.UI;
 using Valrozo.Infrastructure.UI.Wpf;
 using Microsoft.Practices.Prism.Commands;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
+using Unity.Resolution;
 
 namespace Valrozo.ecDeclare.Core.Wpf
 {

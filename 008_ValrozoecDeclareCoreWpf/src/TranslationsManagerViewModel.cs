@@ -13,7 +13,10 @@ namespace Valrozo.ecDeclare.Core.Wpf
 
     using Microsoft.Practices.Prism.Commands;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
+    using Unity.Injection;
+    using Unity.Lifetime;
+    using Unity.Resolution;
 
     /// <summary>
     /// Lets the user choose translation languages, either as a plain list or as country and

@@ -1,8 +1,8 @@
 using Infralution.Licensing;
-using Microsoft.Practices.Composite.Presentation.Commands;
+using Microsoft.Practices.Prism.Commands;
 using System;
 using System.Diagnostics;
-using Microsoft.Practices.Composite.Presentation.Events;
+using Microsoft.Practices.Prism.Events;
 
 namespace Valrozo.LabelGen.Infrastructure.UI
 {

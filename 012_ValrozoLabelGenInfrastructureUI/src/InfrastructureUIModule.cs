@@ -1,5 +1,8 @@
-using Microsoft.Practices.Composite.Modularity;
-using Microsoft.Practices.Unity;
+using Microsoft.Practices.Prism.Modularity;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
+using Unity.Resolution;
 using System;
 
 namespace Valrozo.LabelGen.Infrastructure.UI

@@ -3,7 +3,10 @@ namespace Valrozo.Infrastructure.UI.Wpf
     using System;
     using Infralution.Licensing;
     using Microsoft.Practices.Prism.Events;
-    using Microsoft.Practices.Unity;
+    using Unity;
+    using Unity.Injection;
+    using Unity.Lifetime;
+    using Unity.Resolution;
     using System.IO;
 
     /// <summary>

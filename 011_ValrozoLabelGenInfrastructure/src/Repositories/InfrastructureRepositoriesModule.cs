@@ -1,6 +1,9 @@
 using Valrozo.LabelGen.Model;
-using Microsoft.Practices.Composite.Modularity;
-using Microsoft.Practices.Unity;
+using Microsoft.Practices.Prism.Modularity;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
+using Unity.Resolution;
 
 namespace Valrozo.LabelGen.Infrastructure.Repositories
 {

@@ -1,6 +1,9 @@
 using System.ComponentModel;
-using Microsoft.Practices.Composite.Presentation.Commands;
-using Microsoft.Practices.Unity;
+using Microsoft.Practices.Prism.Commands;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
+using Unity.Resolution;
 using Valrozo.LabelGen.Infrastructure;
 using System.Windows;
 using Valrozo.LabelGen.Infrastructure.UI;

@@ -1,4 +1,4 @@
-using Microsoft.Practices.Composite.Presentation.Commands;
+using Microsoft.Practices.Prism.Commands;
 using Valrozo.LabelGen.Infrastructure.UI;
 
 namespace Valrozo.LabelGen.Presentation

@@ -3,7 +3,10 @@ using System.IO;
 using System.Windows;
 using Valrozo.LabelGen.Infrastructure.UI;
 using Valrozo.LabelGen.Model;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
+using Unity.Resolution;
 using System.Windows.Media.Imaging;
 using System.Windows.Media;
 

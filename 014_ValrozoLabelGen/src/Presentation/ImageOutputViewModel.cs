@@ -8,7 +8,7 @@ namespace Valrozo.LabelGen.Presentation
 
     using Valrozo.LabelGen.Infrastructure.UI;
     using Valrozo.LabelGen.Model;
-    using Microsoft.Practices.Composite.Presentation.Commands;
+    using Microsoft.Practices.Prism.Commands;
 
     /// <summary>
     /// Converts a label size picked in any length unit into a pixel size for export, keeping the

@@ -4,7 +4,7 @@ namespace Valrozo.LabelGen.Presentation
 
     using Valrozo.LabelGen.Infrastructure.UI;
 
-    using Microsoft.Practices.Composite.Regions;
+    using Microsoft.Practices.Prism.Regions;
     using Valrozo.LabelGen.Presentation.Source.Viewers;
     using System.Windows;
     using System.Windows.Controls;

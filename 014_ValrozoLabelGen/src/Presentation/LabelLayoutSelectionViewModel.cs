@@ -10,8 +10,8 @@ namespace Valrozo.LabelGen.Presentation
     using Valrozo.LabelGen.Infrastructure.UI;
     using Valrozo.LabelGen.Model;
     using Valrozo.LabelGen.Presentation.Source.Viewers;
-    using Microsoft.Practices.Composite.Events;
-    using Microsoft.Practices.Composite.Presentation.Commands;
+    using Microsoft.Practices.Prism.Events;
+    using Microsoft.Practices.Prism.Commands;
     using System.Windows.Data;
 
     public class LabelLayoutSelectionViewModel : MainWorkflowViewModelBase

@@ -2,7 +2,10 @@ namespace Valrozo.LabelGen.Presentation
 {
     using System.Collections.Generic;
     using System.Diagnostics.Contracts;
-    using Microsoft.Practices.Unity;
+    using Unity;
+    using Unity.Injection;
+    using Unity.Lifetime;
+    using Unity.Resolution;
 
     public class LabelOutputViewModel : MainWorkflowViewModelBase
     {

@@ -5,7 +5,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using Valrozo.LabelGen.Infrastructure.UI;
 using Valrozo.LabelGen.Model;
-using Microsoft.Practices.Composite.Events;
+using Microsoft.Practices.Prism.Events;
 
 namespace Valrozo.LabelGen.Presentation
 {

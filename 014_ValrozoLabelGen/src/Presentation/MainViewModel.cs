@@ -2,9 +2,9 @@ using System;
 using System.Linq;
 using Valrozo.LabelGen.Infrastructure.UI;
 using Valrozo.LabelGen.Model;
-using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Composite.Presentation.Commands;
-using Microsoft.Practices.Composite.Regions;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.Commands;
+using Microsoft.Practices.Prism.Regions;
 
 namespace Valrozo.LabelGen.Presentation
 {

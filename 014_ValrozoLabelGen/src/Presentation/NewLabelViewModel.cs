@@ -1,6 +1,6 @@
 using System;
 using Valrozo.LabelGen.Presentation.Source.Viewers.StartView.NewLabelView;
-using Microsoft.Practices.Composite.Presentation.Commands;
+using Microsoft.Practices.Prism.Commands;
 
 namespace Valrozo.LabelGen.Presentation
 {

@@ -5,7 +5,7 @@ using System.Windows.Input;
 using Valrozo.LabelGen.Infrastructure.UI;
 using Valrozo.LabelGen.Model;
 using Valrozo.LabelGen.Presentation.Source.Viewers.StartView.OpenResentView;
-using Microsoft.Practices.Composite.Presentation.Commands;
+using Microsoft.Practices.Prism.Commands;
 
 namespace Valrozo.LabelGen.Presentation
 {

@@ -4,7 +4,7 @@ using System.Text;
 using Valrozo.LabelGen.Model;
 using Valrozo.LabelGen.Presentation.Printing;
 using Valrozo.LabelGen.Presentation.Source.Viewers.LabelOutputView.Subs.PrintTemplateManagers;
-using Microsoft.Practices.Composite.Presentation.Commands;
+using Microsoft.Practices.Prism.Commands;
 using System.Windows.Controls;
 using Valrozo.LabelGen.Infrastructure.UI;
 

@@ -1,5 +1,5 @@
 using Valrozo.LabelGen.Model;
-using Microsoft.Practices.Composite.Presentation.Commands;
+using Microsoft.Practices.Prism.Commands;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Diagnostics.Contracts;
 using System.Linq;
 using System.Windows.Controls;
-using Microsoft.Practices.Composite.Presentation.Commands;
+using Microsoft.Practices.Prism.Commands;
 using Valrozo.LabelGen.Infrastructure.UI;
 using Valrozo.LabelGen.Infrastructure;
 using Valrozo.LabelGen.Presentation.Printing;

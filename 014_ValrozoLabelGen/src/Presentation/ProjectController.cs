@@ -1,10 +1,13 @@
 using System;
 using System.Linq;
 using System.Windows;
-using Microsoft.Practices.Composite.Events;
-using Microsoft.Practices.Composite.Regions;
-using Microsoft.Practices.Unity;
-using Microsoft.Practices.Composite.Presentation.Commands;
+using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Prism.Regions;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
+using Unity.Resolution;
+using Microsoft.Practices.Prism.Commands;
 using Valrozo.LabelGen.Infrastructure.UI;
 using Valrozo.LabelGen.Model;
 using Valrozo.LabelGen.Presentation.Source.Controllers;

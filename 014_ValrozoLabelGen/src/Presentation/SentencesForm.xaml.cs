@@ -3,7 +3,7 @@ using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Input;
 
-using Microsoft.Practices.Composite.Modularity;
+using Microsoft.Practices.Prism.Modularity;
 
 namespace Valrozo.LabelGen.Presentation
 {

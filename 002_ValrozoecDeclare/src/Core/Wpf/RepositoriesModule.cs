@@ -3,7 +3,10 @@ using Valrozo.ecDeclare.Infrastructure.Repositories;
 using Valrozo.ecDeclare.Model;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Regions;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
+using Unity.Resolution;
 
 namespace Valrozo.ecDeclare.Core.Wpf
 {

@@ -9,10 +9,13 @@ using Valrozo.LabelGen.Infrastructure;
 using Valrozo.LabelGen.Infrastructure.Repositories;
 using Valrozo.LabelGen.Infrastructure.UI;
 using Valrozo.LabelGen.Presentation.Source;
-using Microsoft.Practices.Composite.Modularity;
-using Microsoft.Practices.Composite.Presentation.Commands;
-using Microsoft.Practices.Composite.Regions;
-using Microsoft.Practices.Unity;
+using Microsoft.Practices.Prism.Modularity;
+using Microsoft.Practices.Prism.Commands;
+using Microsoft.Practices.Prism.Regions;
+using Unity;
+using Unity.Injection;
+using Unity.Lifetime;
+using Unity.Resolution;
 
 namespace Valrozo.LabelGen.Presentation.Source
 {

@@ -2,7 +2,7 @@ using System;
 using Valrozo.LabelGen.Infrastructure.Repositories;
 using Valrozo.LabelGen.Infrastructure.UI;
 using Valrozo.LabelGen.Model;
-using Microsoft.Practices.Composite.Presentation.Commands;
+using Microsoft.Practices.Prism.Commands;
 
 namespace Valrozo.LabelGen.Presentation.Source.Editors.Clp.ClpMessageEdit
 {

@@ -1,0 +1,9 @@
+namespace Valrozo.Infrastructure
+{
+    /// <summary>
+    /// Marks a class as a repository.
+    /// </summary>
+    public interface IRepository
+    {
+    }
+}
