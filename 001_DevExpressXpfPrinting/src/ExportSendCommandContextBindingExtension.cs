@@ -1,13 +1,11 @@
 using System;
 using System.Windows;
 using System.Windows.Data;
-using DevExpress.Xpf.Core;
 using HorizontalAlignment = System.Windows.HorizontalAlignment;
 using Size = System.Windows.Size;
 using VerticalAlignment = System.Windows.VerticalAlignment;
 using System.Windows.Markup;
 using DevExpress.Xpf.Printing.Native;
-using DevExpress.Xpf.Printing.Localization;
 using DevExpress.XtraPrinting;
 
 namespace DevExpress.Xpf.Printing {

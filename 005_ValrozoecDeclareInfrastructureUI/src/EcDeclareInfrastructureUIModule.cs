@@ -4,6 +4,8 @@ using Unity;
 using Unity.Injection;
 using Unity.Lifetime;
 using Unity.Resolution;
+using Valrozo.Infrastructure;
+using Valrozo.ecDeclare.Reporting;
 
 namespace Valrozo.ecDeclare.Infrastructure.UI {
     /// <summary>
@@ -23,9 +25,19 @@ namespace Valrozo.ecDeclare.Infrastructure.UI {
 
 			// Both controllers are registered with ContainerControlledLifetimeManager, so they are
 			// container-wide singletons. Every consumer then shares one ProjectController and one
-			// set of command instances and event subscriptions.
+			// set of command instances and event subscriptions. The concrete types are registered
+			// too, as code also resolves ProjectController and ApplicationController themselves.
+			container.RegisterType<ProjectController>(new ContainerControlledLifetimeManager());
+			container.RegisterType<ApplicationController>(new ContainerControlledLifetimeManager());
 			container.RegisterType<IProjectController, ProjectController>(new ContainerControlledLifetimeManager());
 			container.RegisterType<IApplicationController, ApplicationController>(new ContainerControlledLifetimeManager());
+			container.RegisterType<IReportDataService, ReportDataService>();
+
+			// The open and save dialogs of ProjectController and ReportService ask for these keys;
+			// project files are saved with the extension .ecd.
+			IOpenAndSaveDialogConfiguration dialogConfiguration = container.Resolve<IOpenAndSaveDialogConfiguration>();
+			dialogConfiguration.Register("projectfile", new OpenAndSaveDialogConfigurationEntry("ecDeclare (*.ecd)|*.ecd", PathHelper.ProjectFolder));
+			dialogConfiguration.Register("reportfile", new OpenAndSaveDialogConfigurationEntry(string.Empty, PathHelper.ReportFolder));
 
         }
         #endregion Constructors

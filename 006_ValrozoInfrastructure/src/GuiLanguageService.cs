@@ -48,10 +48,11 @@ namespace Valrozo.Infrastructure
         /// <exception cref="InvalidOperationException">Invalid language selected.</exception>
         public void InitializeGuiLanguage()
         {
-            // GetGuiLanguage takes a settings file path, but the value passed here is the stored
-            // language code. Unless that string names an existing file, the call returns "en".
+            // The language saved by the selection window is read from the user settings file; a
+            // missing file or entry gives "en".
+            IGuiLanguageManagementSettings settings = (IGuiLanguageManagementSettings)this.serviceProvider.GetService(typeof(IGuiLanguageManagementSettings));
             string selectedGuiLanguage = UserInfo.GetGuiLanguage(
-                this.userSession.UserInfo.GuiLanguage);
+                settings.SettingsFilePath);
 
             if (!string.IsNullOrEmpty(selectedGuiLanguage))
             {
@@ -60,10 +61,8 @@ namespace Valrozo.Infrastructure
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo(selectedGuiLanguage);
             }
 
-            // This copies CurrentCulture, not the CurrentUICulture set just above, so the
-            // localization manager's culture does not follow the selected language unless the two
-            // cultures already match.
-            CultureManager.UICulture = Thread.CurrentThread.CurrentCulture;
+            // The localization manager follows the UI culture set just above.
+            CultureManager.UICulture = Thread.CurrentThread.CurrentUICulture;
         }
 
         /// <summary>

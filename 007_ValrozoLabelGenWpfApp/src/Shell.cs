@@ -10,6 +10,7 @@ namespace Valrozo.LabelGen.Wpf.App {
     using Unity.Lifetime;
     using Unity.Resolution;
     using Microsoft.Practices.Prism.Commands;
+    using Valrozo.Infrastructure;
     using Valrozo.LabelGen.Infrastructure.UI;
     using Valrozo.LabelGen.Presentation;
 

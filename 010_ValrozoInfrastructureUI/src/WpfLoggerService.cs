@@ -98,7 +98,7 @@ namespace Valrozo.Infrastructure.UI
 				case LogType.Error:
 					return EventLogEntryType.Error;
 					
-				case LogType.Info:
+				case LogType.Information:
 					return EventLogEntryType.Information;
 					
 				case LogType.SuccessAudit:

@@ -51,7 +51,10 @@ namespace Valrozo.Infrastructure.UI.Wpf
             container.RegisterType<RegistrationForm>();
             container.RegisterType<LicenseManager>(new ContainerControlledLifetimeManager());
 
-            // Register GUI Language
+            // Register GUI Language; the program registers IGuiLanguageManagementSettings with its paths.
+            container.RegisterType<IServiceProvider, UnityServiceProvider>();
+            container.RegisterType<IGuiLanguageService, GuiLanguageService>();
+            container.RegisterType<IAvailableGuiLanguagesRepository, AvailableGuiLanguagesRepository>();
             container.RegisterType<IGuiLanguageSelectionWindow, GuiLanguageSelectionWindow>();
         }
 

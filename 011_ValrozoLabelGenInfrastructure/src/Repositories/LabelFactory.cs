@@ -90,7 +90,7 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
         {
             // Defaults used when no standard, language or sample mode is given;
             // ChangeLayoutOfLabel depends on them too.
-            return CreateNewLabel(layout, StandardCode.ISO, Language.Dutch, false);
+            return CreateNewLabel(layout, StandardCode.ISO3864V1, Language.Dutch, false);
         }
 
         public SafetyLabelData CreateNewLabel(LabelDefinition layout, StandardCode leadingStandard, Language primairyLanguage, bool sampleMode)
@@ -340,9 +340,9 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
                         // aborts the label build here.
                         switch (label.LeadingStandard)
                         {
-                            case StandardCode.ISO: warning = IsoSeverityLevel.Warning;
+                            case StandardCode.ISO3864V1: warning = IsoSeverityLevel.Warning;
                                 break;
-                            case StandardCode.ANSI: warning = AnsiSeverityLevel.Warning;
+                            case StandardCode.SEMIS10701V1: warning = AnsiSeverityLevel.Warning;
                                 break;
                             default:
                                 throw new ArgumentException("unknown standard code");

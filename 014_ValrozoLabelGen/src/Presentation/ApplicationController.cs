@@ -7,6 +7,7 @@ using Unity.Resolution;
 using Valrozo.LabelGen.Infrastructure;
 using System.Windows;
 using Valrozo.LabelGen.Infrastructure.UI;
+using Valrozo.Infrastructure;
 using System.Diagnostics;
 
 namespace Valrozo.LabelGen.Presentation

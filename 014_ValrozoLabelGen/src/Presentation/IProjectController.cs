@@ -1,5 +1,6 @@
 using Microsoft.Practices.Prism.Commands;
 using Valrozo.LabelGen.Infrastructure.UI;
+using Valrozo.Infrastructure;
 
 namespace Valrozo.LabelGen.Presentation
 {

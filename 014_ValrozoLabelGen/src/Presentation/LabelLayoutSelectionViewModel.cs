@@ -8,6 +8,7 @@ namespace Valrozo.LabelGen.Presentation
     using System.Windows.Media;
     using Valrozo.LabelGen.Infrastructure.Repositories;
     using Valrozo.LabelGen.Infrastructure.UI;
+    using Valrozo.Infrastructure;
     using Valrozo.LabelGen.Model;
     using Valrozo.LabelGen.Presentation.Source.Viewers;
     using Microsoft.Practices.Prism.Events;
@@ -197,7 +198,7 @@ namespace Valrozo.LabelGen.Presentation
         {
             // Each matching layout gets a preview built with fixed standard and language settings,
             // whatever the project's own settings are. ToList below runs this only once.
-            IEnumerable<LayoutInfo> layouts = from layout in this.availableLayouts where (layout.MetaData.LabelType == this.labelType) select new LayoutInfo(layout, this.previewCreationService.CreatePreview(layout, StandardCode.SGA, Language.English));
+            IEnumerable<LayoutInfo> layouts = from layout in this.availableLayouts where (layout.MetaData.LabelType == this.labelType) select new LayoutInfo(layout, this.previewCreationService.CreatePreview(layout, StandardCode.ISO3864V1, Language.English));
             this.LayoutInfoItems = CollectionViewSource.GetDefaultView(layouts.ToList());
             // Selects the first layout, or nothing when no layout matches. With nothing selected,
             // forward navigation stays disabled.

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Valrozo.LabelGen.Infrastructure.UI;
+using Valrozo.Infrastructure;
 using Valrozo.LabelGen.Model;
 using Microsoft.Practices.Prism.Events;
 

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using Valrozo.LabelGen.Infrastructure.UI;
+using Valrozo.Infrastructure;
 using Valrozo.LabelGen.Model;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Commands;

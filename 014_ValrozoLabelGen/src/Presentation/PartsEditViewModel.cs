@@ -7,6 +7,7 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Regions;
 using Valrozo.LabelGen.Infrastructure;
 using Valrozo.LabelGen.Infrastructure.UI;
+using Valrozo.Infrastructure;
 using Valrozo.LabelGen.Model;
 
 namespace Valrozo.LabelGen.Presentation

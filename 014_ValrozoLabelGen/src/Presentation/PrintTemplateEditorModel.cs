@@ -7,6 +7,7 @@ using Valrozo.LabelGen.Presentation.Source.Viewers.LabelOutputView.Subs.PrintTem
 using Microsoft.Practices.Prism.Commands;
 using System.Windows.Controls;
 using Valrozo.LabelGen.Infrastructure.UI;
+using Valrozo.Infrastructure;
 
 namespace Valrozo.LabelGen.Presentation
 {

@@ -8,6 +8,7 @@ using System.Windows.Controls;
 using System.Windows.Data;
 using Valrozo.LabelGen.Infrastructure;
 using Valrozo.LabelGen.Infrastructure.UI;
+using Valrozo.Infrastructure;
 using Valrozo.LabelGen.Presentation.Printing;
 using DevExpress.Xpf.Grid;
 using Valrozo.LabelGen.Presentation.Source.Viewers.LabelOutputView.Subs.PrintTemplateManagers;

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Controls;
 using Microsoft.Practices.Prism.Commands;
 using Valrozo.LabelGen.Infrastructure.UI;
+using Valrozo.Infrastructure;
 using Valrozo.LabelGen.Infrastructure;
 using Valrozo.LabelGen.Presentation.Printing;
 using Valrozo.LabelGen.Model;

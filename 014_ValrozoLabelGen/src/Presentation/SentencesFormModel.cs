@@ -5,6 +5,8 @@ using System.Linq;
 using System.Text;
 
 using Valrozo.LabelGen.Infrastructure.UI;
+
+using Valrozo.Infrastructure;
 using Valrozo.LabelGen.Model;
 
 using Microsoft.Practices.Prism.Commands;

@@ -106,8 +106,10 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 		public CanOpenResult CanOpenProject(string projectFilePath)
 		{
 			// The expected version uses the same id written by SaveApplicationInformation and
-			// project version 1, matching the "1" written there; change both together.
-			return DeclarationRepository.GetApplicationVersion(projectFilePath).CanBeOpenedWith(new ProjectFileVersion("F9F8B1F1-67F7-45b0-87E7-AD3F82FAC8D2", 1));
+			// project version 1, matching the "1" written there; change both together. A file
+			// without readable application info was not written by this application.
+			ProjectFileVersion fileVersion = DeclarationRepository.GetApplicationVersion(projectFilePath);
+			return fileVersion == null ? new CanOpenResult(false, DeclarationRepositoryResource.InvalidApplicationMessage) : fileVersion.CanBeOpenedWith(new ProjectFileVersion("F9F8B1F1-67F7-45b0-87E7-AD3F82FAC8D2", 1));
 		}
 
 		private static Collection<Directive> CreateDirectivesCollection(XElement sourceElement)
@@ -191,7 +193,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			{
 				return null;
 			}
-			return new XElement("ProductIdentification", new object[] { RepositoryHelpers.CreateXElement(identification.Id, "Id"), DeclarationRepositoryHelper.CreateXElement(identification.GenericName, "GenericDenomination"), DeclarationRepositoryHelper.CreateXElement(identification.CommercialName, "CommercialName"), DeclarationRepositoryHelper.CreateXElement(identification.Model, "Model"), DeclarationRepositoryHelper.CreateXElement(identification.Type, "Type"), DeclarationRepositoryHelper.CreateXElement(identification.Serialnumber, "SerialNumber"), DeclarationRepositoryHelper.CreateXElement(identification.Function, "Function") });
+			return new XElement("ProductIdentification", new object[] { RepositoryHelpers.CreateXElement(identification.Id, "Id"), DeclarationRepositoryHelper.CreateXElement(identification.GenericName, "GenericDenomination"), DeclarationRepositoryHelper.CreateXElement(identification.CommercialName, "CommercialName"), DeclarationRepositoryHelper.CreateXElement(identification.Model, "Model"), DeclarationRepositoryHelper.CreateXElement(identification.Type, "Type"), DeclarationRepositoryHelper.CreateXElement(identification.Serialnumber, "SerialNumber"), DeclarationRepositoryHelper.CreateXElement(identification.Function, "Function"), DeclarationRepositoryHelper.CreateXElement(identification.Description, "Description") });
 		}
 
 		/// <summary>
@@ -212,7 +214,8 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 				Model = DeclarationRepositoryHelper.ReadElementAsTranslatableText(sourceElement, "Model"),
 				Type = DeclarationRepositoryHelper.ReadElementAsTranslatableText(sourceElement, "Type"),
 				Serialnumber = DeclarationRepositoryHelper.ReadElementAsTranslatableText(sourceElement, "SerialNumber"),
-				Function = DeclarationRepositoryHelper.ReadElementAsTranslatableText(sourceElement, "Function")
+				Function = DeclarationRepositoryHelper.ReadElementAsTranslatableText(sourceElement, "Function"),
+				Description = DeclarationRepositoryHelper.ReadElementAsTranslatableText(sourceElement, "Description")
 			};
 			return identification;
 		}
@@ -224,7 +227,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			bool flag = XmlRepositoryBase.CheckIfPartExistsInPackage(project.ProjectDataConnectionString, imageRelationshipType);
 			return new AttachedImageInfo()
 			{
-				Status = (flag ? AttachedImageStatusEnum.InDatabase : AttachedImageStatusEnum.NotAvailable)
+				Status = (flag ? AttachedImageStatusEnum.SavedInProjectFile : AttachedImageStatusEnum.NotAssigned)
 			};
 		}
 
@@ -234,9 +237,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 				Collection<Specification> collection = new Collection<Specification>();
 				return collection;
 			}, (XElement specificationElement) => {
-				// Specifications are stored without a publication number, so the third constructor
-				// argument is always null on load.
-				Specification specification = new Specification(DeclarationRepositoryHelper.ReadElementAsTranslatableText(specificationElement, "TitleNumber"), DeclarationRepositoryHelper.ReadElementAsTranslatableText(specificationElement, "TitleText"), null)
+				Specification specification = new Specification(DeclarationRepositoryHelper.ReadElementAsTranslatableText(specificationElement, "TitleNumber"), DeclarationRepositoryHelper.ReadElementAsTranslatableText(specificationElement, "TitleText"), DeclarationRepositoryHelper.ReadElementAsTranslatableText(specificationElement, "PublicationNumber"))
 				{
 					Id = RepositoryHelpers.ReadElementAsString(specificationElement, "Id")
 				};
@@ -252,7 +253,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			}
 			return new XElement("Specifications", 
 				from specification in specifications
-				select new XElement("Specification", new object[] { RepositoryHelpers.CreateXElement(specification.Id, "Id"), DeclarationRepositoryHelper.CreateXElement(specification.TitleNumber, "TitleNumber"), DeclarationRepositoryHelper.CreateXElement(specification.TitleText, "TitleText") }));
+				select new XElement("Specification", new object[] { RepositoryHelpers.CreateXElement(specification.Id, "Id"), DeclarationRepositoryHelper.CreateXElement(specification.TitleNumber, "TitleNumber"), DeclarationRepositoryHelper.CreateXElement(specification.TitleText, "TitleText"), DeclarationRepositoryHelper.CreateXElement(specification.PublicationNumber, "PublicationNumber") }));
 		}
 
 		private static Collection<Stakeholder> CreateStakeHoldersCollection(XElement sourceElement)
@@ -286,22 +287,22 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 				select new XElement("Stakeholder", new object[] { RepositoryHelpers.CreateXElement(stakeholder.Id, "Id"), DeclarationRepositoryHelper.CreateXElement(stakeholder.Address, "Address"), DeclarationRepositoryHelper.CreateXElement(stakeholder.CompanyName, "CompanyName"), DeclarationRepositoryHelper.CreateXElement(stakeholder.Country, "Country"), RepositoryHelpers.CreateXElement(stakeholder.IndentificationNumber, "IndentificationNumber"), RepositoryHelpers.CreateXElement(stakeholder.IsActive, "IsActive"), DeclarationRepositoryHelper.CreateXElement(stakeholder.Name, "Name"), DeclarationRepositoryHelper.CreateXElement(stakeholder.Position, "Position"), RepositoryHelpers.CreateXElement(stakeholder.StakeHolderType, "StakeHolderType") }));
 		}
 
-		private static Collection<Standard> CreateStandardsCollection(XElement sourceElement)
+		private static Collection<Model.Standard> CreateStandardsCollection(XElement sourceElement)
 		{
-			return RepositoryHelpers.ReadValueAsCollection<Standard>(sourceElement, "Standard", () => {
-				Collection<Standard> collection = new Collection<Standard>();
+			return RepositoryHelpers.ReadValueAsCollection<Model.Standard>(sourceElement, "Standard", () => {
+				Collection<Model.Standard> collection = new Collection<Model.Standard>();
 				return collection;
 			}, (XElement standardElement) => {
-				// Standards, like specifications, keep no publication number in the file.
-				Standard standard = new Standard(DeclarationRepositoryHelper.ReadElementAsTranslatableText(standardElement, "TitleNumber"), DeclarationRepositoryHelper.ReadElementAsTranslatableText(standardElement, "TitleText"), null)
+				Model.Standard standard = new Model.Standard(DeclarationRepositoryHelper.ReadElementAsTranslatableText(standardElement, "TitleNumber"), DeclarationRepositoryHelper.ReadElementAsTranslatableText(standardElement, "TitleText"), DeclarationRepositoryHelper.ReadElementAsTranslatableText(standardElement, "PublicationNumber"))
 				{
-					Id = RepositoryHelpers.ReadElementAsString(standardElement, "Id")
+					Id = RepositoryHelpers.ReadElementAsString(standardElement, "Id"),
+					AlternativeNumber = DeclarationRepositoryHelper.ReadElementAsTranslatableText(standardElement, "AlternativeNumber")
 				};
 				return standard;
 			});
 		}
 
-		private static XElement CreateStandardsElement(Collection<Standard> standards)
+		private static XElement CreateStandardsElement(Collection<Model.Standard> standards)
 		{
 			if (standards == null)
 			{
@@ -309,7 +310,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			}
 			return new XElement("Standards", 
 				from standard in standards
-				select new XElement("Standard", new object[] { RepositoryHelpers.CreateXElement(standard.Id, "Id"), DeclarationRepositoryHelper.CreateXElement(standard.TitleNumber, "TitleNumber"), DeclarationRepositoryHelper.CreateXElement(standard.TitleText, "TitleText") }));
+				select new XElement("Standard", new object[] { RepositoryHelpers.CreateXElement(standard.Id, "Id"), DeclarationRepositoryHelper.CreateXElement(standard.TitleNumber, "TitleNumber"), DeclarationRepositoryHelper.CreateXElement(standard.TitleText, "TitleText"), DeclarationRepositoryHelper.CreateXElement(standard.PublicationNumber, "PublicationNumber"), DeclarationRepositoryHelper.CreateXElement(standard.AlternativeNumber, "AlternativeNumber") }));
 		}
 
 		private static XElement CreateTranslationsOptionsElement(TranslationsOptions translationsOptions)
@@ -415,11 +416,11 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			{
 				throw new ArgumentException("relationShipType is null or empty.", "relationShipType");
 			}
-			// NewAttached images are read from the user's file on disk, InDatabase images from the
+			// FileNameAssigned images are read from the user's file on disk, SavedInProjectFile images from the
 			// package part; any other status has no image and returns null.
-			if (imageInfo.Status != AttachedImageStatusEnum.NewAttached)
+			if (imageInfo.Status != AttachedImageStatusEnum.FileNameAssigned)
 			{
-				if (imageInfo.Status != AttachedImageStatusEnum.InDatabase)
+				if (imageInfo.Status != AttachedImageStatusEnum.SavedInProjectFile)
 				{
 					return null;
 				}
@@ -497,7 +498,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 				throw new ArgumentException("projectFilePath is null or empty.", "projectFilePath");
 			}
 			string str = null;
-			// Starts at 0 so a package without the application info part still reports version 0.
+			// Starts at 0; a package without the application info part has no id and no version.
 			int? nullable = 0;
 			XDocument xDocument;
 			try
@@ -506,18 +507,23 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			}
 			catch
 			{
-				// Any failure to open the package or its application info part yields an empty id
-				// and version 0, leaving the decision to CanBeOpenedWith rather than throwing.
-				return new ProjectFileVersion(string.Empty, 0);
+				// Any failure to open the package or its application info part yields no version,
+				// which CanOpenProject refuses rather than throwing.
+				return null;
 			}
 			if (xDocument != null)
 			{
 				str = (string)xDocument.Descendants("ApplicationId").FirstOrDefault<XElement>();
 				nullable = (int?)xDocument.Descendants("ProjectVersionNumber").FirstOrDefault<XElement>();
 			}
-			// A missing ProjectVersionNumber element casts to null and becomes 0; a non-numeric
-			// value makes the int? cast throw a FormatException, which is not caught here.
-			return new ProjectFileVersion(str, (nullable.HasValue ? nullable.GetValueOrDefault() : 0));
+			// A missing id or ProjectVersionNumber yields no version, as ProjectFileVersion takes
+			// neither; a non-numeric value makes the int? cast throw a FormatException, which is
+			// not caught here.
+			if (string.IsNullOrEmpty(str) || nullable.GetValueOrDefault() < 1)
+			{
+				return null;
+			}
+			return new ProjectFileVersion(str, nullable.Value);
 		}
 
 		private void ReadDeclarationContent(Project project)
@@ -625,11 +631,11 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			{
 				throw new ArgumentException("relationshipType is null or empty.", "relationshipType");
 			}
-			// Only NewAttached and Delete change the package; every other status leaves the stored
+			// Only FileNameAssigned and SetToBeRemovedFromProjectFileWhenSaving change the package; every other status leaves the stored
 			// part as it is.
-			if (imageInfo.Status != AttachedImageStatusEnum.NewAttached)
+			if (imageInfo.Status != AttachedImageStatusEnum.FileNameAssigned)
 			{
-				if (imageInfo.Status != AttachedImageStatusEnum.Delete)
+				if (imageInfo.Status != AttachedImageStatusEnum.SetToBeRemovedFromProjectFileWhenSaving)
 				{
 					return;
 				}
@@ -661,7 +667,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 						XmlRepositoryBase.SaveStreamToPackage(imageAsStream, connectionString, imagePath, relationshipType, "image/png");
 						// After a successful store the image counts as persisted, so the next save
 						// will not write it again and reads come from the package.
-						imageInfo.Status = AttachedImageStatusEnum.InDatabase;
+						imageInfo.Status = AttachedImageStatusEnum.SavedInProjectFile;
 						imageInfo.FileName = null;
 					}
 				}

@@ -7,6 +7,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using Valrozo.LabelGen.Infrastructure.UI;
+using Valrozo.Infrastructure;
 using Valrozo.LabelGen.Model;
 using DeviceIndependentPixelsMeasureUnitConvertor = Valrozo.LabelGen.Model.DeviceIndependentPixelsMeasureUnitConvertor;
 using PrintDialog = System.Windows.Controls.PrintDialog;

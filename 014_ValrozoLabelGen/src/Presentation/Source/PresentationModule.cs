@@ -8,6 +8,8 @@ using Valrozo.Infrastructure;
 using Valrozo.LabelGen.Infrastructure;
 using Valrozo.LabelGen.Infrastructure.Repositories;
 using Valrozo.LabelGen.Infrastructure.UI;
+using Valrozo.Infrastructure.UI.Wpf;
+using Valrozo.LabelGen.Presentation.Printing;
 using Valrozo.LabelGen.Presentation.Source;
 using Microsoft.Practices.Prism.Modularity;
 using Microsoft.Practices.Prism.Commands;
@@ -118,11 +120,11 @@ namespace Valrozo.LabelGen.Presentation.Source
         /// </summary>
         private static void SetupViewsAndServices(IUnityContainer container)
         {
-            container.RegisterType<ILabelBuilder, LabelBuilder>(new ContainerControlledLifetimeManager());
+            container.RegisterType<ILabelBuilder, Presentation.LabelBuilder>(new ContainerControlledLifetimeManager());
             container.RegisterType<ILayoutEngine, LayoutEngine>(new ContainerControlledLifetimeManager());
             container.RegisterType<ILabelCanvasService, LabelCanvasService>(new ContainerControlledLifetimeManager());
             container.RegisterType<IPreviewCreationService, PreviewCreationService>(new ContainerControlledLifetimeManager());
-            container.RegisterType<IPrintService, PrintService>(new ContainerControlledLifetimeManager());
+            container.RegisterType<PrintService>(new ContainerControlledLifetimeManager());
             container.RegisterType<IImageCreationService, ImageCreationService>(new ContainerControlledLifetimeManager());
             container.RegisterType<IProjectController, ProjectController>(new ContainerControlledLifetimeManager());
             container.RegisterType<IApplicationController, ApplicationController>(new ContainerControlledLifetimeManager());
@@ -335,11 +337,12 @@ namespace Valrozo.LabelGen.Presentation.Source
                 Key.F4,
                 ModifierKeys.Alt));
 
+            // Ctrl+N creates a safety label, the first entry of the New menu.
             element.InputBindings.Add(
                 new KeyBinding(
                 container.Resolve<IProjectController>().NewProjectCommand,
                 Key.N,
-                ModifierKeys.Control));
+                ModifierKeys.Control) { CommandParameter = "SafetyLabel" });
 
             element.InputBindings.Add(
                 new KeyBinding(
@@ -399,19 +402,27 @@ namespace Valrozo.LabelGen.Presentation.Source
                 // Start with command line parameters.
                 var command = container.Resolve<IProjectController>().OpenProjectWithFileNameCommand;
                 var processor = new CommandLineArgumentsProcessor(parser, command.Execute);
+                // Invalid arguments are shown, then the start view opens instead of a blank window.
+                processor.CommandLineError += (sender, e) =>
+                {
+                    MessageBox.Show(e.ErrorMessage, Controllers.ControllersResource.ErrorCaption, MessageBoxButton.OK, MessageBoxImage.Exclamation);
+                    container.Resolve<IProjectController>().ShowStartViewCommand.Execute(EmptyCommandParameter.Empty);
+                };
                 processor.ExecuteCommandLineCommands();
             }
 
             // The licence check runs after the first view or files are opened. Any result other
-            // than Ok, including an unknown one, runs the exit command.
+            // than Continue, including an unknown one, runs the exit command and ends the program,
+            // even when the user cancels the exit's save prompt.
             var manager = container.Resolve<LicenseManager>();
             switch (manager.CheckLicense(container.Resolve<IUserSession>()))
             {
-                case CheckLicenseResult.Ok:
+                case CheckLicenseResult.Continue:
                     break;
-                case CheckLicenseResult.Error:
+                case CheckLicenseResult.Stop:
                 default:
                     container.Resolve<IProjectController>().ExitCommand.Execute(EmptyCommandParameter.Empty);
+                    Application.Current.Shutdown();
                     break;
             }
         }

@@ -1,6 +1,7 @@
 using System;
 using Valrozo.LabelGen.Infrastructure.Repositories;
 using Valrozo.LabelGen.Infrastructure.UI;
+using Valrozo.Infrastructure;
 using Valrozo.LabelGen.Model;
 using Microsoft.Practices.Prism.Commands;
 

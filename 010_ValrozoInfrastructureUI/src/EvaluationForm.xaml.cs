@@ -1,7 +1,7 @@
 using System;
 using System.Windows;
 
-namespace Valrozo.LabelGen.Infrastructure.UI
+namespace Valrozo.Infrastructure.UI
 {
     /// <summary>
     /// Interaction logic for EvaluationForm.xaml

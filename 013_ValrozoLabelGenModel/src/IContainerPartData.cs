@@ -1,0 +1,9 @@
+namespace Valrozo.LabelGen.Model
+{
+    /// <summary>
+    /// Marks label part data that holds other parts.
+    /// </summary>
+    public interface IContainerPartData : ILabelPartData
+    {
+    }
+}

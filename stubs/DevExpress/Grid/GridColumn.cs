@@ -1,0 +1,132 @@
+// Stand-in for DevExpress WPF's GridColumn, GridCellData and FixedStyle (a commercial library, not
+// served), written from their callers: a DataGrid column showing and editing one field of the rows.
+using System.ComponentModel;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using System.Windows.Markup;
+
+namespace DevExpress.Xpf.Grid
+{
+    /// <summary>
+    /// Where a column is pinned.
+    /// </summary>
+    public enum FixedStyle
+    {
+        None,
+        Left,
+        Right
+    }
+
+    /// <summary>
+    /// A column of a <see cref="GridControl"/>: shows the row field named <see cref="FieldName"/>
+    /// and edits it in a text box or in the template <see cref="EditorTemplateSelector"/> picks.
+    /// </summary>
+    [RuntimeNameProperty("Name")]
+    public class GridColumn : DataGridColumn
+    {
+        public static readonly DependencyProperty VisibleProperty =
+            DependencyProperty.Register("Visible", typeof(bool), typeof(GridColumn),
+                new PropertyMetadata(true, (d, e) => ((GridColumn)d).Visibility = (bool)e.NewValue ? Visibility.Visible : Visibility.Collapsed));
+
+        public static readonly DependencyProperty FixedProperty =
+            DependencyProperty.Register("Fixed", typeof(FixedStyle), typeof(GridColumn), new PropertyMetadata(FixedStyle.None));
+
+        public string Name { get; set; }
+
+        public string FieldName { get; set; }
+
+        public bool Visible
+        {
+            get { return (bool)this.GetValue(VisibleProperty); }
+            set { this.SetValue(VisibleProperty, value); }
+        }
+
+        public FixedStyle Fixed
+        {
+            get { return (FixedStyle)this.GetValue(FixedProperty); }
+            set { this.SetValue(FixedProperty, value); }
+        }
+
+        /// <summary>
+        /// Picks the editing template for a cell; it gets the cell as a <see cref="GridCellData"/>.
+        /// </summary>
+        public DataTemplateSelector EditorTemplateSelector { get; set; }
+
+        protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem)
+        {
+            var textBlock = new TextBlock { TextWrapping = TextWrapping.Wrap };
+            if (this.FieldName != null)
+            {
+                textBlock.SetBinding(TextBlock.TextProperty, new Binding(this.FieldName) { Mode = BindingMode.OneWay });
+            }
+
+            return textBlock;
+        }
+
+        protected override FrameworkElement GenerateEditingElement(DataGridCell cell, object dataItem)
+        {
+            if (this.EditorTemplateSelector != null)
+            {
+                return new ContentPresenter { Content = new GridCellData(this, dataItem), ContentTemplateSelector = this.EditorTemplateSelector };
+            }
+
+            var textBox = new TextBox();
+            if (this.FieldName != null)
+            {
+                textBox.SetBinding(TextBox.TextProperty, new Binding(this.FieldName) { UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
+            }
+
+            return textBox;
+        }
+    }
+
+    /// <summary>
+    /// A cell: its row object (<see cref="Data"/>) and the value of the column's field in it.
+    /// </summary>
+    public class GridCellData : INotifyPropertyChanged
+    {
+        private readonly GridColumn column;
+
+        public GridCellData(GridColumn column, object data)
+        {
+            this.column = column;
+            this.Data = data;
+        }
+
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        public object Data { get; private set; }
+
+        /// <summary>
+        /// The column's field of the row; writing stores it in the row.
+        /// </summary>
+        public object Value
+        {
+            get
+            {
+                var property = this.Property;
+                return property == null ? null : property.GetValue(this.Data);
+            }
+
+            set
+            {
+                var property = this.Property;
+                if (property != null)
+                {
+                    property.SetValue(this.Data, value);
+                    var handler = this.PropertyChanged;
+                    if (handler != null)
+                    {
+                        handler(this, new PropertyChangedEventArgs("Value"));
+                    }
+                }
+            }
+        }
+
+        private PropertyDescriptor Property
+        {
+            get { return this.Data == null || this.column.FieldName == null ? null : TypeDescriptor.GetProperties(this.Data)[this.column.FieldName]; }
+        }
+    }
+}

@@ -1,0 +1,73 @@
+// Stand-in for Prism (the composite application library), written from its callers: the list of
+// modules an application loads, each named by its type name and loaded after the modules it
+// depends on.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace Microsoft.Practices.Prism.Modularity
+{
+    public interface IModuleCatalog
+    {
+        /// <summary>
+        /// Gets the module types in load order: every module after the modules it depends on.
+        /// </summary>
+        IEnumerable<Type> Modules { get; }
+    }
+
+    public class ModuleCatalog : IModuleCatalog
+    {
+        private readonly List<KeyValuePair<Type, string[]>> modules = new List<KeyValuePair<Type, string[]>>();
+
+        /// <summary>
+        /// Adds a module; <paramref name="dependsOn"/> names (type names) the modules that must be
+        /// initialized before it.
+        /// </summary>
+        public ModuleCatalog AddModule(Type moduleType, params string[] dependsOn)
+        {
+            this.modules.Add(new KeyValuePair<Type, string[]>(moduleType, dependsOn ?? new string[0]));
+            return this;
+        }
+
+        public IEnumerable<Type> Modules
+        {
+            get
+            {
+                var ordered = new List<Type>();
+                var visiting = new HashSet<Type>();
+                foreach (var module in this.modules)
+                {
+                    this.Visit(module, ordered, visiting);
+                }
+
+                return ordered;
+            }
+        }
+
+        private void Visit(KeyValuePair<Type, string[]> module, List<Type> ordered, HashSet<Type> visiting)
+        {
+            if (ordered.Contains(module.Key))
+            {
+                return;
+            }
+
+            if (!visiting.Add(module.Key))
+            {
+                throw new InvalidOperationException("Cyclic module dependency at " + module.Key.Name + ".");
+            }
+
+            foreach (var name in module.Value)
+            {
+                var dependency = this.modules.FirstOrDefault(m => m.Key.Name == name);
+                if (dependency.Key == null)
+                {
+                    throw new InvalidOperationException("Module " + module.Key.Name + " depends on unknown module " + name + ".");
+                }
+
+                this.Visit(dependency, ordered, visiting);
+            }
+
+            ordered.Add(module.Key);
+        }
+    }
+}
