@@ -484,6 +484,7 @@ namespace Valrozo.ecDeclare.Infrastructure.UI {
 
             // A dialog is shown when the project has no path yet, or when Save As forces one.
             // Otherwise the existing path is reused without asking.
+            string previousPath = userSession.CurrentProject.ProjectDataConnectionString;
             if (string.IsNullOrEmpty(userSession.CurrentProject.ProjectDataConnectionString)
                 || askAlwaysForFileName) {
 
@@ -507,6 +508,11 @@ namespace Valrozo.ecDeclare.Infrastructure.UI {
             Mouse.OverrideCursor = Cursors.Wait;
             try {
                 var repo = container.Resolve<IDeclarationRepository>();
+
+                // Save As starts from a copy of the old file, so the images stored in it go along.
+                if (File.Exists(previousPath) && previousPath != userSession.CurrentProject.ProjectDataConnectionString) {
+                    File.WriteAllBytes(userSession.CurrentProject.ProjectDataConnectionString, File.ReadAllBytes(previousPath));
+                }
 
                 // The repository saves to the path now stored on the current project. The caption
                 // and the recent files list are updated only if this call does not throw.

@@ -159,7 +159,7 @@ namespace Valrozo.Infrastructure
             {
                 // The part's content is copied into memory because the part stream becomes
                 // unusable once the package is disposed at the end of this block.
-                using (Package package = Package.Open(fileName, FileMode.Open))
+                using (Package package = Package.Open(fileName, FileMode.Open, FileAccess.Read))
                 {
                     PackageRelationship relationship = package.GetRelationshipsByType(relationshipType).FirstOrDefault();
                     if (relationship != null)
@@ -211,9 +211,8 @@ namespace Valrozo.Infrastructure
 
             if (File.Exists(fileName))
             {
-                // The package is opened read-write here even though it is only read, so a
-                // read-only file cannot be loaded this way.
-                using (Package package = Package.Open(fileName, FileMode.Open))
+                // The package is opened read-only, so a read-only file can be loaded too.
+                using (Package package = Package.Open(fileName, FileMode.Open, FileAccess.Read))
                 {
                     PackageRelationship relationship = package.GetRelationshipsByType(relationshipType).FirstOrDefault();
                     if (relationship != null)

@@ -79,14 +79,15 @@ namespace Valrozo.ecDeclare.Core.Wpf
                 // The processor is given the open-by-file-name command's Execute, so each argument
                 // goes through the same path as the recent-files menu.
                 CommandLineArgumentsProcessor commandLineArgumentsProcessor = new CommandLineArgumentsProcessor(commandLineArgumentsParser, openProjectWithFileNameCommand.Execute);
+                commandLineArgumentsProcessor.CommandLineError += (sender, e) => this.container.Resolve<IMessageBoxService>().ShowError(e.ErrorMessage);
                 commandLineArgumentsProcessor.ExecuteCommandLineCommands();
             }
 
             LicenseManager licenseManager = container.Resolve<LicenseManager>();
             CheckLicenseResult checkLicenseResult = licenseManager.CheckLicense(this.container.Resolve<IUserSession>());
-            // Any result other than Success ends the application through the exit command, so no
+            // Any result other than Continue ends the application through the exit command, so no
             // disclaimer is shown in that case.
-            if (checkLicenseResult != CheckLicenseResult.Success)
+            if (checkLicenseResult != CheckLicenseResult.Continue)
             {
                 this.container.Resolve<IProjectController>().ExitCommand.Execute(EmptyCommandParameter.Empty);
             }

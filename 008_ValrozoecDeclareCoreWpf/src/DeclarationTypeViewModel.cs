@@ -13,8 +13,8 @@ namespace Valrozo.ecDeclare.Core.Wpf
     /// </summary>
     public class DeclarationTypeViewModel
     {
-        public static DeclarationTypeViewModel Machine = new DeclarationTypeViewModel { DeclarationType = DeclarationType.MACHINE, DisplayName = Source.Views.DataInput.Identification.IdentificationViewModelResource.Machinery };
-        public static DeclarationTypeViewModel PartlyCompletedMachine = new DeclarationTypeViewModel { DeclarationType = DeclarationType.PARTLY_COMPLETED_MACHINE, DisplayName = Source.Views.DataInput.Identification.IdentificationViewModelResource.PartlyCompletedMachine };
+        public static DeclarationTypeViewModel Machine = new DeclarationTypeViewModel { DeclarationType = DeclarationType.Machine, DisplayName = Source.Views.DataInput.Identification.IdentificationViewModelResource.Machinery };
+        public static DeclarationTypeViewModel PartlyCompletedMachine = new DeclarationTypeViewModel { DeclarationType = DeclarationType.Machinery2006PartlyCompletedMachine, DisplayName = Source.Views.DataInput.Identification.IdentificationViewModelResource.PartlyCompletedMachine };
 
         private DeclarationTypeViewModel()
         { }

@@ -266,14 +266,14 @@ namespace Valrozo.ecDeclare.Core.Wpf
             {
                 BusinessLogoImageSource = null;
 
-                if (declaration.BusinessLogo.Status == AttachedImageStatusEnum.USER_DEFINED_IMAGE)
+                if (declaration.BusinessLogo.Status == AttachedImageStatusEnum.FileNameAssigned)
                 {
-                    declaration.BusinessLogo.Status = AttachedImageStatusEnum.AVAILABLE_IN_REPOSITORY;
+                    declaration.BusinessLogo.Status = AttachedImageStatusEnum.NotAssigned;
                     declaration.BusinessLogo.FileName = null;
                 }
-                else if (declaration.BusinessLogo.Status == AttachedImageStatusEnum.LAST_USER_DEFINED_IMAGE)
+                else if (declaration.BusinessLogo.Status == AttachedImageStatusEnum.SavedInProjectFile)
                 {
-                    declaration.BusinessLogo.Status = AttachedImageStatusEnum.USER_DEFINED_UNINITIALIZED;
+                    declaration.BusinessLogo.Status = AttachedImageStatusEnum.SetToBeRemovedFromProjectFileWhenSaving;
                 }
             }
 
@@ -295,14 +295,14 @@ namespace Valrozo.ecDeclare.Core.Wpf
             {
                 SignatureImageSource = null;
 
-                if (declaration.Signature.Status == AttachedImageStatusEnum.USER_DEFINED_IMAGE)
+                if (declaration.Signature.Status == AttachedImageStatusEnum.FileNameAssigned)
                 {
-                    declaration.Signature.Status = AttachedImageStatusEnum.AVAILABLE_IN_REPOSITORY;
+                    declaration.Signature.Status = AttachedImageStatusEnum.NotAssigned;
                     declaration.Signature.FileName = null;
                 }
-                else if (declaration.Signature.Status == AttachedImageStatusEnum.LAST_USER_DEFINED_IMAGE)
+                else if (declaration.Signature.Status == AttachedImageStatusEnum.SavedInProjectFile)
                 {
-                    declaration.Signature.Status = AttachedImageStatusEnum.USER_DEFINED_UNINITIALIZED;
+                    declaration.Signature.Status = AttachedImageStatusEnum.SetToBeRemovedFromProjectFileWhenSaving;
                 }
             }
 
@@ -322,7 +322,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
 
             SignatureImageSource = null;
 
-            if ((declaration != null) && (declaration.Signature.Status == AttachedImageStatusEnum.LAST_USER_DEFINED_IMAGE))
+            if ((declaration != null) && (declaration.Signature.Status == AttachedImageStatusEnum.SavedInProjectFile))
             {
                 try
                 {
@@ -342,12 +342,12 @@ namespace Valrozo.ecDeclare.Core.Wpf
                     // If the stored image cannot be read, it is marked uninitialized so later
                     // loads stop trying it.
                     SignatureImageSource = null;
-                    declaration.Signature.Status = AttachedImageStatusEnum.USER_DEFINED_UNINITIALIZED;
+                    declaration.Signature.Status = AttachedImageStatusEnum.SetToBeRemovedFromProjectFileWhenSaving;
                 }
             }
 
             BusinessLogoImageSource = null;
-            if ((declaration != null) && (declaration.BusinessLogo.Status == AttachedImageStatusEnum.LAST_USER_DEFINED_IMAGE))
+            if ((declaration != null) && (declaration.BusinessLogo.Status == AttachedImageStatusEnum.SavedInProjectFile))
             {
                 try
                 {
@@ -363,7 +363,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
                 catch
                 {
                     BusinessLogoImageSource = null;
-                    declaration.BusinessLogo.Status = AttachedImageStatusEnum.USER_DEFINED_UNINITIALIZED;
+                    declaration.BusinessLogo.Status = AttachedImageStatusEnum.SetToBeRemovedFromProjectFileWhenSaving;
                 }
             }
 
@@ -397,7 +397,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
                 // The file name and status are recorded even when decoding failed and the preview
                 // was cleared.
                 declaration.BusinessLogo.FileName = openFileService.FileName;
-                declaration.BusinessLogo.Status = AttachedImageStatusEnum.USER_DEFINED_IMAGE;
+                declaration.BusinessLogo.Status = AttachedImageStatusEnum.FileNameAssigned;
             }
 
             UpdateCommandStatus();
@@ -422,7 +422,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
                 }
 
                 declaration.Signature.FileName = openFileService.FileName;
-                declaration.Signature.Status = AttachedImageStatusEnum.USER_DEFINED_IMAGE;
+                declaration.Signature.Status = AttachedImageStatusEnum.FileNameAssigned;
             }
 
             UpdateCommandStatus();

@@ -45,11 +45,11 @@ namespace Valrozo.ecDeclare.Core.Wpf {
 
         /// <summary>
         /// False when no declaration is loaded or the declaration type is anything other than
-        /// FitnessAssessmentDeclaration.
+        /// Machinery2006PartlyCompletedMachine (the essential requirements list of Annex II B).
         /// </summary>
         public bool ShowView {
             get {
-                return this.declaration != null && this.declaration.DeclarationType == DeclarationType.FitnessAssessmentDeclaration;
+                return this.declaration != null && this.declaration.DeclarationType == DeclarationType.Machinery2006PartlyCompletedMachine;
             }
         }
 

@@ -343,14 +343,14 @@ namespace Valrozo.ecDeclare.Core.Wpf
             {
                 this.ProductImageSource = null;
 
-                if (this.declaration.ProductImage.Status.Equals(AttachedImageStatusEnum.Set))
+                if (this.declaration.ProductImage.Status.Equals(AttachedImageStatusEnum.FileNameAssigned))
                 {
-                    this.declaration.ProductImage.Status = AttachedImageStatusEnum.Unset;
+                    this.declaration.ProductImage.Status = AttachedImageStatusEnum.NotAssigned;
                     this.declaration.ProductImage.FileName = null;
                 }
-                else if (this.declaration.ProductImage.Status.Equals(AttachedImageStatusEnum.InFile))
+                else if (this.declaration.ProductImage.Status.Equals(AttachedImageStatusEnum.SavedInProjectFile))
                 {
-                    this.declaration.ProductImage.Status = AttachedImageStatusEnum.Cleared;
+                    this.declaration.ProductImage.Status = AttachedImageStatusEnum.SetToBeRemovedFromProjectFileWhenSaving;
                 }
             }
 
@@ -374,7 +374,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
 
             // Only a picture stored with the declaration is loaded here; a Set picture chosen
             // earlier is not shown again after a reload.
-            if (this.declaration != null && this.declaration.ProductImage.Status.Equals(AttachedImageStatusEnum.InFile))
+            if (this.declaration != null && this.declaration.ProductImage.Status.Equals(AttachedImageStatusEnum.SavedInProjectFile))
             {
                 try
                 {
@@ -394,7 +394,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
                 catch
                 {
                     this.ProductImageSource = null;
-                    this.declaration.ProductImage.Status = AttachedImageStatusEnum.Cleared;
+                    this.declaration.ProductImage.Status = AttachedImageStatusEnum.SetToBeRemovedFromProjectFileWhenSaving;
                 }
             }
             
@@ -422,7 +422,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
 
                 // Assumes a declaration is loaded; with none this line throws.
                 this.declaration.ProductImage.FileName = this.openFileService.FileName;
-                this.declaration.ProductImage.Status = AttachedImageStatusEnum.Set;
+                this.declaration.ProductImage.Status = AttachedImageStatusEnum.FileNameAssigned;
             }
 
             this.UpdateCommandStatus();

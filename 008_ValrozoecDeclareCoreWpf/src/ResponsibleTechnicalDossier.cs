@@ -73,11 +73,11 @@ namespace Valrozo.ecDeclare.Core.Wpf
     /// DisplayName is read from the resources once, when the type is first used, so a later change
     /// of UI culture does not update it.
     /// </summary>
-    public static ResponsibleTechnicalDossier AuthorizedRepresentative = new ResponsibleTechnicalDossier() { DisplayName = DeclarationViewModelResource.AuthorizedRepresentativeValue1, StakeholderType = StakeHolderType.AuthorisedRepresentative };
+    public static ResponsibleTechnicalDossier AuthorizedRepresentative = new ResponsibleTechnicalDossier() { DisplayName = DeclarationViewModelResource.AuthorizedRepresentativeValue1, StakeholderType = StakeHolderType.AuthorizedRepresentative };
 
     public static ResponsibleTechnicalDossier Manufacturer = new ResponsibleTechnicalDossier() { DisplayName = DeclarationViewModelResource.ManufacturerValue1, StakeholderType = StakeHolderType.Manufacturer };
 
-    public static ResponsibleTechnicalDossier TechnicalResponsiblePerson = new ResponsibleTechnicalDossier() { DisplayName = DeclarationViewModelResource.TechnicalResponsiblePersonValue, StakeholderType = StakeHolderType.TechnicalFilePerson };
+    public static ResponsibleTechnicalDossier TechnicalResponsiblePerson = new ResponsibleTechnicalDossier() { DisplayName = DeclarationViewModelResource.TechnicalResponsiblePersonValue, StakeholderType = StakeHolderType.TechnicalDossierReponsiblePerson };
 
     #endregion Static Types
   }

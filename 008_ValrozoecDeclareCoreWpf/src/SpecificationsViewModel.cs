@@ -56,7 +56,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
                 throw new ArgumentNullException("declarationRepository", "declarationRepository is null.");
             }
             
-            this.DocumentType = DocumentType.UserSpecification;
+            this.DocumentType = DocumentType.Specification;
             this.container = container;
 
             // The document repository comes from the container, not from the constructor
@@ -276,7 +276,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
         private void ShowReferenceDocumentsManagerCommandOnExecute(string args)
         {
             var documentsManager = this.container.Resolve<DocumentsManager>();
-            documentsManager.LoadAndSetEnvironment(DocumentType.UserSpecification);
+            documentsManager.LoadAndSetEnvironment(DocumentType.Specification);
             documentsManager.ShowDialog();
 
             this.AvailableSpecifications = null;

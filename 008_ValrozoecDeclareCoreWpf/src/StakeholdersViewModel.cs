@@ -104,22 +104,21 @@ namespace Valrozo.ecDeclare.Core.Wpf {
         }
 
         private void CreateStakeholderViewModels(Declaration declaration) {
-            // A plain declaration gets five stakeholder types. A fitness assessment declaration
-            // gets only the first three, without an authorised representative or notified body.
-            // Any other type throws.
+            // A machine declaration (Annex II A) gets all five stakeholder types. A partly
+            // completed machine (Annex II B) gets no notified bodies. Any other type throws.
             switch (declaration.DeclarationType) {
-                case DeclarationType.Declaration:
+                case DeclarationType.Machine:
                     this.CreateViewModel(StakeHolderType.Manufacturer, declaration.Stakeholders);
-                    this.CreateViewModel(StakeHolderType.MarketIntroducer, declaration.Stakeholders);
-                    this.CreateViewModel(StakeHolderType.TreatmentFacility, declaration.Stakeholders);
-                    this.CreateViewModel(StakeHolderType.AuthorisedRepresentative, declaration.Stakeholders, declaration);
-                    this.CreateViewModel(StakeHolderType.NotifiedBody, declaration.Stakeholders);
+                    this.CreateViewModel(StakeHolderType.AuthorizedRepresentative, declaration.Stakeholders, declaration);
+                    this.CreateViewModel(StakeHolderType.NotifiedBodyTypeExamination, declaration.Stakeholders);
+                    this.CreateViewModel(StakeHolderType.NotifiedBodyQualitySystem, declaration.Stakeholders);
+                    this.CreateViewModel(StakeHolderType.TechnicalDossierReponsiblePerson, declaration.Stakeholders);
                     break;
 
-                case DeclarationType.FitnessAssessmentDeclaration:
+                case DeclarationType.Machinery2006PartlyCompletedMachine:
                     this.CreateViewModel(StakeHolderType.Manufacturer, declaration.Stakeholders);
-                    this.CreateViewModel(StakeHolderType.MarketIntroducer, declaration.Stakeholders);
-                    this.CreateViewModel(StakeHolderType.TreatmentFacility, declaration.Stakeholders);
+                    this.CreateViewModel(StakeHolderType.AuthorizedRepresentative, declaration.Stakeholders, declaration);
+                    this.CreateViewModel(StakeHolderType.TechnicalDossierReponsiblePerson, declaration.Stakeholders);
                     break;
 
                 default:

@@ -160,7 +160,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
                 translatableItems.Add(new TranslatableItemViewModel(TranslationsViewModelResource.Manufacurer, TranslationsViewModelResource.Position, manufacturer.Position));
             }
 
-            var representative= declaration.Stakeholders.SingleOrDefault(x => x.StakeHolderType == StakeHolderType.Representative);
+            var representative= declaration.Stakeholders.SingleOrDefault(x => x.StakeHolderType == StakeHolderType.AuthorizedRepresentative);
             if (representative != null && representative.IsActive)
             {
                 translatableItems.Add(new TranslatableItemViewModel(TranslationsViewModelResource.Representative, TranslationsViewModelResource.BusinessName, representative.CompanyName));
@@ -172,7 +172,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
 
             // Type examination and quality system entries carry only business name, address and
             // country, with no contact name or position.
-            var typeExamination= declaration.Stakeholders.SingleOrDefault(x => x.StakeHolderType == StakeHolderType.TypeExamination);
+            var typeExamination= declaration.Stakeholders.SingleOrDefault(x => x.StakeHolderType == StakeHolderType.NotifiedBodyTypeExamination);
             if (typeExamination != null && typeExamination.IsActive)
             {
                 translatableItems.Add(new TranslatableItemViewModel(TranslationsViewModelResource.TypeExamination, TranslationsViewModelResource.BusinessName, typeExamination.CompanyName));
@@ -182,7 +182,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
 
                 // The same rule applies here as for the other stakeholders: at most one per type,
                 // and only when active.
-                var qualitySystem = declaration.Stakeholders.SingleOrDefault(x => x.StakeHolderType == StakeHolderType.QualitySystem);
+                var qualitySystem = declaration.Stakeholders.SingleOrDefault(x => x.StakeHolderType == StakeHolderType.NotifiedBodyQualitySystem);
                 if (qualitySystem != null && qualitySystem.IsActive)
                 {
                     translatableItems.Add(new TranslatableItemViewModel(TranslationsViewModelResource.QualitySystem, TranslationsViewModelResource.BusinessName, qualitySystem.CompanyName));
@@ -191,7 +191,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
                 }
 
 
-                var technicalFile = declaration.Stakeholders.SingleOrDefault(x => x.StakeHolderType == StakeHolderType.TechnicalFile);
+                var technicalFile = declaration.Stakeholders.SingleOrDefault(x => x.StakeHolderType == StakeHolderType.TechnicalDossierReponsiblePerson);
                 if (technicalFile != null && technicalFile.IsActive)
                 {
                     translatableItems.Add(new TranslatableItemViewModel(TranslationsViewModelResource.TechnicalFile, TranslationsViewModelResource.BusinessName, technicalFile.CompanyName));

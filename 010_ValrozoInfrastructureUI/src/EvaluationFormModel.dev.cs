@@ -55,8 +55,8 @@ namespace Valrozo.Infrastructure.UI
             this.CheckIfEvaluationCanBeContinued();
             this.LogoPath = licenseSettings.LogoPath;
 
-            this.RegisterCommand = new DelegateCommand<EmptyCommandParameter>(this.OnRegisterCommandExecute, this.OnCanRegisterCommand);
-            this.ExitCommand = new DelegateCommand<EmptyCommandParameter>(this.OnExitCommandExecute, this.OnCanExitCommand);
+            this.RegisterCommand = new DelegateCommand<EmptyCommandParameter>(this.OnRegisterCommandExecute, OnCanRegisterCommand);
+            this.ExitCommand = new DelegateCommand<EmptyCommandParameter>(this.OnExitCommandExecute, OnCanExitCommand);
             this.ContinueEvaluationCommand = new DelegateCommand<EmptyCommandParameter>(this.OnContinueEvaluationCommandExecute, this.OnCanContinueEvaluationCommand);
             this.BuyCommand = new DelegateCommand<EmptyCommandParameter>(this.OnBuyCommandExecute);
             this.MoreInformationCommand = new DelegateCommand<EmptyCommandParameter>(this.OnMoreInformationCommandExecute);

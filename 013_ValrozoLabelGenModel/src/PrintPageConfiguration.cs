@@ -95,25 +95,25 @@ namespace Valrozo.LabelGen.Model
       Length pageMarginHorizontal,
       Length pageMarginVertical)
     {
-      // With contract rewriting on, each failed Requires throws ArgumentException, and the string
-      // becomes its message. These checks run before any property is assigned.
-      Contract.Requires<ArgumentException>(ValueIsNotOrNullEmpty(id), "id");
-      Contract.Requires<ArgumentException>(ValueIsNotOrNullEmpty(id), "orderURL");
-      Contract.Requires<ArgumentException>(ValueIsGreaterThanZero(labelHeight), "labelHeight)");
-      Contract.Requires<ArgumentException>(ValueIsEqualToOrGreaterThanZero(labelPaddingBottom), "labelPaddingBottom");
-      Contract.Requires<ArgumentException>(ValueIsEqualToOrGreaterThanZero(labelPaddingLeft), "labelPaddingLeft");
-      Contract.Requires<ArgumentException>(ValueIsEqualToOrGreaterThanZero(labelPaddingRight), "labelPaddingRight");
-      Contract.Requires<ArgumentException>(ValueIsEqualToOrGreaterThanZero(labelPaddingTop), "labelPaddingTop");
-      Contract.Requires<ArgumentException>(ValueIsGreaterThanZero(labelWidth), "labelWidth)");
-      Contract.Requires<ArgumentException>(ValueIsNotOrNullEmpty(name), "name");
-      Contract.Requires<ArgumentException>(ValueIsGreaterThanZero(numberOfColumns), "numberOfColumns");
-      Contract.Requires<ArgumentException>(ValueIsGreaterThanZero(numberOfRows), "numberOfRows");
-      Contract.Requires<ArgumentException>(ValueIsGreaterThanZero(pageHeight), "pageHeight");
-      Contract.Requires<ArgumentException>(ValueIsEqualToOrGreaterThanZero(pageMarginHorizontal), "pageMarginHorizontal");
-      Contract.Requires<ArgumentException>(ValueIsEqualToOrGreaterThanZero(pageMarginLeft), "pageMarginLeft");
-      Contract.Requires<ArgumentException>(ValueIsEqualToOrGreaterThanZero(pageMarginTop), "pageMarginTop");
-      Contract.Requires<ArgumentException>(ValueIsEqualToOrGreaterThanZero(pageMarginVertical), "pageMarginVertical");
-      Contract.Requires<ArgumentException>(ValueIsGreaterThanZero(pageWidth), "pageWidth");
+      // Each failed Requires throws ArgumentException, and the string becomes its message. These
+      // checks run before any property is assigned.
+      Requires(ValueIsNotOrNullEmpty(id), "id");
+      Requires(ValueIsNotOrNullEmpty(id), "orderURL");
+      Requires(ValueIsGreaterThanZero(labelHeight), "labelHeight)");
+      Requires(ValueIsEqualToOrGreaterThanZero(labelPaddingBottom), "labelPaddingBottom");
+      Requires(ValueIsEqualToOrGreaterThanZero(labelPaddingLeft), "labelPaddingLeft");
+      Requires(ValueIsEqualToOrGreaterThanZero(labelPaddingRight), "labelPaddingRight");
+      Requires(ValueIsEqualToOrGreaterThanZero(labelPaddingTop), "labelPaddingTop");
+      Requires(ValueIsGreaterThanZero(labelWidth), "labelWidth)");
+      Requires(ValueIsNotOrNullEmpty(name), "name");
+      Requires(ValueIsGreaterThanZero(numberOfColumns), "numberOfColumns");
+      Requires(ValueIsGreaterThanZero(numberOfRows), "numberOfRows");
+      Requires(ValueIsGreaterThanZero(pageHeight), "pageHeight");
+      Requires(ValueIsEqualToOrGreaterThanZero(pageMarginHorizontal), "pageMarginHorizontal");
+      Requires(ValueIsEqualToOrGreaterThanZero(pageMarginLeft), "pageMarginLeft");
+      Requires(ValueIsEqualToOrGreaterThanZero(pageMarginTop), "pageMarginTop");
+      Requires(ValueIsEqualToOrGreaterThanZero(pageMarginVertical), "pageMarginVertical");
+      Requires(ValueIsGreaterThanZero(pageWidth), "pageWidth");
 
       // All properties must be set before the fit checks below, because those checks read them
       // back through the instance overloads.
@@ -379,6 +379,18 @@ namespace Valrozo.LabelGen.Model
 
       var result = ValueIsGreaterThanZero(value.ValueInMeters);
       return result;
+    }
+
+    /// <summary>
+    /// Throws an <see cref="ArgumentException"/> with the given message when the condition is
+    /// false (Contract.Requires&lt;ArgumentException&gt; needs the contracts rewriter).
+    /// </summary>
+    private static void Requires(bool condition, string message)
+    {
+      if (!condition)
+      {
+        throw new ArgumentException(message);
+      }
     }
 
     /// <summary>

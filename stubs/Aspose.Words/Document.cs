@@ -1,9 +1,11 @@
 // Stand-in for Aspose.Words (a commercial library, not served), written from the calls of
 // Valrozo.ecDeclare.Reporting: the document, its sections, paragraphs and runs, loading and saving.
 using System;
+using System.Collections.Generic;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
+using Aspose.Words.Fields;
 using Aspose.Words.Rendering;
 using Aspose.Words.Saving;
 
@@ -33,11 +35,6 @@ namespace Aspose.Words
         }
 
         public BuiltInDocumentProperties BuiltInDocumentProperties { get; private set; }
-
-        public override Document Document
-        {
-            get { return this; }
-        }
 
         public MailMerge MailMerge { get; private set; }
 
@@ -275,6 +272,29 @@ namespace Aspose.Words
         }
 
         public ParagraphFormat ParagraphFormat { get; private set; }
+
+        /// <summary>
+        /// The text shown: field codes left out.
+        /// </summary>
+        public override string GetText()
+        {
+            return string.Concat(VisibleChildren().Select(x => x.GetText()));
+        }
+
+        /// <summary>
+        /// The children that show: field characters and the runs of field codes left out.
+        /// </summary>
+        internal IEnumerable<Node> VisibleChildren()
+        {
+            var inCode = new Stack<bool>();
+            foreach (Node node in Children.ToList())
+            {
+                if (node is FieldStart) inCode.Push(true);
+                else if (node is FieldSeparator && inCode.Count > 0) { inCode.Pop(); inCode.Push(false); }
+                else if (node is FieldEnd && inCode.Count > 0) inCode.Pop();
+                else if (!inCode.Contains(true) && !(node is FieldChar)) yield return node;
+            }
+        }
 
         internal override void CopyOwnState(Document owner, bool deep)
         {

@@ -39,9 +39,12 @@ namespace Aspose.Words
             this.document = document;
         }
 
-        public virtual Document Document
+        /// <summary>
+        /// The document the node belongs to; a document belongs to itself.
+        /// </summary>
+        public Document Document
         {
-            get { return document; }
+            get { return document ?? this as Document; }
         }
 
         public Node NextSibling

@@ -33,10 +33,10 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
             {
                 if (this.catalogus == null)
                 {
-                    this.catalogus = new Catalogus(from source in this.sources
-                                                   from fileName in source.FilesInAssembly
-                                                   from item in LoadItems(source.Assembly, fileName)
-                                                   select item);
+                    this.catalogus = new ResourceCatalogus(from source in this.sources
+                                                           from fileName in source.FilesInAssembly
+                                                           from item in LoadItems(source.Assembly, fileName)
+                                                           select item);
                 }
 
                 return this.catalogus;
@@ -54,11 +54,11 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
         /// <summary>
         /// The items keyed by id; a later item with an id already present is left out.
         /// </summary>
-        private class Catalogus : ICatalogus<T>
+        private class ResourceCatalogus : ICatalogus<T>
         {
             private readonly Dictionary<string, T> items = new Dictionary<string, T>();
 
-            public Catalogus(IEnumerable<T> items)
+            public ResourceCatalogus(IEnumerable<T> items)
             {
                 foreach (T item in items)
                 {

@@ -140,9 +140,17 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
             {
                 return WriteSymbolResourceData(part as SymbolResourceData);
             }
+            if (part is SymbolCustomData)
+            {
+                return WriteSymbolCustomData(part as SymbolCustomData);
+            }
             if (part is TextCustomData)
             {
                 return WriteTextCustomData(part as TextCustomData);
+            }
+            if (part is TextResourceData)
+            {
+                return WriteTextResourceData(part as TextResourceData);
             }
             if (part is SignalWordData)
             {
@@ -205,6 +213,23 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
                 new XElement("Resource", new XAttribute("id", part.SymbolInfo.Id)));
         }
 
+        /// <summary>
+        /// The category is written as its id, which the reader parses back.
+        /// </summary>
+        private static XElement WriteCategory(SafetySignCategory category)
+        {
+            return category == null ? null : new XElement("Category", category.Id);
+        }
+
+        private static XElement WriteSymbolCustomData(SymbolCustomData part)
+        {
+            return new XElement("SymbolCustomData",
+                                new XAttribute("id", part.Id),
+                                String.IsNullOrEmpty(part.Role) ? null : new XAttribute("Role", part.Role),
+                                WriteCategory(part.Category),
+                                new XElement("FileName", part.FileName));
+        }
+
         private static XElement WriteTextCustomData(TextCustomData textCustomData)
         {
             return new XElement("TextCustomData",
@@ -213,8 +238,21 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
                                     ? null
                                     : new XAttribute("Role", textCustomData.Role),
                                 new XAttribute("FormatMultiLineText", textCustomData.FormatMultiLineText),
+                                WriteCategory(textCustomData.Category),
                                 new XElement("Views", from x in textCustomData.Views.Values select WriteView(x)),
                                 WriteTranslatableText("TranslatableText", textCustomData.Text));
+        }
+
+        private static XElement WriteTextResourceData(TextResourceData textResourceData)
+        {
+            return new XElement("TextResourceData",
+                                new XAttribute("id", textResourceData.Id),
+                                String.IsNullOrEmpty(textResourceData.Role)
+                                    ? null
+                                    : new XAttribute("Role", textResourceData.Role),
+                                WriteCategory(textResourceData.Category),
+                                new XElement("Views", from x in textResourceData.Views.Values select WriteView(x)),
+                                new XElement("Resource", new XAttribute("id", textResourceData.ResourceKey)));
         }
 
         /// <summary>

@@ -30,12 +30,15 @@ namespace Valrozo.LabelGen.Presentation
             this.regionManager = regionManager;
 
             ForwardCommand = new DelegateCommand<EmptyCommandParameter>(OnNavigateForwards, OnCanNavigateForwards);
-            BackwardCommand = new DelegateCommand<EmptyCommandParameter>(OnNavigateBackwards, OnCanNavigateBackwards);
+            // The wizard's back command publishes the backwards request, like the layout step's
+            // forward command does; the subscription below then navigates.
+            var requestToNavigateBackwardsEvent = eventAggregator.GetEvent<RequestToNavigateBackwardsEvent>();
+            BackwardCommand = new DelegateCommand<EmptyCommandParameter>(e => requestToNavigateBackwardsEvent.Publish(EmptyEventPayload.Empty), OnCanNavigateBackwards);
 
-            // Raising the request events goes through the commands, so their can-execute checks
-            // are not applied; execution assumes a current view exists.
+            // Raising the request events bypasses the commands' can-execute checks; execution
+            // assumes a current view exists.
             eventAggregator.GetEvent<RequestToNavigateForwardsEvent>().Subscribe(e => ForwardCommand.Execute(null));
-            eventAggregator.GetEvent<RequestToNavigateBackwardsEvent>().Subscribe(e => BackwardCommand.Execute(null));
+            requestToNavigateBackwardsEvent.Subscribe(e => OnNavigateBackwards(null));
         }
 
         public DelegateCommand<EmptyCommandParameter> BackwardCommand { get; private set; }

@@ -576,9 +576,15 @@ namespace Valrozo.LabelGen.Presentation
 
             if (string.IsNullOrEmpty(this.userSession.CurrentProject.FileName) || askAlwaysForFileName)
             {
-                // The current name is passed as the dialog's starting point; a cancelled dialog is
-                // expected to leave FileName empty, which the next check treats as cancel.
-                this.userSession.CurrentProject.FileName = FileDialogHelper.GetProjectSaveLocation(this.userSession.CurrentProject.FileName);
+                // The current name is passed as the dialog's starting point; a cancelled dialog
+                // gives no name and leaves the project's FileName as it was.
+                string fileName = FileDialogHelper.GetProjectSaveLocation(this.userSession.CurrentProject.FileName);
+                if (string.IsNullOrEmpty(fileName))
+                {
+                    return false;
+                }
+
+                this.userSession.CurrentProject.FileName = fileName;
             }
 
             //// user canceled file save operation...

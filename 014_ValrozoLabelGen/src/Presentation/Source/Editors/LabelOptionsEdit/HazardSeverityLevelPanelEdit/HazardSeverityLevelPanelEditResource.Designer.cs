@@ -1,0 +1,71 @@
+namespace Valrozo.LabelGen.Presentation.Source.Editors.LabelOptionsEdit.HazardSeverityLevelPanelEdit {
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    internal class HazardSeverityLevelPanelEditResource {
+
+        private static global::System.Resources.ResourceManager resourceMan;
+
+        private static global::System.Globalization.CultureInfo resourceCulture;
+
+        [global::System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1811:AvoidUncalledPrivateCode")]
+        internal HazardSeverityLevelPanelEditResource() {
+        }
+
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    resourceMan = new global::System.Resources.ResourceManager("Valrozo.LabelGen.Presentation.Source.Editors.LabelOptionsEdit.HazardSeverityLevelPanelEdit.HazardSeverityLevelPanelEditResource", typeof(HazardSeverityLevelPanelEditResource).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+
+        /// <summary>
+        ///   Overrides the current thread's CurrentUICulture property for all
+        ///   resource lookups using this strongly typed resource class.
+        /// </summary>
+        [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to CAUTION.
+        /// </summary>
+        internal static string CoutionSignalWordMessage {
+            get {
+                return ResourceManager.GetString("CoutionSignalWordMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to DANGER.
+        /// </summary>
+        internal static string DangerSignalWordMessage {
+            get {
+                return ResourceManager.GetString("DangerSignalWordMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to WARNING.
+        /// </summary>
+        internal static string WarningSignalWordMessage {
+            get {
+                return ResourceManager.GetString("WarningSignalWordMessage", resourceCulture);
+            }
+        }
+    }
+}

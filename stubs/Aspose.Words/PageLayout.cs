@@ -1,0 +1,219 @@
+// Stand-in for Aspose.Words (a commercial library, not served), written from the calls of
+// Valrozo.ecDeclare.Reporting: lays a document out on pages for PDF and printing.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Aspose.Words.Drawing;
+using Aspose.Words.Tables;
+
+namespace Aspose.Words
+{
+    /// <summary>
+    /// Where a layout draws: text measuring and drawing in points from the top left of the page.
+    /// </summary>
+    internal interface IPageCanvas
+    {
+        void DrawImage(byte[] png, double x, double y, double width, double height);
+
+        void DrawText(string text, Font font, double x, double y);
+
+        /// <summary>
+        /// Draws the text of a text-art shape across the middle of the page.
+        /// </summary>
+        void DrawWatermark(Shape shape, double pageWidth, double pageHeight);
+
+        double MeasureWidth(string text, Font font);
+    }
+
+    /// <summary>
+    /// Body text flowed into lines and pages: words wrap at the text width, each section and
+    /// each page break starts a page, tables are read cell by cell. Watermark shapes of the
+    /// section's headers are drawn on each page.
+    /// </summary>
+    internal class PageLayout
+    {
+        public const double PageHeight = 842;
+        public const double PageWidth = 595;
+        public const double Margin = 56;
+        private const double ParagraphSpacing = 4;
+
+        private readonly IPageCanvas canvas;
+        private readonly double textHeight;
+        private readonly double textWidth;
+        private Line line;
+        private Page page;
+
+        private PageLayout(IPageCanvas canvas, double textWidth, double textHeight)
+        {
+            this.canvas = canvas;
+            this.textWidth = textWidth;
+            this.textHeight = textHeight;
+            Pages = new List<Page>();
+        }
+
+        public List<Page> Pages { get; private set; }
+
+        public static PageLayout Build(Document document, IPageCanvas canvas, double textWidth, double textHeight)
+        {
+            var layout = new PageLayout(canvas, textWidth, textHeight);
+            foreach (Section section in document.Sections)
+            {
+                layout.NewPage(section);
+                layout.FlowChildren(section.Body);
+            }
+            return layout;
+        }
+
+        /// <summary>
+        /// Draws one page with its text area at the given offset.
+        /// </summary>
+        public void Draw(Page target, double left, double top, double pageWidth, double pageHeight)
+        {
+            foreach (HeaderFooter header in target.Section.OfType<HeaderFooter>().Where(x => x.IsHeader))
+                foreach (Shape shape in header.Collect(NodeType.Shape, true).Cast<Shape>().Where(x => x.ShapeType == ShapeType.TextPlainText))
+                {
+                    canvas.DrawWatermark(shape, pageWidth, pageHeight);
+                    break;
+                }
+
+            foreach (Line item in target.Lines)
+                foreach (Piece piece in item.Pieces)
+                {
+                    double y = top + item.Top + item.Height - piece.Height;
+                    if (piece.Image != null) canvas.DrawImage(piece.Image, left + item.Offset + piece.X, y, piece.Width, piece.Height);
+                    else canvas.DrawText(piece.Text, piece.Font, left + item.Offset + piece.X, y);
+                }
+        }
+
+        private void Add(Piece piece, bool breakable)
+        {
+            if (breakable && line.Width + piece.Width > textWidth && line.Pieces.Count > 0)
+                EndLine();
+            if (line.Pieces.Count == 0 && string.IsNullOrWhiteSpace(piece.Text) && piece.Image == null)
+                return;
+            piece.X = line.Width;
+            line.Pieces.Add(piece);
+            line.Width += piece.Width;
+            line.Height = Math.Max(line.Height, piece.Height);
+        }
+
+        private void EndLine()
+        {
+            if (page.Lines.Count > 0 && line.Top + line.Height > textHeight)
+            {
+                NewPage(page.Section);
+                line.Top = 0;
+            }
+            if (line.Alignment == ParagraphAlignment.Center) line.Offset = (textWidth - line.Width) / 2;
+            else if (line.Alignment == ParagraphAlignment.Right) line.Offset = textWidth - line.Width;
+            page.Lines.Add(line);
+            line = new Line { Alignment = line.Alignment, Top = line.Top + line.Height, Height = 0 };
+        }
+
+        private void FlowChildren(CompositeNode parent)
+        {
+            foreach (Node node in parent)
+            {
+                var paragraph = node as Paragraph;
+                if (paragraph != null) FlowParagraph(paragraph);
+                else if (node is Table || node is Row || node is Cell) FlowChildren((CompositeNode)node);
+            }
+        }
+
+        private void FlowParagraph(Paragraph paragraph)
+        {
+            double top = page.Lines.Count > 0 ? page.Lines.Last().Top + page.Lines.Last().Height + ParagraphSpacing : 0;
+            line = new Line { Alignment = paragraph.ParagraphFormat.Alignment, Top = top };
+            double emptyHeight = new Font().Size * 1.2;
+
+            foreach (Node node in paragraph.VisibleChildren())
+            {
+                var shape = node as Shape;
+                if (shape != null && shape.ImageBytes != null)
+                {
+                    double scale = Math.Min(1, textWidth / Math.Max(1, shape.Width));
+                    Add(new Piece { Image = shape.ImageBytes, Width = shape.Width * scale, Height = shape.Height * scale }, true);
+                    continue;
+                }
+
+                var run = node as Run;
+                if (run == null) continue;
+                emptyHeight = run.Font.Size * 1.2;
+                foreach (string token in Tokens(run.Text))
+                {
+                    if (token == ControlChar.PageBreak)
+                    {
+                        if (line.Pieces.Count > 0) EndLine();
+                        NewPage(page.Section);
+                        line.Top = 0;
+                    }
+                    else if (token == ControlChar.LineBreak)
+                    {
+                        if (line.Height == 0) line.Height = emptyHeight;
+                        EndLine();
+                    }
+                    else
+                    {
+                        string text = token == ControlChar.Tab ? "    " : token;
+                        Add(new Piece { Text = text, Font = run.Font, Width = canvas.MeasureWidth(text, run.Font), Height = run.Font.Size * 1.2 }, true);
+                    }
+                }
+            }
+
+            if (line.Height == 0) line.Height = emptyHeight;
+            EndLine();
+        }
+
+        private void NewPage(Section section)
+        {
+            page = new Page { Section = section, Lines = new List<Line>() };
+            Pages.Add(page);
+            if (line == null) line = new Line();
+        }
+
+        /// <summary>
+        /// Words, single spaces and the control characters, in order.
+        /// </summary>
+        private static IEnumerable<string> Tokens(string text)
+        {
+            int start = 0;
+            for (int i = 0; i < text.Length; i++)
+            {
+                char c = text[i];
+                if (c == ' ' || c == '\t' || c == '\f' || c == '\v')
+                {
+                    if (i > start) yield return text.Substring(start, i - start);
+                    yield return c.ToString();
+                    start = i + 1;
+                }
+            }
+            if (start < text.Length) yield return text.Substring(start);
+        }
+
+        public class Line
+        {
+            public ParagraphAlignment Alignment;
+            public double Height;
+            public double Offset;
+            public List<Piece> Pieces = new List<Piece>();
+            public double Top;
+            public double Width;
+        }
+
+        public class Page
+        {
+            public List<Line> Lines;
+            public Section Section;
+        }
+
+        public class Piece
+        {
+            public Font Font;
+            public double Height;
+            public byte[] Image;
+            public string Text;
+            public double Width;
+            public double X;
+        }
+    }
+}

@@ -1,0 +1,109 @@
+// Stand-in for Aspose.Words (a commercial library, not served), written from the calls of
+// Valrozo.ecDeclare.Reporting: prints a document through System.Drawing.Printing.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Printing;
+using System.IO;
+using Aspose.Words.Drawing;
+
+namespace Aspose.Words.Rendering
+{
+    /// <summary>
+    /// A print document whose pages are the document laid out by PageLayout in the margins of
+    /// the printer's page; usable for printing and for a print preview.
+    /// </summary>
+    public class AsposeWordsPrintDocument : PrintDocument
+    {
+        private readonly Document document;
+        private PageLayout layout;
+        private int pageIndex;
+
+        public AsposeWordsPrintDocument(Document document)
+        {
+            if (document == null) throw new ArgumentNullException("document");
+            this.document = document;
+        }
+
+        protected override void OnBeginPrint(PrintEventArgs e)
+        {
+            base.OnBeginPrint(e);
+            layout = null;
+            pageIndex = 0;
+        }
+
+        protected override void OnPrintPage(PrintPageEventArgs e)
+        {
+            base.OnPrintPage(e);
+            var canvas = new GraphicsCanvas(e.Graphics);
+            e.Graphics.PageUnit = GraphicsUnit.Point;
+
+            // Page and margin bounds come in hundredths of an inch; the layout works in points.
+            double left = e.MarginBounds.Left * 0.72, top = e.MarginBounds.Top * 0.72;
+            if (layout == null)
+                layout = PageLayout.Build(document, canvas, e.MarginBounds.Width * 0.72, e.MarginBounds.Height * 0.72);
+
+            if (layout.Pages.Count > 0)
+                layout.Draw(layout.Pages[pageIndex], left, top, e.PageBounds.Width * 0.72, e.PageBounds.Height * 0.72);
+            pageIndex++;
+            e.HasMorePages = pageIndex < layout.Pages.Count;
+        }
+
+        /// <summary>
+        /// Draws on a System.Drawing graphics whose unit is the point.
+        /// </summary>
+        private class GraphicsCanvas : IPageCanvas
+        {
+            private readonly Dictionary<string, System.Drawing.Font> fonts = new Dictionary<string, System.Drawing.Font>();
+            private readonly Graphics graphics;
+
+            public GraphicsCanvas(Graphics graphics)
+            {
+                this.graphics = graphics;
+            }
+
+            public void DrawImage(byte[] png, double x, double y, double width, double height)
+            {
+                using (var image = Image.FromStream(new MemoryStream(png)))
+                    graphics.DrawImage(image, (float)x, (float)y, (float)width, (float)height);
+            }
+
+            public void DrawText(string text, Font font, double x, double y)
+            {
+                graphics.DrawString(text, ToFont(font), Brushes.Black, (float)x, (float)y, StringFormat.GenericTypographic);
+            }
+
+            public void DrawWatermark(Shape shape, double pageWidth, double pageHeight)
+            {
+                Color color = Color.FromArgb((int)(255 * shape.Fill.Opacity), shape.Fill.Color);
+                GraphicsState state = graphics.Save();
+                graphics.TranslateTransform((float)pageWidth / 2, (float)pageHeight / 2);
+                graphics.RotateTransform((float)shape.Rotation);
+                using (var font = new System.Drawing.Font(shape.TextPath.FontFamily ?? "Arial", 60, FontStyle.Bold, GraphicsUnit.Point))
+                using (var brush = new SolidBrush(color))
+                using (var format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
+                    graphics.DrawString(shape.TextPath.Text ?? string.Empty, font, brush, 0, 0, format);
+                graphics.Restore(state);
+            }
+
+            public double MeasureWidth(string text, Font font)
+            {
+                return graphics.MeasureString(text, ToFont(font), PointF.Empty, StringFormat.GenericTypographic).Width;
+            }
+
+            private System.Drawing.Font ToFont(Font font)
+            {
+                string key = string.Format("{0}|{1}|{2}|{3}", font.Name, font.Size, font.Bold, font.Italic);
+                System.Drawing.Font result;
+                if (!fonts.TryGetValue(key, out result))
+                {
+                    FontStyle style = (font.Bold ? FontStyle.Bold : FontStyle.Regular) | (font.Italic ? FontStyle.Italic : FontStyle.Regular);
+                    result = new System.Drawing.Font(font.Name, (float)font.Size, style, GraphicsUnit.Point);
+                    fonts[key] = result;
+                }
+                return result;
+            }
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Unity;
+using Valrozo.ecDeclare.Core.Wpf;
+using Valrozo.ecDeclare.Model;
+using Valrozo.Infrastructure;
+using Xunit;
+
+namespace Valrozo.Tests.EcDeclare
+{
+    public class UserDefinedListsTests
+    {
+        [Fact]
+        public void UserDefinedDocumentsAndStakeholdersAreSavedAndListed()
+        {
+            var container = new UnityContainer();
+            new RepositoriesModule(container, new RegionManagerDouble());
+            var documents = container.Resolve<IDocumentRepository>();
+            var stakeholders = container.Resolve<IStakeholderRepository>();
+            var directive = new Directive(new TranslatableText("2009/125/EC"), new TranslatableText("Ecodesign"), new TranslatableText("OJ L 285, 31.10.2009, p. 10"));
+            var standard = new ecDeclare.Model.Standard(new TranslatableText("EN 1037"));
+            var specification = new Specification(new TranslatableText("WI-7"), new TranslatableText("Works rule"));
+            specification.TitleText.SetText("Werksnorm", "de-DE");
+
+            documents.SaveUserDefined(DocumentType.Directive, new List<DocumentBase> { directive, new Directive() });
+            documents.SaveUserDefined(DocumentType.Standard, new List<DocumentBase> { standard });
+            documents.SaveUserDefined(DocumentType.Specification, new List<DocumentBase> { specification });
+            stakeholders.SaveUserDefined(new List<Stakeholder> { new Stakeholder { CompanyName = new TranslatableText("ACME"), IndentificationNumber = "0123" } });
+
+            var directives = documents.LoadUserDefined(DocumentType.Directive);
+            Assert.Equal(directive.Id, directives.Single().Id);
+            Assert.Equal("OJ L 285, 31.10.2009, p. 10", directives.Single().PublicationNumber.OriginalText);
+            Assert.Equal("EN 1037", documents.LoadUserDefined(DocumentType.Standard).Single().TitleNumber.OriginalText);
+            var specifications = documents.LoadUserDefined(DocumentType.Specification);
+            Assert.IsType<Specification>(specifications.Single());
+            Assert.Equal("Werksnorm", specifications.Single().TitleText.GetText("de-DE"));
+            var stakeholder = stakeholders.LoadUserDefined().Single();
+            Assert.Equal("ACME", stakeholder.CompanyName.OriginalText);
+            Assert.Equal("0123", stakeholder.IndentificationNumber);
+        }
+
+        [Fact]
+        public void CommandLineNamingAMissingFileIsReportedAndOpensNothing()
+        {
+            var missing = Path.Combine(Path.GetTempPath(), "missing-declaration.ecd");
+            var opened = new List<string>();
+            var errors = new List<string>();
+            var processor = new CommandLineArgumentsProcessor(
+                new CommandLineArgumentsParser(new[] { "/action:open", "/file:" + missing }), opened.Add);
+            processor.CommandLineError += (s, e) => errors.Add(e.ErrorMessage);
+
+            processor.ExecuteCommandLineCommands();
+
+            Assert.Empty(opened);
+            Assert.Contains(missing, errors.Single());
+        }
+    }
+}
