@@ -101,9 +101,9 @@ namespace Valrozo.ecDeclare.Model
                     return null;
                 }
 
-                // The lookup key is the two-letter name, for example "de". Only entries stored
+                // The lookup key is the culture name, for example "de-DE". Only entries stored
                 // under that exact key match; anything else falls back to the original text.
-                var currentUICultureName = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
+                var currentUICultureName = CultureInfo.CurrentUICulture.Name;
 
                 string result;
                 result = this.TitleNumber.GetTextWithFallback(currentUICultureName);
@@ -146,7 +146,7 @@ namespace Valrozo.ecDeclare.Model
                     return null;
                 }
 
-                var currentUICultureName = CultureInfo.CurrentUICulture.TwoLetterISOLanguageName;
+                var currentUICultureName = CultureInfo.CurrentUICulture.Name;
 
                 string result;
                 result = this.TitleText.GetTextWithFallback(currentUICultureName);

@@ -265,7 +265,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
                     doc = new Directive(null, null, null);
                     break;
                 case DocumentType.Standard:
-                    doc = new Standard(null, null, null);
+                    doc = new Valrozo.ecDeclare.Model.Standard(null, null, null);
                     break;
                 case DocumentType.Specification:
                     doc = new Specification(null, null, null);

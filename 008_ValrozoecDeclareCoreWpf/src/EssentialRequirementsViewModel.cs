@@ -8,7 +8,7 @@ namespace Valrozo.ecDeclare.Core.Wpf {
 
     /// <summary>
     /// Tab for the essential requirements. It reloads the declaration whenever the current project
-    /// changes and is only shown for fitness assessment declarations.
+    /// changes and is only shown for partly completed machinery declarations.
     /// </summary>
     public class EssentialRequirementsViewModel : ViewModelBase {
         private Declaration declaration;

@@ -125,7 +125,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
             // be set before the view binds; changing it later does not raise PropertyChanged for
             // the text properties.
             this.CurrentLanguage = "original";
-            this.NavigateToUrlCommand = new DelegateCommand<string>(this.NavigateToUrlCommandOnExecute);
+            this.NavigateToUrlCommand = new DelegateCommand<string>(NavigateToUrlCommandOnExecute);
             this.ShowStakeholderManager = new DelegateCommand<EmptyCommandParameter>(this.ShowStakeholderManagerOnExecute);
         }
 

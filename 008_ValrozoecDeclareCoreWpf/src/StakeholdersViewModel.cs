@@ -98,8 +98,8 @@ namespace Valrozo.ecDeclare.Core.Wpf {
                 stakeholders.Add(stakeholder);
             }
 
-            // Only the authorised representative receives the declaration; for all the others it
-            // stays null.
+            // Only the authorised representative and the type-examination body (its certificate
+            // number) receive the declaration; for all the others it stays null.
             this.StakeholderViewModels.Add(new StakeholderViewModel(stakeholder, this.container) { Declaration = declaration });
         }
 
@@ -110,7 +110,7 @@ namespace Valrozo.ecDeclare.Core.Wpf {
                 case DeclarationType.Machine:
                     this.CreateViewModel(StakeHolderType.Manufacturer, declaration.Stakeholders);
                     this.CreateViewModel(StakeHolderType.AuthorizedRepresentative, declaration.Stakeholders, declaration);
-                    this.CreateViewModel(StakeHolderType.NotifiedBodyTypeExamination, declaration.Stakeholders);
+                    this.CreateViewModel(StakeHolderType.NotifiedBodyTypeExamination, declaration.Stakeholders, declaration);
                     this.CreateViewModel(StakeHolderType.NotifiedBodyQualitySystem, declaration.Stakeholders);
                     this.CreateViewModel(StakeHolderType.TechnicalDossierReponsiblePerson, declaration.Stakeholders);
                     break;

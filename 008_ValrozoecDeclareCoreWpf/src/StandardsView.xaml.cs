@@ -63,7 +63,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
 
       // The row is read from the grid by handle; if it is not a Standard, null is passed on and
       // clears the view model's selection for that list.
-      Standard standard = tableView.Grid.GetRow(e.RowData.RowHandle.Value) as Standard;
+      Valrozo.ecDeclare.Model.Standard standard = tableView.Grid.GetRow(e.RowData.RowHandle.Value) as Valrozo.ecDeclare.Model.Standard;
 
       // These names must match the x:Name values of the TableViews in the XAML, or the row change
       // is ignored.

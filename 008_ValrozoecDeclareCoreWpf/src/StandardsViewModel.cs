@@ -17,6 +17,8 @@ using Unity.Resolution;
 
 namespace Valrozo.ecDeclare.Core.Wpf
 {
+    using Standard = Valrozo.ecDeclare.Model.Standard; // PresentationFramework has a namespace named Standard
+
     /// <summary>
     /// Keeps the declaration's standards in SelectedStandards and offers every other known standard
     /// in AvailableStandards. Moving an item between the two lists updates the declaration.

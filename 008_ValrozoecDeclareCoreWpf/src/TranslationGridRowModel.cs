@@ -123,14 +123,14 @@ namespace Valrozo.ecDeclare.Core.Wpf
 
 
         /// <summary>
-        /// Hilfsmethode, um 2Letter Code der Sprache zu bestimmen
+        /// Hilfsmethode, um den Kulturnamen der Sprache zu bestimmen
         /// </summary>
-        /// <returns>2Letter Code</returns>
+        /// <returns>Kulturname, z. B. de-DE</returns>
         private string GetLanguageCode()
         {
-            // Texts are keyed by the two-letter ISO code, so cultures sharing a language, such as
-            // de-DE and de-AT, share one text.
-            return this.language.CultureInfo.TwoLetterISOLanguageName;
+            // Texts are keyed by the culture name, as the other translated texts are, so de-DE
+            // and de-AT each keep their own text.
+            return this.language.CultureInfo.Name;
         }
 
         #endregion

@@ -142,9 +142,9 @@ namespace Valrozo.ecDeclare.Reporting
             var templateBlocksToKeep = new List<string>();
 
             // Declaration II-A or II-B
-            if (data.DeclarationReportModel.DeclarationType == DeclarationType.IIB)
+            if (data.DeclarationReportModel.DeclarationType == DeclarationType.Machinery2006PartlyCompletedMachine)
                 templateBlocksToKeep.Add("IIBDeclaration");
-            else if (data.DeclarationReportModel.DeclarationType == DeclarationType.IIA)
+            else if (data.DeclarationReportModel.DeclarationType == DeclarationType.Machine)
                 templateBlocksToKeep.Add("IIADeclaration");
 
             if (data.DeclarationReportModel.HasDirectives)

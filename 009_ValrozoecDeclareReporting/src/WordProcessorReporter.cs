@@ -90,9 +90,9 @@ namespace Valrozo.ecDeclare.Reporting
                 tempDoc.MailMerge.Execute(mergeFields, valuesToMerge);
 
                 // Execute static items
-                tempDoc.MailMerge.ExecuteWithRegions(new DocumentMailMergeDataSource<Directive>("Directives", data.DeclarationReportModel.DirectiveItems, language.CultureInfo.TwoLetterISOLanguageName));
-                tempDoc.MailMerge.ExecuteWithRegions(new DocumentMailMergeDataSource<Standard>("Standards", data.DeclarationReportModel.StandardItems, language.CultureInfo.TwoLetterISOLanguageName));
-                tempDoc.MailMerge.ExecuteWithRegions(new DocumentMailMergeDataSource<Specification>("Specifications", data.DeclarationReportModel.SpecificationItems, language.CultureInfo.TwoLetterISOLanguageName));
+                tempDoc.MailMerge.ExecuteWithRegions(new DocumentMailMergeDataSource<Directive>("Directives", data.DeclarationReportModel.DirectiveItems, language.CultureInfo.Name));
+                tempDoc.MailMerge.ExecuteWithRegions(new DocumentMailMergeDataSource<Standard>("Standards", data.DeclarationReportModel.StandardItems, language.CultureInfo.Name));
+                tempDoc.MailMerge.ExecuteWithRegions(new DocumentMailMergeDataSource<Specification>("Specifications", data.DeclarationReportModel.SpecificationItems, language.CultureInfo.Name));
 
                 // Execute image mergefields
                 string[] imageMergeFields = { "Signature", "Product", "BusinessLogo" };

@@ -6,12 +6,12 @@ namespace Valrozo.LabelGen.Infrastructure
     /// <summary>
     /// Resolves the files LabelGen uses: user files under the roaming application data folder
     /// "Labelgen\Labelgen 2.0" (next to the licence file), and shipped files in the "Data" and
-    /// "Help" folders beside the executable.
+    /// "Help" folders beside the executable (the folder of this assembly).
     /// </summary>
     public static class PathHelper
     {
         private static readonly string appDataPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Labelgen", "Labelgen 2.0");
-        private static readonly string exePath = AppDomain.CurrentDomain.BaseDirectory;
+        private static readonly string exePath = Path.GetDirectoryName(typeof(PathHelper).Assembly.Location);
 
         public static string DefaultPrintTemplatePath =>
             CreatePathRelativeToExecutable("Data", "PrintTemplates.xml");

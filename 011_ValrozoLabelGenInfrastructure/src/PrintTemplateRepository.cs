@@ -39,7 +39,7 @@ namespace Valrozo.LabelGen.Infrastructure
         /// and top page margins. All other paddings and margins are 0.
         /// </summary>
         public static PrintPageConfiguration CreateDefaultPrintTemplate() {
-            System.Guid id = new System.Guid();
+            System.Guid id = System.Guid.NewGuid();
 			string iDPrint = id.ToString();
             string orderURL = "http://labels.example/order.html";
             Length labelHeight = PrintTemplateRepository.GetLengthFromMilimeter(new double?(50));

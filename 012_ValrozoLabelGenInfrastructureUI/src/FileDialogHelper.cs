@@ -11,7 +11,7 @@ namespace Valrozo.LabelGen.Infrastructure.UI
     public static class FileDialogHelper
     {
         const string STR_ProjectExtention = "lgf";
-        const string STR_SupportedImageFiles = "*.png;*.bmp;*.gif;*.jpg;*.tif;*wmp";
+        const string STR_SupportedImageFiles = "*.png;*.bmp;*.gif;*.jpg;*.tif;*.wmp";
         static string lastBaseImageLocation;
         static string lastExportImageLocation;
         static string lastProjectLocation;
@@ -57,7 +57,8 @@ namespace Valrozo.LabelGen.Infrastructure.UI
 
         public static string GetImageSaveLocation()
         {
-            string returnValue = GetSaveLocation("Afbeeldingen|" + STR_SupportedImageFiles, null, lastExportImageLocation, null);
+            // A name typed without an extension gets .png, so the image is always written.
+            string returnValue = GetSaveLocation("Afbeeldingen|" + STR_SupportedImageFiles, "png", lastExportImageLocation, null);
 
             if (IsValidPath(returnValue))
             {

@@ -187,7 +187,7 @@ namespace Aspose.Words
             Flush();
             State state = states.Pop();
             if (state.Destination == Destination.FontTable && state.FontName.Length > 0)
-                fonts[state.FontNumber] = state.FontName.ToString().TrimEnd(';', ' ');
+                fonts[state.FontNumber] = state.FontName.ToString().Trim().TrimEnd(';').Trim();
 
             if (state.FieldStart != null)
             {

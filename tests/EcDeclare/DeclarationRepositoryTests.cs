@@ -25,7 +25,7 @@ namespace Valrozo.Tests.EcDeclare
         public DeclarationRepositoryTests()
         {
             var messages = new MessageBoxServiceDouble(errors);
-            session = new UserSession(new UserInfo(messages), Path.GetTempFileName());
+            session = new UserSession(new UserInfo(messages), NewProjectPath());
             container.RegisterInstance<IMessageBoxService>(messages);
             container.RegisterInstance<IImageService>(new ImageServiceDouble());
             container.RegisterInstance<IUserSession>(session);

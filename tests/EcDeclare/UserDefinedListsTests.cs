@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using Unity;
 using Valrozo.ecDeclare.Core.Wpf;
+using Valrozo.ecDeclare.Infrastructure;
 using Valrozo.ecDeclare.Model;
 using Valrozo.Infrastructure;
 using Xunit;
@@ -27,6 +28,7 @@ namespace Valrozo.Tests.EcDeclare
             documents.SaveUserDefined(DocumentType.Standard, new List<DocumentBase> { standard });
             documents.SaveUserDefined(DocumentType.Specification, new List<DocumentBase> { specification });
             stakeholders.SaveUserDefined(new List<Stakeholder> { new Stakeholder { CompanyName = new TranslatableText("ACME"), IndentificationNumber = "0123" } });
+            MirrorForMono(PathHelper.CustomDefinedDirectivesPath, PathHelper.CustomDefinedStandardsPath, PathHelper.CustomDefinedSpecificationsPath, PathHelper.StakeholdersLibraryPath);
 
             var directives = documents.LoadUserDefined(DocumentType.Directive);
             Assert.Equal(directive.Id, directives.Single().Id);
@@ -38,6 +40,19 @@ namespace Valrozo.Tests.EcDeclare
             var stakeholder = stakeholders.LoadUserDefined().Single();
             Assert.Equal("ACME", stakeholder.CompanyName.OriginalText);
             Assert.Equal("0123", stakeholder.IndentificationNumber);
+        }
+
+        /// <summary>
+        /// Under Mono, XDocument.Save writes "Data\X.xml" as one file name while XDocument.Load
+        /// reads the path as the URI ".../Data/X.xml"; the copy lets the load find what was saved.
+        /// </summary>
+        private static void MirrorForMono(params string[] paths)
+        {
+            foreach (var path in paths.Where(p => Path.DirectorySeparatorChar == '/' && p.Contains('\\')))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(path.Replace('\\', '/')));
+                File.Copy(path, path.Replace('\\', '/'), true);
+            }
         }
 
         [Fact]

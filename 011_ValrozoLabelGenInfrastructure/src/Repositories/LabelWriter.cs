@@ -76,6 +76,7 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
                                 String.IsNullOrEmpty(clpLabelTextData.Role)
                                     ? null
                                     : new XAttribute("Role", clpLabelTextData.Role),
+                                WriteCategory(clpLabelTextData.Category),
                                 new XElement("Views", from x in clpLabelTextData.Views.Values select WriteView(x)),
                                 clpLabelTextData.SignalWord == null
                                     ? null

@@ -8,6 +8,7 @@ using Valrozo.LabelGen.Infrastructure;
 using System.Windows;
 using Valrozo.LabelGen.Infrastructure.UI;
 using Valrozo.Infrastructure;
+using Valrozo.Infrastructure.UI;
 using System.Diagnostics;
 
 namespace Valrozo.LabelGen.Presentation

@@ -70,6 +70,18 @@ namespace Valrozo.LabelGen.Presentation
             SetLabelWidthAndLabelHeightObjects(new Length(SelectedConvertor), new Length(SelectedConvertor));
         }
 
+        public static string AdvancedSettingsCaption { get { return ImageOutputViewResource.AdvancedSettings; } }
+
+        public static string HeightCaption { get { return ImageOutputViewResource.Label_Content3; } }
+
+        public static string SettingsCaption { get { return ImageOutputViewResource.GroupBox_Header1; } }
+
+        public static string SizeInPixelCaption { get { return ImageOutputViewResource.Label_Content4; } }
+
+        public static string UnitCaption { get { return ImageOutputViewResource.Label_Content1; } }
+
+        public static string WidthCaption { get { return ImageOutputViewResource.Label_Content2; } }
+
         public ReadOnlyCollection<ILengthConvertor> Convertors { get; private set; }
 
         public string HeaderInfo

@@ -471,6 +471,8 @@ namespace Valrozo.LabelGen.Presentation
         {
             SetProperties(printPageConfiguration);
             SetPrintPreview();
+            // The view is bound before this runs; one notice for all refreshes its fields.
+            FirePropertyChanged(null);
         }
 
         public virtual void OnFinishEditingEvent(FinishEditingEventArgs e)
@@ -519,6 +521,7 @@ namespace Valrozo.LabelGen.Presentation
         {
             name = printPageConfiguration.Name;
             Id = printPageConfiguration.Id;
+            OrderURL = printPageConfiguration.OrderURL;
             labelHeight = printPageConfiguration.LabelHeight;
             labelPaddingBottom = printPageConfiguration.LabelPaddingBottom;
             labelPaddingLeft = printPageConfiguration.LabelPaddingLeft;

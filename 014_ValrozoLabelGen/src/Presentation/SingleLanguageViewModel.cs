@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Linq;
 using Valrozo.LabelGen.Model;
 
 namespace Valrozo.LabelGen.Presentation
@@ -77,6 +80,17 @@ namespace Valrozo.LabelGen.Presentation
         public static SingleLanguageViewModel CreateEmpty()
         {
             return new SingleLanguageViewModel();
+        }
+
+        /// <summary>
+        /// One view model per language of the label: the primary language, then the secondary
+        /// ones, in the order the label lists them.
+        /// </summary>
+        public static ReadOnlyCollection<SingleLanguageViewModel> CreateForLabelLanguages(TranslatableText translatableText, SafetyLabelData label)
+        {
+            IEnumerable<Language> languages = new[] { label.PrimairyLanguage }.Concat(label.SecondaryLanguages);
+            return new ReadOnlyCollection<SingleLanguageViewModel>(
+                languages.Select(language => new SingleLanguageViewModel(translatableText, language.LanguageCode)).ToList());
         }
     }
 }

@@ -169,4 +169,11 @@ namespace Aspose.Words.Drawing
             return MemberwiseClone();
         }
     }
+
+    /// <summary>
+    /// Named by the reporter's using directives only; none of its members is called.
+    /// </summary>
+    public class Rectangle
+    {
+    }
 }

@@ -68,12 +68,13 @@ namespace DevExpress.Xpf.Bars
     /// </summary>
     public class BarSubItem : BarItem
     {
-        public BarSubItem()
-        {
-            this.ItemLinks = new BarItemLinkCollection();
-        }
+        private readonly BarItemLinkCollection itemLinks = new BarItemLinkCollection();
 
-        public BarItemLinkCollection ItemLinks { get; private set; }
+
+        public BarItemLinkCollection ItemLinks
+        {
+            get { return this.itemLinks; }
+        }
     }
 
     /// <summary>

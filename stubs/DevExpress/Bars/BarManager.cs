@@ -32,10 +32,8 @@ namespace DevExpress.Xpf.Bars
     /// </summary>
     public class Bar
     {
-        public Bar()
-        {
-            this.ItemLinks = new BarItemLinkCollection();
-        }
+        private readonly BarItemLinkCollection itemLinks = new BarItemLinkCollection();
+
 
         public string Caption { get; set; }
 
@@ -45,7 +43,10 @@ namespace DevExpress.Xpf.Bars
 
         public BarDockInfo DockInfo { get; set; }
 
-        public BarItemLinkCollection ItemLinks { get; private set; }
+        public BarItemLinkCollection ItemLinks
+        {
+            get { return this.itemLinks; }
+        }
     }
 
     /// <summary>
@@ -55,15 +56,20 @@ namespace DevExpress.Xpf.Bars
     {
         private static readonly IValueConverter VisibilityConverter = new BooleanToVisibilityConverter();
 
-        public BarManager()
+        private readonly BarItemCollection items = new BarItemCollection();
+
+        private readonly ObservableCollection<Bar> bars = new ObservableCollection<Bar>();
+
+
+        public BarItemCollection Items
         {
-            this.Items = new BarItemCollection();
-            this.Bars = new ObservableCollection<Bar>();
+            get { return this.items; }
         }
 
-        public BarItemCollection Items { get; private set; }
-
-        public ObservableCollection<Bar> Bars { get; private set; }
+        public ObservableCollection<Bar> Bars
+        {
+            get { return this.bars; }
+        }
 
         /// <summary>
         /// Once the XAML has set items, bars and content, lays them out in a dock panel.

@@ -23,9 +23,10 @@ namespace DevExpress.Xpf.Grid
             DependencyProperty.Register("View", typeof(TableView), typeof(GridControl),
                 new PropertyMetadata(null, (d, e) => ((GridControl)d).AttachView((TableView)e.OldValue)));
 
+        private readonly ObservableCollection<GridColumn> columns = new ObservableCollection<GridColumn>();
+
         public GridControl()
         {
-            this.Columns = new ObservableCollection<GridColumn>();
             this.Columns.CollectionChanged += (s, e) => this.AttachColumns();
             this.View = new TableView();
         }
@@ -36,7 +37,10 @@ namespace DevExpress.Xpf.Grid
             set { this.SetValue(ItemsSourceProperty, value); }
         }
 
-        public ObservableCollection<GridColumn> Columns { get; private set; }
+        public ObservableCollection<GridColumn> Columns
+        {
+            get { return this.columns; }
+        }
 
         public TableView View
         {

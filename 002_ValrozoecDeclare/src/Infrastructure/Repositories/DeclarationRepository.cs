@@ -416,8 +416,8 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			{
 				throw new ArgumentException("relationShipType is null or empty.", "relationShipType");
 			}
-			// FileNameAssigned images are read from the user's file on disk, SavedInProjectFile images from the
-			// package part; any other status has no image and returns null.
+			// FileNameAssigned images are read from the user's file on disk, SavedInProjectFile
+			// images from the package part; any other status has no image and returns null.
 			if (imageInfo.Status != AttachedImageStatusEnum.FileNameAssigned)
 			{
 				if (imageInfo.Status != AttachedImageStatusEnum.SavedInProjectFile)
@@ -631,8 +631,8 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			{
 				throw new ArgumentException("relationshipType is null or empty.", "relationshipType");
 			}
-			// Only FileNameAssigned and SetToBeRemovedFromProjectFileWhenSaving change the package; every other status leaves the stored
-			// part as it is.
+			// Only FileNameAssigned and SetToBeRemovedFromProjectFileWhenSaving change the package;
+			// every other status leaves the stored part as it is.
 			if (imageInfo.Status != AttachedImageStatusEnum.FileNameAssigned)
 			{
 				if (imageInfo.Status != AttachedImageStatusEnum.SetToBeRemovedFromProjectFileWhenSaving)
