@@ -20,6 +20,20 @@ namespace Valrozo.LabelGen.Presentation
 
             InitializeComponent();
             this.DataContext = viewModel;
+            this.guiSignalWords.SelectionChanged += GuiSignalWords_SelectionChanged;
+        }
+
+        /// <summary>
+        /// Only a chosen signal word is written back. The list is replaced for every edited part,
+        /// and the empty selection that gives must not remove the part's signal word; the check
+        /// box does that.
+        /// </summary>
+        private void GuiSignalWords_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (guiSignalWords.SelectedValue != null)
+            {
+                guiSignalWords.GetBindingExpression(ComboBox.SelectedValueProperty).UpdateSource();
+            }
         }
     }
 }

@@ -165,6 +165,7 @@ namespace Valrozo.LabelGen.Presentation
             }
 
             SentencesForm form = getSentencesForm();
+            form.Owner = System.Windows.Application.Current.MainWindow;
             (form.DataContext as SentencesFormModel).SetModel(GetText(sentenceType), sentenceType, label.PrimairyLanguage.LanguageCode);
             form.ShowDialog();
         }

@@ -47,9 +47,9 @@ namespace Valrozo.LabelGen.Presentation
 			Func<PrintTemplatemanager> getPrintTemplateManagerView
 			)
 		{
-			Contract.Requires<ArgumentNullException>(printService != null, "printService is null.");
-			Contract.Requires<ArgumentNullException>(printPreviewService != null, "printPreviewService is null.");
-			Contract.Requires<ArgumentNullException>(getPrintTemplateManagerView != null, "getPrintTemplateManagerView is null.");
+			if (printService == null) throw new ArgumentNullException("printService", "printService is null.");
+			if (printPreviewService == null) throw new ArgumentNullException("printPreviewService", "printPreviewService is null.");
+			if (getPrintTemplateManagerView == null) throw new ArgumentNullException("getPrintTemplateManagerView", "getPrintTemplateManagerView is null.");
 
 			// Start values are 1-based; quantity 1 keeps the print command enabled until the user
 			// changes it.

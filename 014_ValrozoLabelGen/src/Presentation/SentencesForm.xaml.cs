@@ -37,6 +37,9 @@ namespace Valrozo.LabelGen.Presentation
       // Close Window from ViewModel instance
       viewmodel.FinishEditingEvent += (sender, e) => this.Close();
 
+      // A double-click on a row selects or deselects its sentence.
+      this.tableView.MouseDoubleClick += (sender, e) => viewmodel.SelectFocusedRowCommand.Execute(this.tableView.SelectedItem);
+
       // Mouse.OverrideCursor applies to the whole application. Clearing it when the form activates
       // brings back the normal cursor.
       this.Activated += (sender, e) =>

@@ -158,7 +158,7 @@ namespace Valrozo.LabelGen.Presentation
       // sentencePickerTarget.
       this.primairyLanguageCode = primairyLanguageCode;
       this.sentencePickerTarget = sentencePickerTarget;
-      this.sentencesCollection = SentencesRepository.GetSentencesCollection(sentenceType, primairyLanguageCode);
+      this.SentencesCollection = SentencesRepository.GetSentencesCollection(sentenceType, primairyLanguageCode);
     }
 
     /// <summary>

@@ -51,6 +51,8 @@ namespace Valrozo.LabelGen.Presentation
           throw new ArgumentException("unknown SentencesTypeEnum", "SentencesTypeEnum");
       }
 
+      // A missing file gives an empty list, not the list read for another sentence type.
+      sentencesCollection = new ObservableCollection<Sentence>();
       if (File.Exists(filePath))
       {
         try

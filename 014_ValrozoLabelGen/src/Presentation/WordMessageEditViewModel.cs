@@ -27,7 +27,7 @@ namespace Valrozo.LabelGen.Presentation
     /// <summary>
     /// The edited word message.
     /// </summary>
-    private TextCustomData editedWordMessage;
+    private TextData editedWordMessage;
 
     /// <summary>
     /// Initializes a new instance of the <see cref="WordMessageEditViewModel"/> class.
@@ -275,7 +275,7 @@ namespace Valrozo.LabelGen.Presentation
     /// <param name="viewClient">The view client.</param>
     /// <exception cref="ArgumentNullException"><paramref name="labelPartData"/> is null.</exception>
     /// <exception cref="ArgumentNullException"><paramref name="viewClient"/> is null.</exception>
-    /// <exception cref="ArgumentException"><paramref name="labelPartData"/> is not of type TextCustomData.</exception>
+    /// <exception cref="ArgumentException"><paramref name="labelPartData"/> is not of type TextData.</exception>
     public override void SetEditedObject(SafetyLabelData labelPanel, ILabelPartData labelPartData, ViewClient viewClient)
     {
       if (labelPartData == null)
@@ -284,9 +284,9 @@ namespace Valrozo.LabelGen.Presentation
       }
 
       // The type is checked before the base class sees the object.
-      if (!(labelPartData is TextCustomData))
+      if (!(labelPartData is TextData))
       {
-        throw new ArgumentException("labelPartData is not of type TextCustomData");
+        throw new ArgumentException("labelPartData is not of type TextData");
       }
 
       if (viewClient == null)
@@ -294,11 +294,18 @@ namespace Valrozo.LabelGen.Presentation
         throw new ArgumentNullException("viewClient", "viewClient is null.");
       }
 
+      // A resource text (TextResourceData) carries no text of its own yet; it gets an empty one
+      // to edit.
+      if ((labelPartData as TextData).Text == null)
+      {
+        (labelPartData as TextData).Text = new TranslatableText();
+      }
+
       base.SetEditedObject(labelPanel, labelPartData, viewClient);
 
       //set
       this.PrimaryLanguage = labelPanel.PrimairyLanguage;
-      this.editedWordMessage = labelPartData as TextCustomData;
+      this.editedWordMessage = labelPartData as TextData;
       this.EditedViewClient = viewClient;
 
       // A null name tells bindings to refresh every property, since all of them depend on the

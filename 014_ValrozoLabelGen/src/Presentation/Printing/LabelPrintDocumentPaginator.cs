@@ -53,7 +53,15 @@ namespace Valrozo.LabelGen.Presentation.Printing
 
 		public override DocumentPage GetPage(Int32 pageNumber)
 		{
-			return PrintPageEngine.CreatePage(pageLayouts[pageNumber], PageSize, safetyLabelCanvas, centerLabelInLabelArea);
+			DocumentPage page = PrintPageEngine.CreatePage(pageLayouts[pageNumber], PageSize, safetyLabelCanvas, centerLabelInLabelArea);
+
+			// The label canvas is no child of the page: the page's brushes show it only once it is
+			// laid out, with the rotation CreatePage may have given it.
+			safetyLabelCanvas.Measure(new Size(Double.PositiveInfinity, Double.PositiveInfinity));
+			safetyLabelCanvas.Arrange(new Rect(safetyLabelCanvas.DesiredSize));
+			safetyLabelCanvas.UpdateLayout();
+
+			return page;
 		}
 	}
 }

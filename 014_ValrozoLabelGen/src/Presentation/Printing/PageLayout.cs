@@ -18,8 +18,8 @@ namespace Valrozo.LabelGen.Presentation.Printing
 
         public PageLayout(double pageWidth, double pageHeight, IEnumerable<LabelArea> labelRects)
         {
-            Contract.Requires<ArgumentException>(pageWidth > default(double), "pageHeight must be larger than 0");
-            Contract.Requires<ArgumentException>(pageHeight > default(double), "pageWidth must be larger than 0");
+            if (!(pageWidth > default(double))) throw new ArgumentException("pageHeight must be larger than 0");
+            if (!(pageHeight > default(double))) throw new ArgumentException("pageWidth must be larger than 0");
             Contract.Requires(labelRects != null, "labelRects is null.");
             // A page with no label areas is rejected, and every area must be non-null.
             Contract.Requires(labelRects.Any(), "labelRects must contain at least one item");

@@ -40,8 +40,8 @@ namespace Valrozo.LabelGen.Presentation.Printing
 
 		public PrintService(ILabelCanvasService labelCanvasService, IUserSession userSession)
 		{
-			Contract.Requires<ArgumentNullException>(labelCanvasService != null, "labelCanvasService is null.");
-			Contract.Requires<ArgumentNullException>(userSession != null, "userSession is null.");
+			if (labelCanvasService == null) throw new ArgumentNullException("labelCanvasService", "labelCanvasService is null.");
+			if (userSession == null) throw new ArgumentNullException("userSession", "userSession is null.");
 
 			this.labelCanvasService = labelCanvasService;
 			userInfo = userSession.UserInfo;

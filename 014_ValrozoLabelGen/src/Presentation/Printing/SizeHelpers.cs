@@ -89,10 +89,10 @@ namespace Valrozo.LabelGen.Presentation.Printing
         [Pure]
         public static Size Scale(this Size size, double scaleX, double scaleY)
         {
-            Contract.Requires<ArgumentException>(scaleX >= default(double),
-                "scaleX must be greater than or equal to 0");
-            Contract.Requires<ArgumentException>(scaleY >= default(double),
-                "scaleY must be greater than or equal to 0");
+            if (!(scaleX >= default(double)))
+                throw new ArgumentException("scaleX must be greater than or equal to 0");
+            if (!(scaleY >= default(double)))
+                throw new ArgumentException("scaleY must be greater than or equal to 0");
 
             Contract.Ensures(Contract.Result<Size>().Width >= default(double),
                 "Width of Size instance should must be greater than or equal to 0");
@@ -105,8 +105,8 @@ namespace Valrozo.LabelGen.Presentation.Printing
         [Pure]
         public static Size ScaleX(this Size size, double scaleX)
         {
-            Contract.Requires<ArgumentException>(scaleX >= default(double),
-                "scaleX must be greater than or equal to 0");
+            if (!(scaleX >= default(double)))
+                throw new ArgumentException("scaleX must be greater than or equal to 0");
 
             Contract.Ensures(Contract.Result<Size>().Width >= default(double),
                 "Width of Size instance should must be greater than or equal to 0");
@@ -119,8 +119,8 @@ namespace Valrozo.LabelGen.Presentation.Printing
         [Pure]
         public static Size ScaleY(this Size size, double scaleY)
         {
-            Contract.Requires<ArgumentException>(scaleY >= default(double),
-                "scaleY must be greater than or equal to 0");
+            if (!(scaleY >= default(double)))
+                throw new ArgumentException("scaleY must be greater than or equal to 0");
 
             Contract.Ensures(Contract.Result<Size>().Width >= default(double),
                 "Width of Size instance should must be greater than or equal to 0");

@@ -254,15 +254,14 @@ namespace Valrozo.LabelGen.Presentation.Source
         }
 
         /// <summary>
-        /// The menu is kept in a field so the change handler can rebuild its items later. This
-        /// resolves the concrete ProjectController, while the items rebuilt later use
-        /// IProjectController; both give the same instance only if the container maps them to one
-        /// object.
+        /// The menu is kept in a field so the change handler can rebuild its items later. Like the
+        /// items rebuilt later, it uses the one IProjectController singleton; the container does not
+        /// hand out that singleton for the concrete ProjectController.
         /// </summary>
         private object CreateRecentOpenMenuItem()
         {
             recentMenu = LinkOpenRecentUsedFileCommand(
-                container.Resolve<ProjectController>().OpenProjectWithFileNameCommand, 
+                container.Resolve<IProjectController>().OpenProjectWithFileNameCommand, 
                 container.Resolve<RecentUsedFilesService>());
             return recentMenu;
         }

@@ -42,7 +42,7 @@ namespace Valrozo.LabelGen.Presentation.Source.Editors.LabelOptionsEdit.HazardSe
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to CAUTION.
+        ///   Looks up a localized string similar to Indicates a hazardous situation which, if not avoided, could result in minor or moderate injury.
         /// </summary>
         internal static string CoutionSignalWordMessage {
             get {
@@ -51,7 +51,7 @@ namespace Valrozo.LabelGen.Presentation.Source.Editors.LabelOptionsEdit.HazardSe
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to DANGER.
+        ///   Looks up a localized string similar to Indicates a hazardous situation which, if not avoided, will result in death or serious injury.
         /// </summary>
         internal static string DangerSignalWordMessage {
             get {
@@ -60,7 +60,7 @@ namespace Valrozo.LabelGen.Presentation.Source.Editors.LabelOptionsEdit.HazardSe
         }
 
         /// <summary>
-        ///   Looks up a localized string similar to WARNING.
+        ///   Looks up a localized string similar to Indicates a hazardous situation which, if not avoided, could result in death or serious injury.
         /// </summary>
         internal static string WarningSignalWordMessage {
             get {
