@@ -482,9 +482,9 @@ namespace Valrozo.ecDeclare.Infrastructure.UI {
                 return;
             }
 
+            string previousPath = userSession.CurrentProject.ProjectDataConnectionString;
             // A dialog is shown when the project has no path yet, or when Save As forces one.
             // Otherwise the existing path is reused without asking.
-            string previousPath = userSession.CurrentProject.ProjectDataConnectionString;
             if (string.IsNullOrEmpty(userSession.CurrentProject.ProjectDataConnectionString)
                 || askAlwaysForFileName) {
 

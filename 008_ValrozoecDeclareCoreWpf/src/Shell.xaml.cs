@@ -32,6 +32,8 @@ namespace Valrozo.ecDeclare.Core.Wpf
             this.container = container;
 
             InitializeComponent();
+            // The status bar shows the version of the program.
+            this.VersionNo.Content = System.Reflection.Assembly.GetEntryAssembly().GetName().Version.ToString();
 
             this.Closing += Shell_Closing;
         }

@@ -43,7 +43,7 @@ namespace Valrozo.ecDeclare.Wpf.App {
             // The evaluation stays in force: no key is valid for these parameters.
             Container.RegisterInstance<ILicenseSettings>(new LicenseSettings {
                 ApplicationName = "ecDeclare",
-                InternetDomain = "www.valrozo.com",
+                InternetDomain = "valrozo.example",
                 EvaluationMonitorKey = @"Valrozo\ecDeclare 1.0",
                 CanExpire = true,
                 EvaluationPeriod = 30,

@@ -32,6 +32,25 @@ namespace Valrozo.Tests.Reporting
             var r = new WordProcessorReporter();
             var g = r.Generate(p, data);
             foreach (var e in new[] { "docx", "html", "pdf", "rtf", "txt" }) r.Save(g.Result, "/tmp/rep." + e);
+            using (var w = DocumentFormat.OpenXml.Packaging.WordprocessingDocument.Open("/tmp/rep.docx", false))
+                File.WriteAllLines("/tmp/rep.validate", System.Linq.Enumerable.Select(new DocumentFormat.OpenXml.Validation.OpenXmlValidator().Validate(w), x => x.Description + " @ " + x.Path?.XPath));
+            using (var pd = new Aspose.Words.Rendering.AsposeWordsPrintDocument(g.Result))
+            using (var bmp = new System.Drawing.Bitmap(850, 1100))
+            {
+                var mm = typeof(Aspose.Words.Rendering.AsposeWordsPrintDocument).GetMethod("OnPrintPage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                var b = typeof(Aspose.Words.Rendering.AsposeWordsPrintDocument).GetMethod("OnBeginPrint", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
+                b.Invoke(pd, new object[] { new System.Drawing.Printing.PrintEventArgs() });
+                for (int i = 0; i < 2; i++) {
+                using (var gr = System.Drawing.Graphics.FromImage(bmp)) {
+                    gr.Clear(System.Drawing.Color.White);
+                    var e = new System.Drawing.Printing.PrintPageEventArgs(gr, new System.Drawing.Rectangle(100, 100, 650, 900), new System.Drawing.Rectangle(0, 0, 850, 1100), null);
+                    mm.Invoke(pd, new object[] { e });
+                    File.WriteAllText("/tmp/rep.pages", e.HasMorePages.ToString());
+                }
+                bmp.Save("/tmp/rep-print" + i + ".png", System.Drawing.Imaging.ImageFormat.Png);
+                }
+            }
+            File.WriteAllText("/tmp/rep2.txt", new Aspose.Words.Document("/tmp/rep.rtf").GetText());
         }
         private class Repo : IDeclarationRepository {
             Declaration d; public Repo(Declaration d) { this.d = d; }

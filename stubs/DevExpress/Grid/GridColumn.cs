@@ -1,10 +1,13 @@
 // Stand-in for DevExpress WPF's GridColumn, GridCellData and FixedStyle (a commercial library, not
 // served), written from their callers: a DataGrid column showing and editing one field of the rows.
+using System;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Data;
+using System.Windows.Input;
 using System.Windows.Markup;
+using System.Windows.Threading;
 
 namespace DevExpress.Xpf.Grid
 {
@@ -78,6 +81,19 @@ namespace DevExpress.Xpf.Grid
             }
 
             return textBox;
+        }
+
+        /// <summary>
+        /// Puts the keyboard focus into the editor (a template's editor once it is built).
+        /// </summary>
+        protected override object PrepareCellForEdit(FrameworkElement editingElement, RoutedEventArgs editingEventArgs)
+        {
+            if (!editingElement.Focus())
+            {
+                editingElement.Dispatcher.BeginInvoke(DispatcherPriority.Input, new Action(() => editingElement.MoveFocus(new TraversalRequest(FocusNavigationDirection.First))));
+            }
+
+            return null;
         }
     }
 

@@ -2,7 +2,6 @@
 // callers: shows its ItemsSource through its View (a TableView, a WPF DataGrid) in its Columns.
 using System.Collections;
 using System.Collections.ObjectModel;
-using System.Collections.Specialized;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
