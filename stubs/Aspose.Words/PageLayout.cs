@@ -67,7 +67,7 @@ namespace Aspose.Words
         /// <summary>
         /// Draws one page with its text area at the given offset.
         /// </summary>
-        public void Draw(Page target, double left, double top, double pageWidth, double pageHeight)
+        public static void Draw(IPageCanvas canvas, Page target, double left, double top, double pageWidth, double pageHeight)
         {
             foreach (HeaderFooter header in target.Section.OfType<HeaderFooter>().Where(x => x.IsHeader))
                 foreach (Shape shape in header.Collect(NodeType.Shape, true).Cast<Shape>().Where(x => x.ShapeType == ShapeType.TextPlainText))

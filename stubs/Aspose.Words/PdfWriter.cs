@@ -47,7 +47,7 @@ namespace Aspose.Words
                     pdfPage.Width = XUnit.FromPoint(PageLayout.PageWidth);
                     pdfPage.Height = XUnit.FromPoint(PageLayout.PageHeight);
                     using (writer.graphics = XGraphics.FromPdfPage(pdfPage))
-                        layout.Draw(page, PageLayout.Margin, PageLayout.Margin, PageLayout.PageWidth, PageLayout.PageHeight);
+                        PageLayout.Draw(writer, page, PageLayout.Margin, PageLayout.Margin, PageLayout.PageWidth, PageLayout.PageHeight);
                 }
                 pdf.Save(fileName);
             }

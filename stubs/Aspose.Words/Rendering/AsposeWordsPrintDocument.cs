@@ -45,7 +45,7 @@ namespace Aspose.Words.Rendering
                 layout = PageLayout.Build(document, canvas, e.MarginBounds.Width * 0.72, e.MarginBounds.Height * 0.72);
 
             if (layout.Pages.Count > 0)
-                layout.Draw(layout.Pages[pageIndex], left, top, e.PageBounds.Width * 0.72, e.PageBounds.Height * 0.72);
+                PageLayout.Draw(canvas, layout.Pages[pageIndex], left, top, e.PageBounds.Width * 0.72, e.PageBounds.Height * 0.72);
             pageIndex++;
             e.HasMorePages = pageIndex < layout.Pages.Count;
         }
