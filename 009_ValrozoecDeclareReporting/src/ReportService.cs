@@ -135,7 +135,7 @@ namespace Valrozo.ecDeclare.Reporting
                     waitService.DisableWaitState();
 
                     // Null when DoWork threw, so e.Error is checked before result is used.
-                    var result = e.Result as ReportGenerationResult<Document>;
+                    var result = e.Error == null ? e.Result as ReportGenerationResult<Document> : null;
 
                     if (e.Error != null) {
                         messageBoxService.ShowError(ReportServiceResource.ErrorDuringPrint);

@@ -19,7 +19,8 @@ namespace Aspose.Words
         private static readonly HashSet<string> SkippedDestinations = new HashSet<string>
         {
             "colortbl", "stylesheet", "info", "pict", "object", "listtable", "listoverridetable",
-            "rsidtbl", "generator", "xmlnstbl", "latentstyles", "themedata", "datastore", "footnote"
+            "rsidtbl", "generator", "xmlnstbl", "latentstyles", "themedata", "datastore", "footnote",
+            "listtext", "pntext", "shp", "nonshppict"
         };
 
         private readonly Document document;
@@ -59,12 +60,6 @@ namespace Aspose.Words
         private void ControlWord(string word, int? parameter, State state)
         {
             if (state.Destination == Destination.Skip) return;
-            if (state.Destination == Destination.FontTable)
-            {
-                if (word == "f") state.FontNumber = parameter ?? 0;
-                return;
-            }
-
             if (state.StarPending)
             {
                 state.StarPending = false;
@@ -73,6 +68,12 @@ namespace Aspose.Words
                     state.Destination = Destination.Skip;
                     return;
                 }
+            }
+
+            if (state.Destination == Destination.FontTable)
+            {
+                if (word == "f") state.FontNumber = parameter ?? 0;
+                return;
             }
 
             Flush();

@@ -37,24 +37,24 @@ namespace Aspose.Words.Rendering
         {
             base.OnPrintPage(e);
             var canvas = new GraphicsCanvas(e.Graphics);
-            e.Graphics.PageUnit = GraphicsUnit.Point;
 
             // Page and margin bounds come in hundredths of an inch; the layout works in points.
-            double left = e.MarginBounds.Left * 0.72, top = e.MarginBounds.Top * 0.72;
             if (layout == null)
-                layout = PageLayout.Build(document, canvas, e.MarginBounds.Width * 0.72, e.MarginBounds.Height * 0.72);
+                layout = PageLayout.Build(document, canvas, e.MarginBounds.Width / GraphicsCanvas.Scale, e.MarginBounds.Height / GraphicsCanvas.Scale);
 
             if (layout.Pages.Count > 0)
-                PageLayout.Draw(canvas, layout.Pages[pageIndex], left, top, e.PageBounds.Width * 0.72, e.PageBounds.Height * 0.72);
+                PageLayout.Draw(canvas, layout.Pages[pageIndex], e.MarginBounds.Left / GraphicsCanvas.Scale, e.MarginBounds.Top / GraphicsCanvas.Scale, e.PageBounds.Width / GraphicsCanvas.Scale, e.PageBounds.Height / GraphicsCanvas.Scale);
             pageIndex++;
             e.HasMorePages = pageIndex < layout.Pages.Count;
         }
 
         /// <summary>
-        /// Draws on a System.Drawing graphics whose unit is the point.
+        /// Draws on a print graphics, whose unit is the hundredth of an inch; takes points.
         /// </summary>
         private class GraphicsCanvas : IPageCanvas
         {
+            public const float Scale = 100f / 72f;
+
             private readonly Dictionary<string, System.Drawing.Font> fonts = new Dictionary<string, System.Drawing.Font>();
             private readonly Graphics graphics;
 
@@ -66,19 +66,19 @@ namespace Aspose.Words.Rendering
             public void DrawImage(byte[] png, double x, double y, double width, double height)
             {
                 using (var image = Image.FromStream(new MemoryStream(png)))
-                    graphics.DrawImage(image, (float)x, (float)y, (float)width, (float)height);
+                    graphics.DrawImage(image, (float)x * Scale, (float)y * Scale, (float)width * Scale, (float)height * Scale);
             }
 
             public void DrawText(string text, Font font, double x, double y)
             {
-                graphics.DrawString(text, ToFont(font), Brushes.Black, (float)x, (float)y, StringFormat.GenericTypographic);
+                graphics.DrawString(text, ToFont(font), Brushes.Black, (float)x * Scale, (float)y * Scale, StringFormat.GenericTypographic);
             }
 
             public void DrawWatermark(Shape shape, double pageWidth, double pageHeight)
             {
                 Color color = Color.FromArgb((int)(255 * shape.Fill.Opacity), shape.Fill.Color);
                 GraphicsState state = graphics.Save();
-                graphics.TranslateTransform((float)pageWidth / 2, (float)pageHeight / 2);
+                graphics.TranslateTransform((float)pageWidth * Scale / 2, (float)pageHeight * Scale / 2);
                 graphics.RotateTransform((float)shape.Rotation);
                 using (var font = new System.Drawing.Font(shape.TextPath.FontFamily ?? "Arial", 60, FontStyle.Bold, GraphicsUnit.Point))
                 using (var brush = new SolidBrush(color))
@@ -89,7 +89,7 @@ namespace Aspose.Words.Rendering
 
             public double MeasureWidth(string text, Font font)
             {
-                return graphics.MeasureString(text, ToFont(font), PointF.Empty, StringFormat.GenericTypographic).Width;
+                return graphics.MeasureString(text, ToFont(font), PointF.Empty, StringFormat.GenericTypographic).Width / Scale;
             }
 
             private System.Drawing.Font ToFont(Font font)
