@@ -86,10 +86,12 @@ namespace Valrozo.ecDeclare.Core.Wpf
             LicenseManager licenseManager = container.Resolve<LicenseManager>();
             CheckLicenseResult checkLicenseResult = licenseManager.CheckLicense(this.container.Resolve<IUserSession>());
             // Any result other than Continue ends the application through the exit command, so no
-            // disclaimer is shown in that case; a Cancel in its save prompt does not keep it open.
+            // disclaimer is shown in that case; a Cancel in its save prompt does not keep it open,
+            // and the project it kept is dropped so the shell's closing does not ask again.
             if (checkLicenseResult != CheckLicenseResult.Continue)
             {
                 this.container.Resolve<IProjectController>().ExitCommand.Execute(EmptyCommandParameter.Empty);
+                this.container.Resolve<IUserSession>().CurrentProject = null;
                 System.Windows.Application.Current.Shutdown();
             }
             else

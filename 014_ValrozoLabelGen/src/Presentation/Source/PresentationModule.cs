@@ -421,6 +421,9 @@ namespace Valrozo.LabelGen.Presentation.Source
                 case CheckLicenseResult.Stop:
                 default:
                     container.Resolve<IProjectController>().ExitCommand.Execute(EmptyCommandParameter.Empty);
+                    // A project kept by a cancelled prompt is dropped, so the shell's closing
+                    // handler does not ask to save it a second time during the shutdown.
+                    container.Resolve<IUserSession>().CurrentProject = null;
                     Application.Current.Shutdown();
                     break;
             }
