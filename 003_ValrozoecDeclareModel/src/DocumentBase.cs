@@ -101,9 +101,10 @@ namespace Valrozo.ecDeclare.Model
                     return null;
                 }
 
-                // The lookup key is the culture name, for example "de-DE". Only entries stored
-                // under that exact key match; anything else falls back to the original text.
-                var currentUICultureName = CultureInfo.CurrentUICulture.Name;
+                // The lookup key is the culture name, for example "de-DE"; a neutral GUI language
+                // such as "de" looks up its specific culture. Only entries stored under that exact
+                // key match; anything else falls back to the original text.
+                var currentUICultureName = CultureInfo.CreateSpecificCulture(CultureInfo.CurrentUICulture.Name).Name;
 
                 string result;
                 result = this.TitleNumber.GetTextWithFallback(currentUICultureName);
@@ -146,7 +147,7 @@ namespace Valrozo.ecDeclare.Model
                     return null;
                 }
 
-                var currentUICultureName = CultureInfo.CurrentUICulture.Name;
+                var currentUICultureName = CultureInfo.CreateSpecificCulture(CultureInfo.CurrentUICulture.Name).Name;
 
                 string result;
                 result = this.TitleText.GetTextWithFallback(currentUICultureName);
