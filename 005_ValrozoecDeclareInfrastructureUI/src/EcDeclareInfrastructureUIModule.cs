@@ -25,8 +25,8 @@ namespace Valrozo.ecDeclare.Infrastructure.UI {
 
 			// Both controllers are registered with ContainerControlledLifetimeManager, so they are
 			// container-wide singletons. Every consumer then shares one ProjectController and one
-			// set of command instances and event subscriptions. The concrete types are registered
-			// too, as code also resolves ProjectController and ApplicationController themselves.
+			// set of command instances and event subscriptions.
+			// The concrete types too, as code also resolves ProjectController and ApplicationController.
 			container.RegisterType<ProjectController>(new ContainerControlledLifetimeManager());
 			container.RegisterType<ApplicationController>(new ContainerControlledLifetimeManager());
 			container.RegisterType<IProjectController, ProjectController>(new ContainerControlledLifetimeManager());

@@ -48,11 +48,8 @@ namespace Valrozo.Infrastructure
         /// <exception cref="InvalidOperationException">Invalid language selected.</exception>
         public void InitializeGuiLanguage()
         {
-            // The language saved by the selection window is read from the user settings file; a
-            // missing file or entry gives "en".
-            IGuiLanguageManagementSettings settings = (IGuiLanguageManagementSettings)this.serviceProvider.GetService(typeof(IGuiLanguageManagementSettings));
-            string selectedGuiLanguage = UserInfo.GetGuiLanguage(
-                settings.SettingsFilePath);
+            // The stored language code, read from the user settings when the session was created.
+            string selectedGuiLanguage = this.userSession.UserInfo.GuiLanguage;
 
             if (!string.IsNullOrEmpty(selectedGuiLanguage))
             {

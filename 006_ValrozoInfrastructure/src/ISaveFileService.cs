@@ -23,12 +23,6 @@ namespace Valrozo.Infrastructure
         string Filter { get; set; }
 
         /// <summary>
-        /// Gets or sets the initial directory that is displayed by file dialog 
-        /// box.
-        /// </summary>
-        string InitialDirectory { get; set; }
-
-        /// <summary>
         /// Gets or sets whether the dialog asks before overwriting an existing file.
         /// </summary>
         bool OverwritePrompt { get; set; }

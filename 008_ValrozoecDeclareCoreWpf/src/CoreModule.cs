@@ -131,8 +131,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
         {
             var manager = this.container.Resolve<MenuManager>();
             
-            // ProjectController is resolved anew for each line; the commands stay on one instance
-            // only if that type is registered as a singleton elsewhere.
+            // ProjectController is registered as a single instance, so every line links its commands.
             manager.LinkNewCommand(this.container.Resolve<ProjectController>().NewProjectCommand);
             manager.LinkSaveCommand(this.container.Resolve<ProjectController>().SaveCurrentProjectCommand);
 

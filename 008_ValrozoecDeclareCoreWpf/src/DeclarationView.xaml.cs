@@ -256,9 +256,9 @@ namespace Valrozo.ecDeclare.Core.Wpf
         }
 
         /// <summary>
-        /// Clearing a freshly picked file returns the image to AVAILABLE_IN_REPOSITORY and drops
+        /// Clearing a freshly picked file returns the image to NotAssigned and drops
         /// the file name. Clearing one loaded from the repository marks it
-        /// USER_DEFINED_UNINITIALIZED instead. Any other status is left alone.
+        /// SetToBeRemovedFromProjectFileWhenSaving instead. Any other status is left alone.
         /// </summary>
         private void ClearBusinessLogoImageCommandOnExecute(EmptyCommandParameter args)
         {
@@ -286,8 +286,8 @@ namespace Valrozo.ecDeclare.Core.Wpf
         }
 
         /// <summary>
-        /// Same status rules as clearing the business logo: USER_DEFINED_IMAGE becomes
-        /// AVAILABLE_IN_REPOSITORY, and LAST_USER_DEFINED_IMAGE becomes USER_DEFINED_UNINITIALIZED.
+        /// Same status rules as clearing the business logo: FileNameAssigned becomes
+        /// NotAssigned, and SavedInProjectFile becomes SetToBeRemovedFromProjectFileWhenSaving.
         /// </summary>
         private void ClearSignatureImageCommandOnExecute(EmptyCommandParameter args)
         {
@@ -311,7 +311,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
 
         /// <summary>
         /// Rebuilds all state from the repository. Images are loaded only when their status is
-        /// LAST_USER_DEFINED_IMAGE.
+        /// SavedInProjectFile.
         /// </summary>
         private void LoadAndSetData()
         {
@@ -339,7 +339,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
                 }
                 catch
                 {
-                    // If the stored image cannot be read, it is marked uninitialized so later
+                    // If the stored image cannot be read, it is marked for removal so later
                     // loads stop trying it.
                     SignatureImageSource = null;
                     declaration.Signature.Status = AttachedImageStatusEnum.SetToBeRemovedFromProjectFileWhenSaving;

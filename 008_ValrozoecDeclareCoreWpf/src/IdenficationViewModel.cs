@@ -333,9 +333,9 @@ namespace Valrozo.ecDeclare.Core.Wpf
         }
 
         /// <summary>
-        /// Clearing depends on where the picture came from: a freshly picked file (Set) simply goes
-        /// back to Unset and forgets its path, while a picture stored with the declaration (InFile)
-        /// is marked Cleared so the stored copy can be told apart from "never had one".
+        /// Clearing depends on where the picture came from: a freshly picked file (FileNameAssigned) simply goes
+        /// back to NotAssigned and forgets its path, while a picture stored with the declaration (SavedInProjectFile)
+        /// is marked SetToBeRemovedFromProjectFileWhenSaving so the stored copy can be told apart from "never had one".
         /// </summary>
         private void ClearProductImageCommandOnExecute(EmptyCommandParameter args)
         {
@@ -372,7 +372,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
 
             this.ProductImageSource = null;
 
-            // Only a picture stored with the declaration is loaded here; a Set picture chosen
+            // Only a picture stored with the declaration is loaded here; a FileNameAssigned picture chosen
             // earlier is not shown again after a reload.
             if (this.declaration != null && this.declaration.ProductImage.Status.Equals(AttachedImageStatusEnum.SavedInProjectFile))
             {

@@ -383,7 +383,7 @@ namespace Valrozo.LabelGen.Model
 
     /// <summary>
     /// Throws an <see cref="ArgumentException"/> with the given message when the condition is
-    /// false (Contract.Requires&lt;ArgumentException&gt; needs the contracts rewriter).
+    /// false.
     /// </summary>
     private static void Requires(bool condition, string message)
     {

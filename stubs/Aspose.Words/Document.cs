@@ -16,22 +16,14 @@ namespace Aspose.Words
     /// </summary>
     public class Document : CompositeNode
     {
-        public Document() : base(null)
-        {
-            BuiltInDocumentProperties = new BuiltInDocumentProperties();
-            MailMerge = new MailMerge(this);
-        }
-
         /// <summary>
         /// Loads an RTF file (the only format the stand-in reads).
         /// </summary>
-        public Document(string fileName) : this()
+        public Document(string fileName) : base(null)
         {
-            if (!File.Exists(fileName)) throw new FileNotFoundException("The document file does not exist.", fileName);
-            string text = File.ReadAllText(fileName, System.Text.Encoding.GetEncoding(1252));
-            if (!text.TrimStart().StartsWith(@"{\rtf", StringComparison.Ordinal))
-                throw new NotSupportedException("Only RTF documents can be loaded.");
-            RtfReader.Read(this, text);
+            BuiltInDocumentProperties = new BuiltInDocumentProperties();
+            MailMerge = new MailMerge(this);
+            RtfReader.Read(this, File.ReadAllText(fileName, System.Text.Encoding.GetEncoding(1252)));
         }
 
         public BuiltInDocumentProperties BuiltInDocumentProperties { get; private set; }
@@ -76,7 +68,7 @@ namespace Aspose.Words
         /// </summary>
         public void Save(string fileName)
         {
-            string extension = (Path.GetExtension(fileName) ?? string.Empty).ToLowerInvariant();
+            string extension = Path.GetExtension(fileName).ToLowerInvariant();
             switch (extension)
             {
                 case ".docx":
@@ -93,7 +85,7 @@ namespace Aspose.Words
                     File.WriteAllText(fileName, RtfWriter.Write(this), System.Text.Encoding.ASCII);
                     break;
                 case ".txt":
-                    File.WriteAllText(fileName, PlainText(), System.Text.Encoding.UTF8);
+                    File.WriteAllText(fileName, string.Concat(Sections.Cast<Section>().SelectMany(x => x.Body.OfType<Paragraph>()).Select(x => x.GetText() + Environment.NewLine)), System.Text.Encoding.UTF8);
                     break;
                 default:
                     throw new NotSupportedException(string.Format("Saving as '{0}' is not supported.", extension));
@@ -122,26 +114,13 @@ namespace Aspose.Words
 
         internal override void CopyOwnState(Document owner, bool deep)
         {
-            BuiltInDocumentProperties = BuiltInDocumentProperties.Clone();
             MailMerge = new MailMerge(this);
             base.CopyOwnState(this, deep);
-        }
-
-        /// <summary>
-        /// Paragraph texts, one a line; page breaks become form feeds.
-        /// </summary>
-        internal string PlainText()
-        {
-            var text = new System.Text.StringBuilder();
-            foreach (Section section in Sections)
-                foreach (Paragraph paragraph in section.Body.GetChildNodes(NodeType.Paragraph, true))
-                    text.AppendLine(paragraph.GetText());
-            return text.ToString();
         }
     }
 
     /// <summary>
-    /// A section: a body and its headers and footers.
+    /// A section: a body and its headers.
     /// </summary>
     public class Section : CompositeNode
     {
@@ -152,7 +131,7 @@ namespace Aspose.Words
 
         public Body Body
         {
-            get { return (Body)Children.FirstOrDefault(x => x is Body); }
+            get { return (Body)Children.First(x => x is Body); }
         }
 
         public HeaderFooterCollection HeadersFooters
@@ -199,14 +178,11 @@ namespace Aspose.Words
     {
         HeaderEven,
         HeaderPrimary,
-        FooterEven,
-        FooterPrimary,
-        HeaderFirst,
-        FooterFirst
+        HeaderFirst
     }
 
     /// <summary>
-    /// A header or footer of a section.
+    /// A header of a section.
     /// </summary>
     public class HeaderFooter : CompositeNode
     {
@@ -217,11 +193,6 @@ namespace Aspose.Words
 
         public HeaderFooterType HeaderFooterType { get; private set; }
 
-        public bool IsHeader
-        {
-            get { return HeaderFooterType == HeaderFooterType.HeaderPrimary || HeaderFooterType == HeaderFooterType.HeaderFirst || HeaderFooterType == HeaderFooterType.HeaderEven; }
-        }
-
         public override NodeType NodeType
         {
             get { return NodeType.HeaderFooter; }
@@ -229,7 +200,7 @@ namespace Aspose.Words
     }
 
     /// <summary>
-    /// The headers and footers of one section.
+    /// The headers of one section.
     /// </summary>
     public class HeaderFooterCollection : NodeCollection
     {
@@ -250,8 +221,7 @@ namespace Aspose.Words
     {
         Left,
         Center,
-        Right,
-        Justify
+        Right
     }
 
     /// <summary>
@@ -264,7 +234,10 @@ namespace Aspose.Words
             ParagraphFormat = new ParagraphFormat();
         }
 
-        public bool IsListItem { get; internal set; }
+        /// <summary>
+        /// Lists are not read, so no paragraph is a list item.
+        /// </summary>
+        public bool IsListItem { get; }
 
         public override NodeType NodeType
         {
@@ -286,20 +259,13 @@ namespace Aspose.Words
         /// </summary>
         internal IEnumerable<Node> VisibleChildren()
         {
-            var inCode = new Stack<bool>();
+            bool inCode = false;
             foreach (Node node in Children.ToList())
             {
-                if (node is FieldStart) inCode.Push(true);
-                else if (node is FieldSeparator && inCode.Count > 0) { inCode.Pop(); inCode.Push(false); }
-                else if (node is FieldEnd && inCode.Count > 0) inCode.Pop();
-                else if (!inCode.Contains(true) && !(node is FieldChar)) yield return node;
+                if (node is FieldStart) inCode = true;
+                else if (node is FieldSeparator) inCode = false;
+                else if (!inCode && !(node is FieldChar)) yield return node;
             }
-        }
-
-        internal override void CopyOwnState(Document owner, bool deep)
-        {
-            ParagraphFormat = ParagraphFormat.Clone();
-            base.CopyOwnState(owner, deep);
         }
     }
 
@@ -308,16 +274,13 @@ namespace Aspose.Words
         public ParagraphAlignment Alignment { get; set; }
 
         public Style Style { get; set; }
-
-        internal ParagraphFormat Clone()
-        {
-            return (ParagraphFormat)MemberwiseClone();
-        }
     }
 
+    /// <summary>
+    /// A paragraph style; styles are not modelled.
+    /// </summary>
     public class Style
     {
-        public string Name { get; set; }
     }
 
     /// <summary>
@@ -333,16 +296,9 @@ namespace Aspose.Words
 
         public bool Bold { get; set; }
 
-        public bool Italic { get; set; }
-
         public string Name { get; set; }
 
         public double Size { get; set; }
-
-        internal Font Clone()
-        {
-            return (Font)MemberwiseClone();
-        }
     }
 
     /// <summary>
@@ -350,17 +306,13 @@ namespace Aspose.Words
     /// </summary>
     public class Run : Node
     {
-        public Run(Document document) : this(document, string.Empty)
-        {
-        }
-
         public Run(Document document, string text) : base(document)
         {
             Text = text;
             Font = new Font();
         }
 
-        public Font Font { get; private set; }
+        public Font Font { get; internal set; }
 
         public override NodeType NodeType
         {
@@ -373,33 +325,21 @@ namespace Aspose.Words
         {
             return Text;
         }
-
-        internal override void CopyOwnState(Document owner, bool deep)
-        {
-            Font = Font.Clone();
-        }
     }
 
     public static class ControlChar
     {
-        public const string LineBreak = "\v";
         public const string PageBreak = "\f";
-        public const string Tab = "\t";
     }
 
     public enum ImportFormatMode
     {
-        UseDestinationStyles,
-        KeepSourceFormatting
+        UseDestinationStyles
     }
 
     public enum SaveFormat
     {
-        Docx,
-        Html,
-        Pdf,
-        Rtf,
-        Text
+        Html
     }
 
     /// <summary>
@@ -416,11 +356,6 @@ namespace Aspose.Words
         public string NameOfApplication { get; set; }
 
         public string Title { get; set; }
-
-        internal BuiltInDocumentProperties Clone()
-        {
-            return (BuiltInDocumentProperties)MemberwiseClone();
-        }
     }
 
     /// <summary>

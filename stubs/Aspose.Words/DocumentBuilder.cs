@@ -9,29 +9,27 @@ using Aspose.Words.Drawing;
 namespace Aspose.Words
 {
     /// <summary>
-    /// Starts at the beginning of the document's first paragraph.
+    /// Starts in the document's first paragraph.
     /// </summary>
     public class DocumentBuilder
     {
+        private readonly Document document;
         private Node insertBefore;
 
         public DocumentBuilder(Document document)
         {
-            Document = document;
-            CurrentParagraph = (Paragraph)document.Collect(NodeType.Paragraph, true).FirstOrDefault();
-            insertBefore = CurrentParagraph != null ? CurrentParagraph.FirstChild : null;
+            this.document = document;
+            CurrentParagraph = (Paragraph)document.GetChild(NodeType.Paragraph, 0, true);
             Font = new Font();
         }
 
         public Paragraph CurrentParagraph { get; private set; }
 
-        public Document Document { get; private set; }
-
         public Font Font { get; private set; }
 
         public ParagraphFormat ParagraphFormat
         {
-            get { return CurrentParagraph != null ? CurrentParagraph.ParagraphFormat : new ParagraphFormat(); }
+            get { return CurrentParagraph.ParagraphFormat; }
         }
 
         /// <summary>
@@ -39,7 +37,7 @@ namespace Aspose.Words
         /// </summary>
         public Shape InsertImage(Image image, double width, double height)
         {
-            var shape = new Shape(Document, ShapeType.Image) { Width = width, Height = height };
+            var shape = new Shape(document, ShapeType.Image) { Width = width, Height = height };
             using (var stream = new MemoryStream())
             {
                 image.Save(stream, ImageFormat.Png);
@@ -54,7 +52,7 @@ namespace Aspose.Words
         /// </summary>
         public bool MoveToMergeField(string fieldName)
         {
-            MergeField field = MergeField.Find(Document).FirstOrDefault(x => MergeField.SameName(x.Name, fieldName));
+            MergeField field = MergeField.Find(document).FirstOrDefault(x => MergeField.SameName(x.Name, fieldName));
             if (field == null) return false;
 
             CurrentParagraph = (Paragraph)field.Start.ParentNode;

@@ -5,7 +5,6 @@ using System.Linq;
 using DocumentFormat.OpenXml;
 using DocumentFormat.OpenXml.Packaging;
 using Aspose.Words.Drawing;
-using Aspose.Words.Tables;
 using A = DocumentFormat.OpenXml.Drawing;
 using DW = DocumentFormat.OpenXml.Drawing.Wordprocessing;
 using PIC = DocumentFormat.OpenXml.Drawing.Pictures;
@@ -14,9 +13,9 @@ using W = DocumentFormat.OpenXml.Wordprocessing;
 namespace Aspose.Words
 {
     /// <summary>
-    /// Each section becomes a Word section (A4) with its headers and footers; paragraphs, runs,
-    /// tables and inline pictures are written, fields as their shown text, and a watermark as
-    /// its text in the watermark colour.
+    /// Each section becomes a Word section (A4) with its headers; paragraphs, runs and inline
+    /// pictures are written, fields as their shown text, and a watermark as its text in the
+    /// watermark colour.
     /// </summary>
     internal class DocxWriter
     {
@@ -44,14 +43,14 @@ namespace Aspose.Words
                 for (int i = 0; i < sections.Count; i++)
                 {
                     var sectionProperties = new W.SectionProperties();
-                    foreach (HeaderFooter headerFooter in sections[i].OfType<HeaderFooter>())
-                        sectionProperties.Append(writer.HeaderFooterReference(main, headerFooter));
+                    foreach (HeaderFooter header in sections[i].OfType<HeaderFooter>())
+                        sectionProperties.Append(writer.HeaderReference(main, header));
                     sectionProperties.Append(
                         new W.PageSize { Width = 11906U, Height = 16838U },
                         new W.PageMargin { Top = 1134, Bottom = 1134, Left = 1134U, Right = 1134U, Header = 567U, Footer = 567U, Gutter = 0U });
                     if (sections[i].HeadersFooters[HeaderFooterType.HeaderFirst] != null) sectionProperties.Append(new W.TitlePage());
 
-                    body.Append(writer.Elements(main, sections[i].Body));
+                    body.Append(writer.Paragraphs(main, sections[i].Body));
                     if (i < sections.Count - 1) body.Append(new W.Paragraph(new W.ParagraphProperties(sectionProperties)));
                     else body.Append(sectionProperties);
                 }
@@ -59,73 +58,33 @@ namespace Aspose.Words
             }
         }
 
-        private IEnumerable<OpenXmlElement> Elements(OpenXmlPartContainer part, CompositeNode parent)
+        private List<W.Paragraph> Paragraphs(OpenXmlPartContainer part, CompositeNode parent)
         {
-            foreach (Node node in parent)
-            {
-                var paragraph = node as Paragraph;
-                if (paragraph != null)
-                {
-                    yield return Paragraph(part, paragraph);
-                    continue;
-                }
-
-                var table = node as Table;
-                if (table == null) continue;
-                var result = new W.Table(new W.TableProperties(new W.TableWidth { Type = W.TableWidthUnitValues.Auto, Width = "0" }));
-                foreach (Row row in table.OfType<Row>())
-                {
-                    var tableRow = new W.TableRow();
-                    foreach (Cell cell in row.OfType<Cell>())
-                    {
-                        var tableCell = new W.TableCell(Elements(part, cell));
-                        if (!tableCell.Elements<W.Paragraph>().Any()) tableCell.Append(new W.Paragraph());
-                        tableRow.Append(tableCell);
-                    }
-                    result.Append(tableRow);
-                }
-                yield return result;
-            }
+            return parent.OfType<Paragraph>().Select(x => Paragraph(part, x)).ToList();
         }
 
-        private OpenXmlElement HeaderFooterReference(MainDocumentPart main, HeaderFooter headerFooter)
+        private OpenXmlElement HeaderReference(MainDocumentPart main, HeaderFooter header)
         {
-            W.HeaderFooterValues type = headerFooter.HeaderFooterType == HeaderFooterType.HeaderFirst || headerFooter.HeaderFooterType == HeaderFooterType.FooterFirst
-                ? W.HeaderFooterValues.First
-                : headerFooter.HeaderFooterType == HeaderFooterType.HeaderEven || headerFooter.HeaderFooterType == HeaderFooterType.FooterEven
-                    ? W.HeaderFooterValues.Even
-                    : W.HeaderFooterValues.Default;
-
-            if (headerFooter.IsHeader)
-            {
-                HeaderPart part = main.AddNewPart<HeaderPart>();
-                part.Header = new W.Header(Elements(part, headerFooter).DefaultIfEmpty(new W.Paragraph()));
-                return new W.HeaderReference { Type = type, Id = main.GetIdOfPart(part) };
-            }
-
-            FooterPart footerPart = main.AddNewPart<FooterPart>();
-            footerPart.Footer = new W.Footer(Elements(footerPart, headerFooter).DefaultIfEmpty(new W.Paragraph()));
-            return new W.FooterReference { Type = type, Id = main.GetIdOfPart(footerPart) };
+            HeaderPart part = main.AddNewPart<HeaderPart>();
+            part.Header = new W.Header(Paragraphs(part, header));
+            W.HeaderFooterValues type = header.HeaderFooterType == HeaderFooterType.HeaderFirst ? W.HeaderFooterValues.First
+                : header.HeaderFooterType == HeaderFooterType.HeaderEven ? W.HeaderFooterValues.Even : W.HeaderFooterValues.Default;
+            return new W.HeaderReference { Type = type, Id = main.GetIdOfPart(part) };
         }
 
         private W.Paragraph Paragraph(OpenXmlPartContainer part, Paragraph paragraph)
         {
             var result = new W.Paragraph();
-            switch (paragraph.ParagraphFormat.Alignment)
-            {
-                case ParagraphAlignment.Center: result.Append(new W.ParagraphProperties(new W.Justification { Val = W.JustificationValues.Center })); break;
-                case ParagraphAlignment.Right: result.Append(new W.ParagraphProperties(new W.Justification { Val = W.JustificationValues.Right })); break;
-                case ParagraphAlignment.Justify: result.Append(new W.ParagraphProperties(new W.Justification { Val = W.JustificationValues.Both })); break;
-            }
+            if (paragraph.ParagraphFormat.Alignment != ParagraphAlignment.Left)
+                result.Append(new W.ParagraphProperties(new W.Justification { Val = paragraph.ParagraphFormat.Alignment == ParagraphAlignment.Center ? W.JustificationValues.Center : W.JustificationValues.Right }));
 
             foreach (Node node in paragraph.VisibleChildren())
             {
                 var run = node as Run;
                 var shape = node as Shape;
                 if (run != null) result.Append(Run(run.Text, run.Font, null));
-                else if (shape != null && shape.ImageBytes != null) result.Append(new W.Run(Picture(part, shape)));
-                else if (shape != null && shape.ShapeType == ShapeType.TextPlainText)
-                    result.Append(Run(shape.TextPath.Text, new Font { Name = shape.TextPath.FontFamily ?? "Arial", Size = 36, Bold = true }, string.Format("{0:X6}", shape.Fill.Color.ToArgb() & 0xFFFFFF)));
+                else if (shape.ImageBytes != null) result.Append(new W.Run(Picture(part, shape)));
+                else result.Append(Run(shape.TextPath.Text, new Font { Name = shape.TextPath.FontFamily, Size = 36, Bold = true }, string.Format("{0:X6}", shape.Fill.Color.ToArgb() & 0xFFFFFF)));
             }
             return result;
         }
@@ -155,30 +114,21 @@ namespace Aspose.Words
         }
 
         /// <summary>
-        /// A run; tabs, page breaks and line breaks in the text become their Word elements.
+        /// A run; tabs in the text become tab characters.
         /// </summary>
         private static W.Run Run(string text, Font font, string color)
         {
             var properties = new W.RunProperties(new W.RunFonts { Ascii = font.Name, HighAnsi = font.Name, ComplexScript = font.Name });
             if (font.Bold) properties.Append(new W.Bold());
-            if (font.Italic) properties.Append(new W.Italic());
             if (color != null) properties.Append(new W.Color { Val = color });
             properties.Append(new W.FontSize { Val = ((int)(font.Size * 2)).ToString(System.Globalization.CultureInfo.InvariantCulture) });
 
             var run = new W.Run(properties);
-            var segment = new System.Text.StringBuilder();
-            foreach (char c in (text ?? string.Empty) + "\0")
+            string[] parts = text.Split('\t');
+            for (int i = 0; i < parts.Length; i++)
             {
-                if (c != '\t' && c != '\f' && c != '\v' && c != '\0')
-                {
-                    segment.Append(c);
-                    continue;
-                }
-                if (segment.Length > 0) run.Append(new W.Text(segment.ToString()) { Space = SpaceProcessingModeValues.Preserve });
-                segment.Clear();
-                if (c == '\t') run.Append(new W.TabChar());
-                else if (c == '\f') run.Append(new W.Break { Type = W.BreakValues.Page });
-                else if (c == '\v') run.Append(new W.Break());
+                if (i > 0) run.Append(new W.TabChar());
+                if (parts[i].Length > 0) run.Append(new W.Text(parts[i]) { Space = SpaceProcessingModeValues.Preserve });
             }
             return run;
         }

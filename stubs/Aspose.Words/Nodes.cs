@@ -49,17 +49,17 @@ namespace Aspose.Words
 
         public Node NextSibling
         {
-            get { return SiblingAt(1); }
+            get
+            {
+                if (ParentNode == null) return null;
+                int index = ParentNode.Children.IndexOf(this) + 1;
+                return index < ParentNode.Children.Count ? ParentNode.Children[index] : null;
+            }
         }
 
         public abstract NodeType NodeType { get; }
 
         public CompositeNode ParentNode { get; internal set; }
-
-        public Node PreviousSibling
-        {
-            get { return SiblingAt(-1); }
-        }
 
         public Node Clone(bool isCloneChildren)
         {
@@ -71,10 +71,7 @@ namespace Aspose.Words
         /// </summary>
         public CompositeNode GetAncestor(NodeType ancestorType)
         {
-            CompositeNode node = ParentNode;
-            while (node != null && node.NodeType != ancestorType)
-                node = node.ParentNode;
-            return node;
+            return GetAncestor(x => x.NodeType == ancestorType);
         }
 
         /// <summary>
@@ -82,10 +79,7 @@ namespace Aspose.Words
         /// </summary>
         public CompositeNode GetAncestor(Type ancestorType)
         {
-            CompositeNode node = ParentNode;
-            while (node != null && !ancestorType.IsInstanceOfType(node))
-                node = node.ParentNode;
-            return node;
+            return GetAncestor(ancestorType.IsInstanceOfType);
         }
 
         /// <summary>
@@ -98,8 +92,9 @@ namespace Aspose.Words
 
         public void Remove()
         {
-            if (ParentNode != null)
-                ParentNode.RemoveChild(this);
+            if (ParentNode == null) return;
+            ParentNode.Children.Remove(this);
+            ParentNode = null;
         }
 
         /// <summary>
@@ -121,11 +116,12 @@ namespace Aspose.Words
         {
         }
 
-        private Node SiblingAt(int offset)
+        private CompositeNode GetAncestor(Func<CompositeNode, bool> match)
         {
-            if (ParentNode == null) return null;
-            int index = ParentNode.Children.IndexOf(this) + offset;
-            return index >= 0 && index < ParentNode.Children.Count ? ParentNode.Children[index] : null;
+            CompositeNode node = ParentNode;
+            while (node != null && !match(node))
+                node = node.ParentNode;
+            return node;
         }
     }
 
@@ -155,11 +151,6 @@ namespace Aspose.Words
             get { return Children.Count > 0; }
         }
 
-        public Node LastChild
-        {
-            get { return Children.LastOrDefault(); }
-        }
-
         public Node AppendChild(Node newChild)
         {
             return InsertAt(Children.Count, newChild);
@@ -167,8 +158,7 @@ namespace Aspose.Words
 
         public Node GetChild(NodeType nodeType, int index, bool isDeep)
         {
-            List<Node> nodes = Collect(nodeType, isDeep);
-            return index >= 0 && index < nodes.Count ? nodes[index] : null;
+            return Collect(nodeType, isDeep).ElementAtOrDefault(index);
         }
 
         public NodeCollection GetChildNodes(NodeType nodeType, bool isDeep)
@@ -191,23 +181,9 @@ namespace Aspose.Words
             return string.Concat(Children.Select(x => x.GetText()));
         }
 
-        public Node InsertAfter(Node newChild, Node refChild)
-        {
-            if (refChild == null) return InsertAt(0, newChild);
-            return InsertAt(IndexOfChild(refChild) + 1, newChild);
-        }
-
         public Node InsertBefore(Node newChild, Node refChild)
         {
-            if (refChild == null) return AppendChild(newChild);
-            return InsertAt(IndexOfChild(refChild), newChild);
-        }
-
-        public Node RemoveChild(Node oldChild)
-        {
-            Children.RemoveAt(IndexOfChild(oldChild));
-            oldChild.ParentNode = null;
-            return oldChild;
+            return InsertAt(refChild == null ? Children.Count : Children.IndexOf(refChild), newChild);
         }
 
         internal List<Node> Collect(NodeType nodeType, bool isDeep)
@@ -228,23 +204,11 @@ namespace Aspose.Words
             Children = new List<Node>();
             if (!deep) return;
             foreach (Node child in source)
-                InsertAt(Children.Count, child.CloneTo(owner, true));
-        }
-
-        private int IndexOfChild(Node child)
-        {
-            int index = Children.IndexOf(child);
-            if (index < 0) throw new ArgumentException("The reference node is not a child of this node.");
-            return index;
+                AppendChild(child.CloneTo(owner, true));
         }
 
         private Node InsertAt(int index, Node newChild)
         {
-            if (newChild.ParentNode != null)
-            {
-                if (newChild.ParentNode == this && Children.IndexOf(newChild) < index) index--;
-                newChild.Remove();
-            }
             Children.Insert(index, newChild);
             newChild.ParentNode = this;
             return newChild;
@@ -270,11 +234,6 @@ namespace Aspose.Words
         public int Count
         {
             get { return Items.Count; }
-        }
-
-        public Node this[int index]
-        {
-            get { return Items[index]; }
         }
 
         private List<Node> Items

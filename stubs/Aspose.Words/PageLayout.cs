@@ -4,7 +4,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Aspose.Words.Drawing;
-using Aspose.Words.Tables;
 
 namespace Aspose.Words
 {
@@ -26,9 +25,8 @@ namespace Aspose.Words
     }
 
     /// <summary>
-    /// Body text flowed into lines and pages: words wrap at the text width, each section and
-    /// each page break starts a page, tables are read cell by cell. Watermark shapes of the
-    /// section's headers are drawn on each page.
+    /// Body text flowed into lines and pages: words wrap at the text width, each section starts
+    /// a page. The watermark of the section's headers is drawn on each page.
     /// </summary>
     internal class PageLayout
     {
@@ -59,7 +57,8 @@ namespace Aspose.Words
             foreach (Section section in document.Sections)
             {
                 layout.NewPage(section);
-                layout.FlowChildren(section.Body);
+                foreach (Paragraph paragraph in section.Body.OfType<Paragraph>())
+                    layout.FlowParagraph(paragraph);
             }
             return layout;
         }
@@ -69,12 +68,8 @@ namespace Aspose.Words
         /// </summary>
         public static void Draw(IPageCanvas canvas, Page target, double left, double top, double pageWidth, double pageHeight)
         {
-            foreach (HeaderFooter header in target.Section.OfType<HeaderFooter>().Where(x => x.IsHeader))
-                foreach (Shape shape in header.Collect(NodeType.Shape, true).Cast<Shape>().Where(x => x.ShapeType == ShapeType.TextPlainText))
-                {
-                    canvas.DrawWatermark(shape, pageWidth, pageHeight);
-                    break;
-                }
+            HeaderFooter header = target.Section.OfType<HeaderFooter>().FirstOrDefault();
+            if (header != null) canvas.DrawWatermark((Shape)header.GetChild(NodeType.Shape, 0, true), pageWidth, pageHeight);
 
             foreach (Line item in target.Lines)
                 foreach (Piece piece in item.Pieces)
@@ -85,9 +80,9 @@ namespace Aspose.Words
                 }
         }
 
-        private void Add(Piece piece, bool breakable)
+        private void Add(Piece piece)
         {
-            if (breakable && line.Width + piece.Width > textWidth && line.Pieces.Count > 0)
+            if (line.Width + piece.Width > textWidth && line.Pieces.Count > 0)
                 EndLine();
             if (line.Pieces.Count == 0 && string.IsNullOrWhiteSpace(piece.Text) && piece.Image == null)
                 return;
@@ -110,16 +105,6 @@ namespace Aspose.Words
             line = new Line { Alignment = line.Alignment, Top = line.Top + line.Height, Height = 0 };
         }
 
-        private void FlowChildren(CompositeNode parent)
-        {
-            foreach (Node node in parent)
-            {
-                var paragraph = node as Paragraph;
-                if (paragraph != null) FlowParagraph(paragraph);
-                else if (node is Table || node is Row || node is Cell) FlowChildren((CompositeNode)node);
-            }
-        }
-
         private void FlowParagraph(Paragraph paragraph)
         {
             double top = page.Lines.Count > 0 ? page.Lines.Last().Top + page.Lines.Last().Height + ParagraphSpacing : 0;
@@ -129,34 +114,19 @@ namespace Aspose.Words
             foreach (Node node in paragraph.VisibleChildren())
             {
                 var shape = node as Shape;
-                if (shape != null && shape.ImageBytes != null)
+                if (shape != null)
                 {
                     double scale = Math.Min(1, textWidth / Math.Max(1, shape.Width));
-                    Add(new Piece { Image = shape.ImageBytes, Width = shape.Width * scale, Height = shape.Height * scale }, true);
+                    Add(new Piece { Image = shape.ImageBytes, Width = shape.Width * scale, Height = shape.Height * scale });
                     continue;
                 }
 
-                var run = node as Run;
-                if (run == null) continue;
+                var run = (Run)node;
                 emptyHeight = run.Font.Size * 1.2;
                 foreach (string token in Tokens(run.Text))
                 {
-                    if (token == ControlChar.PageBreak)
-                    {
-                        if (line.Pieces.Count > 0) EndLine();
-                        NewPage(page.Section);
-                        line.Top = 0;
-                    }
-                    else if (token == ControlChar.LineBreak)
-                    {
-                        if (line.Height == 0) line.Height = emptyHeight;
-                        EndLine();
-                    }
-                    else
-                    {
-                        string text = token == ControlChar.Tab ? "    " : token;
-                        Add(new Piece { Text = text, Font = run.Font, Width = canvas.MeasureWidth(text, run.Font), Height = run.Font.Size * 1.2 }, true);
-                    }
+                    string text = token == "\t" ? "    " : token;
+                    Add(new Piece { Text = text, Font = run.Font, Width = canvas.MeasureWidth(text, run.Font), Height = run.Font.Size * 1.2 });
                 }
             }
 
@@ -168,11 +138,10 @@ namespace Aspose.Words
         {
             page = new Page { Section = section, Lines = new List<Line>() };
             Pages.Add(page);
-            if (line == null) line = new Line();
         }
 
         /// <summary>
-        /// Words, single spaces and the control characters, in order.
+        /// Words, single spaces and tabs, in order.
         /// </summary>
         private static IEnumerable<string> Tokens(string text)
         {
@@ -180,7 +149,7 @@ namespace Aspose.Words
             for (int i = 0; i < text.Length; i++)
             {
                 char c = text[i];
-                if (c == ' ' || c == '\t' || c == '\f' || c == '\v')
+                if (c == ' ' || c == '\t')
                 {
                     if (i > start) yield return text.Substring(start, i - start);
                     yield return c.ToString();

@@ -1,6 +1,5 @@
 // Stand-in for Aspose.Words (a commercial library, not served), written from the calls of
 // Valrozo.ecDeclare.Reporting: writes a document as PDF through PDFsharp.
-using System.Collections.Generic;
 using System.IO;
 using Aspose.Words.Drawing;
 using PdfSharp.Drawing;
@@ -16,7 +15,6 @@ namespace Aspose.Words
     /// </summary>
     internal class PdfWriter : IPageCanvas
     {
-        private readonly Dictionary<string, XFont> fonts = new Dictionary<string, XFont>();
         private XGraphics graphics;
 
         static PdfWriter()
@@ -35,11 +33,9 @@ namespace Aspose.Words
                 pdf.Info.Keywords = document.BuiltInDocumentProperties.Keywords ?? string.Empty;
                 pdf.Info.Creator = document.BuiltInDocumentProperties.NameOfApplication ?? string.Empty;
 
-                PdfPage measurePage = pdf.AddPage();
                 PageLayout layout;
-                using (writer.graphics = XGraphics.FromPdfPage(measurePage))
+                using (writer.graphics = XGraphics.CreateMeasureContext(new XSize(PageLayout.PageWidth, PageLayout.PageHeight), XGraphicsUnit.Point, XPageDirection.Downwards))
                     layout = PageLayout.Build(document, writer, PageLayout.PageWidth - 2 * PageLayout.Margin, PageLayout.PageHeight - 2 * PageLayout.Margin);
-                pdf.Pages.Remove(measurePage);
 
                 foreach (PageLayout.Page page in layout.Pages)
                 {
@@ -66,12 +62,12 @@ namespace Aspose.Words
 
         public void DrawWatermark(Shape shape, double pageWidth, double pageHeight)
         {
-            var font = new XFont(shape.TextPath.FontFamily ?? "Arial", 60, XFontStyleEx.Bold, new XPdfFontOptions(PdfFontEncoding.Unicode));
+            var font = ToXFont(new Font { Name = shape.TextPath.FontFamily, Size = 60, Bold = true });
             System.Drawing.Color color = shape.Fill.Color;
             var brush = new XSolidBrush(XColor.FromArgb((int)(255 * shape.Fill.Opacity), color.R, color.G, color.B));
             XGraphicsState state = graphics.Save();
             graphics.RotateAtTransform(shape.Rotation, new XPoint(pageWidth / 2, pageHeight / 2));
-            graphics.DrawString(shape.TextPath.Text ?? string.Empty, font, brush, new XRect(0, 0, pageWidth, pageHeight), XStringFormats.Center);
+            graphics.DrawString(shape.TextPath.Text, font, brush, new XRect(0, 0, pageWidth, pageHeight), XStringFormats.Center);
             graphics.Restore(state);
         }
 
@@ -80,21 +76,13 @@ namespace Aspose.Words
             return graphics.MeasureString(text, ToXFont(font)).Width;
         }
 
-        private XFont ToXFont(Font font)
+        private static XFont ToXFont(Font font)
         {
-            string key = string.Format("{0}|{1}|{2}|{3}", font.Name, font.Size, font.Bold, font.Italic);
-            XFont result;
-            if (!fonts.TryGetValue(key, out result))
-            {
-                XFontStyleEx style = (font.Bold ? XFontStyleEx.Bold : XFontStyleEx.Regular) | (font.Italic ? XFontStyleEx.Italic : XFontStyleEx.Regular);
-                result = new XFont(font.Name, font.Size, style, new XPdfFontOptions(PdfFontEncoding.Unicode));
-                fonts[key] = result;
-            }
-            return result;
+            return new XFont(font.Name, font.Size, font.Bold ? XFontStyleEx.Bold : XFontStyleEx.Regular, new XPdfFontOptions(PdfFontEncoding.Unicode));
         }
 
         /// <summary>
-        /// Resolves every family to Segoe WP (regular or bold; italic simulated).
+        /// Resolves every family to Segoe WP (regular or bold).
         /// </summary>
         private class ShippedFontResolver : IFontResolver
         {
@@ -105,7 +93,7 @@ namespace Aspose.Words
 
             public FontResolverInfo ResolveTypeface(string familyName, bool isBold, bool isItalic)
             {
-                return new FontResolverInfo(isBold ? "SegoeWP-Bold" : "SegoeWP", false, isItalic);
+                return new FontResolverInfo(isBold ? "SegoeWP-Bold" : "SegoeWP");
             }
         }
     }

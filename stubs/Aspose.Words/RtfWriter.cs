@@ -5,20 +5,17 @@ using System.Globalization;
 using System.Linq;
 using System.Text;
 using Aspose.Words.Drawing;
-using Aspose.Words.Fields;
 
 namespace Aspose.Words
 {
     /// <summary>
-    /// Writes what RtfReader reads: sections, headers and footers, paragraphs, runs, fields
-    /// (kept as fields) and pictures; table cells are written as paragraphs.
+    /// Writes sections, headers, paragraphs, runs (fields as their shown text) and pictures.
     /// </summary>
     internal static class RtfWriter
     {
         public static string Write(Document document)
         {
             var fonts = document.Collect(NodeType.Run, true).Cast<Run>().Select(x => x.Font.Name).Distinct().ToList();
-            if (fonts.Count == 0) fonts.Add(new Font().Name);
 
             var rtf = new StringBuilder(@"{\rtf1\ansi\ansicpg1252\deff0{\fonttbl");
             for (int i = 0; i < fonts.Count; i++)
@@ -36,13 +33,13 @@ namespace Aspose.Words
                 if (!first) rtf.Append("\\sect\r\n");
                 first = false;
                 rtf.Append("\\sectd\r\n");
-                foreach (HeaderFooter headerFooter in section.OfType<HeaderFooter>())
+                foreach (HeaderFooter header in section.OfType<HeaderFooter>())
                 {
-                    rtf.Append('{').Append(HeaderWord(headerFooter.HeaderFooterType)).Append(' ');
-                    WriteChildren(rtf, headerFooter, fonts);
+                    rtf.Append(header.HeaderFooterType == HeaderFooterType.HeaderFirst ? @"{\headerf " : header.HeaderFooterType == HeaderFooterType.HeaderEven ? @"{\headerl " : @"{\header ");
+                    WriteParagraphs(rtf, header, fonts);
                     rtf.Append("}\r\n");
                 }
-                WriteChildren(rtf, section.Body, fonts);
+                WriteParagraphs(rtf, section.Body, fonts);
             }
             rtf.Append('}');
             return rtf.ToString();
@@ -51,29 +48,14 @@ namespace Aspose.Words
         private static string Escape(string text)
         {
             var result = new StringBuilder();
-            foreach (char c in text ?? string.Empty)
+            foreach (char c in text)
             {
                 if (c == '\\' || c == '{' || c == '}') result.Append('\\').Append(c);
                 else if (c == '\t') result.Append(@"\tab ");
-                else if (c == '\f') result.Append(@"\page ");
-                else if (c == '\v') result.Append(@"\line ");
                 else if (c > 127) result.AppendFormat(@"\u{0}?", (short)c);
                 else result.Append(c);
             }
             return result.ToString();
-        }
-
-        private static string HeaderWord(HeaderFooterType type)
-        {
-            switch (type)
-            {
-                case HeaderFooterType.HeaderFirst: return @"\headerf";
-                case HeaderFooterType.HeaderEven: return @"\headerl";
-                case HeaderFooterType.FooterPrimary: return @"\footer";
-                case HeaderFooterType.FooterFirst: return @"\footerf";
-                case HeaderFooterType.FooterEven: return @"\footerl";
-                default: return @"\header";
-            }
         }
 
         private static void Info(StringBuilder rtf, string word, string value)
@@ -81,62 +63,24 @@ namespace Aspose.Words
             if (!string.IsNullOrEmpty(value)) rtf.AppendFormat(@"{{\{0} {1}}}", word, Escape(value));
         }
 
-        private static void WriteChildren(StringBuilder rtf, CompositeNode parent, List<string> fonts)
+        private static void WriteParagraphs(StringBuilder rtf, CompositeNode parent, List<string> fonts)
         {
-            foreach (Node node in parent)
+            foreach (Paragraph paragraph in parent.OfType<Paragraph>())
             {
-                var paragraph = node as Paragraph;
-                if (paragraph != null) WriteParagraph(rtf, paragraph, fonts);
-                else if (node is CompositeNode && !(node is Shape)) WriteChildren(rtf, (CompositeNode)node, fonts);
-            }
-        }
-
-        private static void WriteParagraph(StringBuilder rtf, Paragraph paragraph, List<string> fonts)
-        {
-            rtf.Append(@"\pard");
-            switch (paragraph.ParagraphFormat.Alignment)
-            {
-                case ParagraphAlignment.Center: rtf.Append(@"\qc"); break;
-                case ParagraphAlignment.Right: rtf.Append(@"\qr"); break;
-                case ParagraphAlignment.Justify: rtf.Append(@"\qj"); break;
-            }
-            rtf.Append(' ');
-
-            foreach (Node node in paragraph)
-            {
-                var run = node as Run;
-                if (run != null)
+                rtf.Append(paragraph.ParagraphFormat.Alignment == ParagraphAlignment.Center ? @"\pard\qc " : paragraph.ParagraphFormat.Alignment == ParagraphAlignment.Right ? @"\pard\qr " : @"\pard ");
+                foreach (Node node in paragraph.VisibleChildren())
                 {
-                    rtf.AppendFormat(@"{{\f{0}\fs{1}{2}{3} {4}}}", fonts.IndexOf(run.Font.Name), (int)(run.Font.Size * 2), run.Font.Bold ? @"\b" : string.Empty, run.Font.Italic ? @"\i" : string.Empty, Escape(run.Text));
-                }
-                else if (node is FieldStart) rtf.Append(@"{\field{\*\fldinst ");
-                else if (node is FieldSeparator) rtf.Append(@"}{\fldrslt ");
-                else if (node is FieldEnd) rtf.Append(node.PreviousSibling is FieldSeparator || HasSeparator((FieldEnd)node) ? "}}" : "}{\\fldrslt }}");
-                else
-                {
+                    var run = node as Run;
                     var shape = node as Shape;
-                    if (shape != null && shape.ImageBytes != null)
+                    if (run != null)
+                        rtf.AppendFormat(@"{{\f{0}\fs{1}{2} {3}}}", fonts.IndexOf(run.Font.Name), (int)(run.Font.Size * 2), run.Font.Bold ? @"\b" : string.Empty, Escape(run.Text));
+                    else if (shape.ImageBytes != null)
                         rtf.AppendFormat(@"{{\pict\pngblip\picwgoal{0}\pichgoal{1} {2}}}", (int)(shape.Width * 20), (int)(shape.Height * 20), string.Concat(shape.ImageBytes.Select(b => b.ToString("x2", CultureInfo.InvariantCulture))));
-                    else if (shape != null)
-                        rtf.Append(Escape(shape.GetText()));
+                    else
+                        rtf.Append(Escape(shape.TextPath.Text));
                 }
+                rtf.Append("\\par\r\n");
             }
-            rtf.Append("\\par\r\n");
-        }
-
-        /// <summary>
-        /// Whether the field ended by this node has a separator.
-        /// </summary>
-        private static bool HasSeparator(FieldEnd end)
-        {
-            int depth = 0;
-            for (Node node = end.PreviousSibling; node != null; node = node.PreviousSibling)
-            {
-                if (node is FieldEnd) depth++;
-                else if (node is FieldStart && depth-- == 0) return false;
-                else if (node is FieldSeparator && depth == 0) return true;
-            }
-            return false;
         }
     }
 }

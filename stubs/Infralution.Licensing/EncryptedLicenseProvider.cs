@@ -45,8 +45,6 @@ namespace Infralution.Licensing
         /// </summary>
         public void InstallLicense(string licenseFile, EncryptedLicense license)
         {
-            string folder = Path.GetDirectoryName(Path.GetFullPath(licenseFile));
-            Directory.CreateDirectory(folder);
             File.WriteAllText(licenseFile, license.LicenseKey);
         }
 

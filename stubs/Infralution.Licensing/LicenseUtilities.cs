@@ -17,11 +17,7 @@ namespace Infralution.Licensing
         /// </summary>
         public static string Checksum(string text, int length, bool ignoreCase)
         {
-            string input = text ?? string.Empty;
-            if (ignoreCase)
-            {
-                input = input.ToUpperInvariant();
-            }
+            string input = ignoreCase ? text.ToUpperInvariant() : text;
 
             // FNV-1a over the characters; each output character takes 5 bits of the hash.
             uint hash = 2166136261;

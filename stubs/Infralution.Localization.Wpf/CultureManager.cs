@@ -9,7 +9,6 @@ namespace Infralution.Localization.Wpf
     {
         public static CultureInfo UICulture
         {
-            get { return Thread.CurrentThread.CurrentUICulture; }
             set
             {
                 Thread.CurrentThread.CurrentUICulture = value;

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -10,8 +11,21 @@ using Xunit;
 
 namespace Valrozo.Tests.EcDeclare
 {
-    public class UserDefinedListsTests
+    public class UserDefinedListsTests : IDisposable
     {
+        private static readonly string[] UserFiles = { PathHelper.CustomDefinedDirectivesPath, PathHelper.CustomDefinedStandardsPath, PathHelper.CustomDefinedSpecificationsPath, PathHelper.StakeholdersLibraryPath };
+
+        /// <summary>
+        /// The lists are saved in the user's application data; the test leaves none behind.
+        /// </summary>
+        public void Dispose()
+        {
+            foreach (var path in UserFiles.Concat(UserFiles.Select(p => p.Replace('\\', '/'))).Where(File.Exists))
+            {
+                File.Delete(path);
+            }
+        }
+
         [Fact]
         public void UserDefinedDocumentsAndStakeholdersAreSavedAndListed()
         {
@@ -28,7 +42,7 @@ namespace Valrozo.Tests.EcDeclare
             documents.SaveUserDefined(DocumentType.Standard, new List<DocumentBase> { standard });
             documents.SaveUserDefined(DocumentType.Specification, new List<DocumentBase> { specification });
             stakeholders.SaveUserDefined(new List<Stakeholder> { new Stakeholder { CompanyName = new TranslatableText("ACME"), IndentificationNumber = "0123" } });
-            MirrorForMono(PathHelper.CustomDefinedDirectivesPath, PathHelper.CustomDefinedStandardsPath, PathHelper.CustomDefinedSpecificationsPath, PathHelper.StakeholdersLibraryPath);
+            MirrorForMono(UserFiles);
 
             var directives = documents.LoadUserDefined(DocumentType.Directive);
             Assert.Equal(directive.Id, directives.Single().Id);

@@ -3,6 +3,7 @@ using System.IO;
 using Unity;
 using Valrozo.ecDeclare.Infrastructure;
 using Valrozo.Infrastructure;
+using Valrozo.Tests.EcDeclare;
 using Xunit;
 
 namespace Valrozo.Tests.EcDeclareInfrastructure
@@ -13,7 +14,7 @@ namespace Valrozo.Tests.EcDeclareInfrastructure
         public void ModuleRegistersOneSessionUnderBothInterfaces()
         {
             var container = new UnityContainer();
-            container.RegisterInstance<IMessageBoxService>(new MessageBoxServiceDouble());
+            container.RegisterInstance<IMessageBoxService>(new MessageBoxServiceDouble(new List<string>()));
 
             new ValrozoEcDeclareInfrastructureModule(container);
 
@@ -23,7 +24,7 @@ namespace Valrozo.Tests.EcDeclareInfrastructure
         [Fact]
         public void ChangingTheCurrentProjectRaisesItsEventsOnce()
         {
-            var session = new UserSession(new UserInfo(new MessageBoxServiceDouble()), Path.GetTempFileName());
+            var session = new UserSession(new UserInfo(new MessageBoxServiceDouble(new List<string>())), Path.GetTempFileName());
             var raised = new List<object>();
             session.CurrentProjectChanged += (s, e) => raised.Add(e.Project);
             session.PropertyChanged += (s, e) => raised.Add(e.PropertyName);
@@ -34,22 +35,6 @@ namespace Valrozo.Tests.EcDeclareInfrastructure
             session.CurrentProject = null;
 
             Assert.Equal(new object[] { project, "CurrentProject", null, "CurrentProject" }, raised);
-        }
-
-        private class MessageBoxServiceDouble : IMessageBoxService
-        {
-            public void ShowError(string message)
-            {
-            }
-
-            public void ShowInformation(string message)
-            {
-            }
-
-            public CustomDialogResults ShowYesNoCancel(string message, CustomDialogIcons icon)
-            {
-                return CustomDialogResults.Cancel;
-            }
         }
     }
 }

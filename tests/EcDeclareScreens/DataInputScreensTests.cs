@@ -130,13 +130,13 @@ namespace Valrozo.Tests.EcDeclareScreens
             Assert.Empty(errors);
             return saved;
         }
+    }
 
-        private class NoImageService : IImageService
+    internal class NoImageService : IImageService
+    {
+        public Stream GetImageAsStream(string uriString, string encodingMimeType, int maxWidth, int maxHeight)
         {
-            public Stream GetImageAsStream(string uriString, string encodingMimeType, int maxWidth, int maxHeight)
-            {
-                return null;
-            }
+            return null;
         }
     }
 }

@@ -26,6 +26,7 @@ namespace Valrozo.Tests.LabelGen
                 new CatalogusProvider<LabelDefinition>(new CatalogusSource[0]));
 
             Assert.Throws(expected, () => repository.Load(file));
+            File.Delete(file);
         }
 
         [Fact]

@@ -5,9 +5,11 @@ using System.IO;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Win32;
 using Unity;
+using Valrozo.ecDeclare.Infrastructure;
 using Valrozo.Infrastructure;
 using Valrozo.Infrastructure.UI;
 using Valrozo.Infrastructure.UI.Wpf;
+using Valrozo.Tests.EcDeclare;
 using Xunit;
 
 namespace Valrozo.Tests.Licensing
@@ -58,9 +60,10 @@ namespace Valrozo.Tests.Licensing
         [Fact]
         public void RegistrationRefusesAKeyAndInstallsNoLicence()
         {
-            var messages = new MessageBoxRecorder();
-            var session = new Session(new UserInfo(messages));
+            var errors = new List<string>();
+            var messages = new MessageBoxServiceDouble(errors);
             LicenseSettings settings = CreateSettings();
+            var session = new UserSession(new UserInfo(messages), settings.SettingsFilePath);
             var model = new RegistrationFormModel(session, messages, settings);
 
             model.UserName = "Jo";
@@ -71,7 +74,7 @@ namespace Valrozo.Tests.Licensing
 
             model.RegisterCommand.Execute(null);
             Assert.False(model.HasRegistered);
-            Assert.Single(messages.Errors);
+            Assert.Single(errors);
             Assert.False(File.Exists(settings.LicensePath));
             Assert.True(session.UserInfo.IsEvaluating);
         }
@@ -79,8 +82,7 @@ namespace Valrozo.Tests.Licensing
         [Fact]
         public void WithoutLicenceFileLicenseManagerReadsNoLicence()
         {
-            var messages = new MessageBoxRecorder();
-            var manager = new LicenseManager(new UnityContainer(), messages, new EventAggregator(), CreateSettings());
+            var manager = new LicenseManager(new UnityContainer(), new MessageBoxServiceDouble(new List<string>()), new EventAggregator(), CreateSettings());
             var readLicense = typeof(LicenseManager).GetMethod("ReadLicense", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
 
             Assert.Null(readLicense.Invoke(manager, null));
@@ -89,13 +91,13 @@ namespace Valrozo.Tests.Licensing
         [Fact]
         public void ChosenGuiLanguageIsSavedAndAppliedAtTheNextStart()
         {
-            var messages = new MessageBoxRecorder();
-            var session = new Session(new UserInfo(messages));
+            var messages = new MessageBoxServiceDouble(new List<string>());
             var settings = new GuiLanguageManagementSettings
             {
                 LocalizationPath = Path.Combine(Path.GetDirectoryName(typeof(LicensingTests).Assembly.Location), "Localization.xml"),
                 SettingsFilePath = Path.Combine(folder, "Settings.xml")
             };
+            var session = new UserSession(new UserInfo(messages), settings.SettingsFilePath);
             var viewModel = new GuiLanguageSelectionWindowViewModel(new AvailableGuiLanguagesRepository(settings), session, new EventAggregator(), settings, messages);
 
             Assert.Contains(viewModel.LanguagesCollection, language => language.TwoLetterISOLanguageName == "de");
@@ -107,7 +109,8 @@ namespace Valrozo.Tests.Licensing
             CultureInfo uiCulture = CultureInfo.CurrentUICulture;
             try
             {
-                new GuiLanguageService(new SettingsProvider(settings), session).InitializeGuiLanguage();
+                var nextStart = new UserSession(new UserInfo(messages), settings.SettingsFilePath);
+                new GuiLanguageService(new UnityServiceProvider(new UnityContainer()), nextStart).InitializeGuiLanguage();
                 Assert.Equal("de", CultureInfo.CurrentUICulture.TwoLetterISOLanguageName);
             }
             finally
@@ -139,50 +142,6 @@ namespace Valrozo.Tests.Licensing
                 LicensePath = Path.Combine(folder, "test.lic"),
                 SettingsFilePath = Path.Combine(folder, "Settings.xml")
             };
-        }
-
-        private class Session : IUserSessionBase
-        {
-            public Session(UserInfo userInfo)
-            {
-                UserInfo = userInfo;
-            }
-
-            public UserInfo UserInfo { get; private set; }
-        }
-
-        private class SettingsProvider : IServiceProvider
-        {
-            private readonly IGuiLanguageManagementSettings settings;
-
-            public SettingsProvider(IGuiLanguageManagementSettings settings)
-            {
-                this.settings = settings;
-            }
-
-            public object GetService(Type serviceType)
-            {
-                return serviceType == typeof(IGuiLanguageManagementSettings) ? settings : null;
-            }
-        }
-
-        private class MessageBoxRecorder : IMessageBoxService
-        {
-            public readonly List<string> Errors = new List<string>();
-
-            public void ShowError(string message)
-            {
-                Errors.Add(message);
-            }
-
-            public void ShowInformation(string message)
-            {
-            }
-
-            public CustomDialogResults ShowYesNoCancel(string message, CustomDialogIcons icon)
-            {
-                return CustomDialogResults.Cancel;
-            }
         }
     }
 }

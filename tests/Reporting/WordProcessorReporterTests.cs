@@ -14,6 +14,7 @@ using Valrozo.ecDeclare.Model;
 using Valrozo.ecDeclare.Reporting;
 using Valrozo.Infrastructure;
 using Valrozo.Tests.EcDeclare;
+using Valrozo.Tests.EcDeclareScreens;
 using Xunit;
 
 namespace Valrozo.Tests.Reporting
@@ -126,19 +127,11 @@ namespace Valrozo.Tests.Reporting
             session.CurrentProject = new Project { CachedDeclaration = declaration };
             var container = new UnityContainer();
             container.RegisterInstance<IMessageBoxService>(new MessageBoxServiceDouble(errors));
-            container.RegisterInstance<IImageService>(new ImageServiceDouble());
+            container.RegisterInstance<IImageService>(new NoImageService());
             container.RegisterInstance<IUserSession>(session);
             new RepositoriesModule(container, new RegionManagerDouble());
             container.RegisterType<IReportDataService, ReportDataService>();
             return container.Resolve<IReportDataService>().GetReportGeneratorData();
-        }
-
-        private class ImageServiceDouble : IImageService
-        {
-            public Stream GetImageAsStream(string uriString, string encodingMimeType, int maxWidth, int maxHeight)
-            {
-                return null;
-            }
         }
     }
 }

@@ -7,7 +7,6 @@ namespace Valrozo.LabelGen.Presentation
     using System.Linq;
 
     using Valrozo.LabelGen.Infrastructure.UI;
-
     using Valrozo.Infrastructure;
     using Valrozo.LabelGen.Model;
     using Microsoft.Practices.Prism.Commands;

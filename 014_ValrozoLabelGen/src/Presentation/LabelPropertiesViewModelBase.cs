@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using Valrozo.LabelGen.Model;
 
@@ -11,7 +12,7 @@ namespace Valrozo.LabelGen.Presentation
     public abstract class LabelPropertiesViewModelBase : EditViewModelBase
     {
         /// <summary>
-        /// The edited label; null while unbound. Subclasses assign it in SetEditedObject.
+        /// The edited label; null while unbound.
         /// </summary>
         protected SafetyLabelData wrappedObject;
 
@@ -37,6 +38,23 @@ namespace Valrozo.LabelGen.Presentation
                 wrappedObject.ReorderInformation = value;
                 FirePropertyChanged("ReorderInformation");
             }
+        }
+
+        public override void SetEditedObject(SafetyLabelData labelPanel, ILabelPartData labelPartData, ViewClient viewClient)
+        {
+            if (labelPartData == null)
+            {
+                throw new ArgumentNullException("labelPartData", "labelPartData is null.");
+            }
+
+            if ((labelPartData is SafetyLabelData) == false)
+            {
+                throw new ArgumentException("labelPartData is not of type SafetyLabelData");
+            }
+
+            base.SetEditedObject(labelPanel, labelPartData, viewClient);
+            wrappedObject = labelPartData as SafetyLabelData;
+            FirePropertyChanged(null);
         }
 
         protected override void ClearBindings()

@@ -1,4 +1,3 @@
-using System;
 using Valrozo.LabelGen.Model;
 
 namespace Valrozo.LabelGen.Presentation
@@ -9,21 +8,5 @@ namespace Valrozo.LabelGen.Presentation
     /// </summary>
     public class PictogramLabelPropertiesViewModel : LabelPropertiesViewModelBase
     {
-        public override void SetEditedObject(SafetyLabelData labelPanel, ILabelPartData labelPartData, ViewClient viewClient)
-        {
-            if (labelPartData == null)
-            {
-                throw new ArgumentNullException("labelPartData", "labelPartData is null.");
-            }
-
-            if ((labelPartData is SafetyLabelData) == false)
-            {
-                throw new ArgumentException("labelPartData is not of type SafetyLabelData");
-            }
-
-            base.SetEditedObject(labelPanel, labelPartData, viewClient);
-            wrappedObject = labelPartData as SafetyLabelData;
-            FirePropertyChanged(null);
-        }
     }
 }

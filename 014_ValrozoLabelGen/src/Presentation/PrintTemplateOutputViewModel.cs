@@ -193,8 +193,8 @@ namespace Valrozo.LabelGen.Presentation
 					return;
 				}
 
-				// Hooked before moving the current item, so a move below runs the range reset and
-				// preview for the new view.
+				// Hooked before moving the current item, so the move below runs the range reset
+				// and preview for the new view.
 				this.printTemplates.CurrentChanged += this.PrintTemplates_CurrentChanged;
 
 				IEnumerable<PrintPageConfiguration> printTemplateAsEnumerable = this.printTemplates.SourceCollection as IEnumerable<PrintPageConfiguration>;

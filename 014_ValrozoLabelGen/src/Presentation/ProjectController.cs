@@ -574,26 +574,23 @@ namespace Valrozo.LabelGen.Presentation
                 askAlwaysForFileName = true;
             }
 
+            string fileName = this.userSession.CurrentProject.FileName;
             if (string.IsNullOrEmpty(this.userSession.CurrentProject.FileName) || askAlwaysForFileName)
             {
-                // The current name is passed as the dialog's starting point; a cancelled dialog
-                // gives no name and leaves the project's FileName as it was.
-                string fileName = FileDialogHelper.GetProjectSaveLocation(this.userSession.CurrentProject.FileName);
-                if (string.IsNullOrEmpty(fileName))
-                {
-                    return false;
-                }
-
-                this.userSession.CurrentProject.FileName = fileName;
+                // The current name is passed as the dialog's starting point; a cancelled dialog is
+                // expected to leave fileName empty, which the next check treats as cancel.
+                fileName = FileDialogHelper.GetProjectSaveLocation(fileName);
             }
 
             //// user canceled file save operation...
-            if (string.IsNullOrEmpty(this.userSession.CurrentProject.FileName))
+            if (string.IsNullOrEmpty(fileName))
             {
                 // Returning false here makes TryCloseCurrentDocument abort the close as well, so
                 // unsaved work is not discarded after a cancelled Save dialog.
                 return false;
             }
+
+            this.userSession.CurrentProject.FileName = fileName;
 
             Mouse.OverrideCursor = Cursors.Wait;
             try

@@ -37,23 +37,6 @@ namespace Valrozo.LabelGen.Presentation
 
         public ReadOnlyCollection<Tuple<string, StandardCode>> Standards { get; private set; }
 
-        public override void SetEditedObject(SafetyLabelData labelPanel, ILabelPartData labelPartData, ViewClient viewClient)
-        {
-            if (labelPartData == null)
-            {
-                throw new ArgumentNullException("labelPartData", "labelPartData is null.");
-            }
-
-            if ((labelPartData is SafetyLabelData) == false)
-            {
-                throw new ArgumentException("labelPartData is not of type SafetyLabelData");
-            }
-
-            base.SetEditedObject(labelPanel, labelPartData, viewClient);
-            wrappedObject = labelPartData as SafetyLabelData;
-            FirePropertyChanged(null);
-        }
-
         protected override ReadOnlyCollection<Language> CreateLanguageCollection()
         {
             return CreateReadOnlyCollectionFromList(SafetyLabelLanguages.SupportedLanguages);

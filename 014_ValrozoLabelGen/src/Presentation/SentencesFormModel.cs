@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 
 using Valrozo.LabelGen.Infrastructure.UI;
-
 using Valrozo.Infrastructure;
 using Valrozo.LabelGen.Model;
 

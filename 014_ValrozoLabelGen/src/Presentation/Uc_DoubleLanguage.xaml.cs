@@ -5,17 +5,6 @@ using System.Windows.Documents;
 namespace Valrozo.LabelGen.Presentation
 {
   /// <summary>
-  /// User control showing a part's text in its languages.
-  /// </summary>
-  public partial class Uc_DoubleLanguage : UserControl
-  {
-    public Uc_DoubleLanguage()
-    {
-      this.InitializeComponent();
-    }
-  }
-
-  /// <summary>
   /// User control that binds the given Inlines.
   /// Act as an imitation for ItemsControl.
   /// </summary>

@@ -1,5 +1,5 @@
 // Stand-in for Aspose.Words (a commercial library, not served), written from the calls of
-// Valrozo.ecDeclare.Reporting: shapes (pictures, text boxes and the watermark's text art).
+// Valrozo.ecDeclare.Reporting: shapes (pictures and the watermark's text art).
 using System.Drawing;
 
 namespace Aspose.Words.Drawing
@@ -13,40 +13,33 @@ namespace Aspose.Words.Drawing
 
     public enum RelativeHorizontalPosition
     {
-        Column,
         Page
     }
 
     public enum RelativeVerticalPosition
     {
-        Paragraph,
         Page
     }
 
     public enum WrapType
     {
-        Inline,
         None
     }
 
     public enum HorizontalAlignment
     {
-        None,
-        Left,
-        Center,
         Right
     }
 
     public enum VerticalAlignment
     {
-        None,
-        Top,
-        Center,
-        Bottom
+        Center
     }
 
     /// <summary>
-    /// A drawing object in a paragraph; sizes in points, the rotation in degrees.
+    /// A drawing object in a paragraph; sizes in points, the rotation in degrees. The writers
+    /// draw a picture inline and text art across the middle of the page, whatever its position
+    /// and wrapping.
     /// </summary>
     public class Shape : CompositeNode
     {
@@ -57,7 +50,6 @@ namespace Aspose.Words.Drawing
             Stroke = new Stroke();
             TextBox = new TextBox();
             TextPath = new TextPath();
-            WrapType = WrapType.Inline;
         }
 
         public Fill Fill { get; private set; }
@@ -97,30 +89,10 @@ namespace Aspose.Words.Drawing
         public double Width { get; set; }
 
         public WrapType WrapType { get; set; }
-
-        public override string GetText()
-        {
-            return ShapeType == ShapeType.TextPlainText ? TextPath.Text ?? string.Empty : base.GetText();
-        }
-
-        internal override void CopyOwnState(Document owner, bool deep)
-        {
-            Fill = new Fill { Color = Fill.Color, Opacity = Fill.Opacity };
-            Stroke = new Stroke { Opacity = Stroke.Opacity };
-            TextBox = (TextBox)TextBox.MemberwiseCopy();
-            TextPath = (TextPath)TextPath.MemberwiseCopy();
-            base.CopyOwnState(owner, deep);
-        }
     }
 
     public class Fill
     {
-        public Fill()
-        {
-            Color = Color.White;
-            Opacity = 1;
-        }
-
         public Color Color { get; set; }
 
         public double Opacity { get; set; }
@@ -128,11 +100,6 @@ namespace Aspose.Words.Drawing
 
     public class Stroke
     {
-        public Stroke()
-        {
-            Opacity = 1;
-        }
-
         public double Opacity { get; set; }
     }
 
@@ -148,11 +115,6 @@ namespace Aspose.Words.Drawing
         public double InternalMarginRight { get; set; }
 
         public double InternalMarginTop { get; set; }
-
-        internal object MemberwiseCopy()
-        {
-            return MemberwiseClone();
-        }
     }
 
     /// <summary>
@@ -163,11 +125,6 @@ namespace Aspose.Words.Drawing
         public string FontFamily { get; set; }
 
         public string Text { get; set; }
-
-        internal object MemberwiseCopy()
-        {
-            return MemberwiseClone();
-        }
     }
 
     /// <summary>

@@ -14,19 +14,23 @@ namespace Aspose.Words.Fields
     /// </summary>
     public abstract class FieldChar : Node
     {
-        protected FieldChar(Document document, FieldType fieldType) : base(document)
+        internal FieldChar(Document document) : base(document)
         {
-            FieldType = fieldType;
         }
-
-        public FieldType FieldType { get; internal set; }
     }
 
     public class FieldStart : FieldChar
     {
-        public FieldStart(Document document, FieldType fieldType) : base(document, fieldType)
+        internal FieldStart(Document document) : base(document)
         {
         }
+
+        public FieldType FieldType { get; internal set; }
+
+        /// <summary>
+        /// The name a MERGEFIELD code gives, read with the code.
+        /// </summary>
+        internal string MergeFieldName { get; set; }
 
         public override NodeType NodeType
         {
@@ -36,7 +40,7 @@ namespace Aspose.Words.Fields
 
     public class FieldSeparator : FieldChar
     {
-        public FieldSeparator(Document document, FieldType fieldType) : base(document, fieldType)
+        internal FieldSeparator(Document document) : base(document)
         {
         }
 
@@ -48,7 +52,7 @@ namespace Aspose.Words.Fields
 
     public class FieldEnd : FieldChar
     {
-        public FieldEnd(Document document, FieldType fieldType) : base(document, fieldType)
+        internal FieldEnd(Document document) : base(document)
         {
         }
 

@@ -1,7 +1,5 @@
 // Stand-in for Aspose.Words (a commercial library, not served), written from the calls of
 // Valrozo.ecDeclare.Reporting: prints a document through System.Drawing.Printing.
-using System;
-using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
@@ -22,7 +20,6 @@ namespace Aspose.Words.Rendering
 
         public AsposeWordsPrintDocument(Document document)
         {
-            if (document == null) throw new ArgumentNullException("document");
             this.document = document;
         }
 
@@ -42,8 +39,7 @@ namespace Aspose.Words.Rendering
             if (layout == null)
                 layout = PageLayout.Build(document, canvas, e.MarginBounds.Width / GraphicsCanvas.Scale, e.MarginBounds.Height / GraphicsCanvas.Scale);
 
-            if (layout.Pages.Count > 0)
-                PageLayout.Draw(canvas, layout.Pages[pageIndex], e.MarginBounds.Left / GraphicsCanvas.Scale, e.MarginBounds.Top / GraphicsCanvas.Scale, e.PageBounds.Width / GraphicsCanvas.Scale, e.PageBounds.Height / GraphicsCanvas.Scale);
+            PageLayout.Draw(canvas, layout.Pages[pageIndex], e.MarginBounds.Left / GraphicsCanvas.Scale, e.MarginBounds.Top / GraphicsCanvas.Scale, e.PageBounds.Width / GraphicsCanvas.Scale, e.PageBounds.Height / GraphicsCanvas.Scale);
             pageIndex++;
             e.HasMorePages = pageIndex < layout.Pages.Count;
         }
@@ -55,7 +51,6 @@ namespace Aspose.Words.Rendering
         {
             public const float Scale = 100f / 72f;
 
-            private readonly Dictionary<string, System.Drawing.Font> fonts = new Dictionary<string, System.Drawing.Font>();
             private readonly Graphics graphics;
 
             public GraphicsCanvas(Graphics graphics)
@@ -71,7 +66,8 @@ namespace Aspose.Words.Rendering
 
             public void DrawText(string text, Font font, double x, double y)
             {
-                graphics.DrawString(text, ToFont(font), Brushes.Black, (float)x * Scale, (float)y * Scale, StringFormat.GenericTypographic);
+                using (var gdiFont = ToFont(font))
+                    graphics.DrawString(text, gdiFont, Brushes.Black, (float)x * Scale, (float)y * Scale, StringFormat.GenericTypographic);
             }
 
             public void DrawWatermark(Shape shape, double pageWidth, double pageHeight)
@@ -80,29 +76,22 @@ namespace Aspose.Words.Rendering
                 GraphicsState state = graphics.Save();
                 graphics.TranslateTransform((float)pageWidth * Scale / 2, (float)pageHeight * Scale / 2);
                 graphics.RotateTransform((float)shape.Rotation);
-                using (var font = new System.Drawing.Font(shape.TextPath.FontFamily ?? "Arial", 60, FontStyle.Bold, GraphicsUnit.Point))
+                using (var font = ToFont(new Font { Name = shape.TextPath.FontFamily, Size = 60, Bold = true }))
                 using (var brush = new SolidBrush(color))
                 using (var format = new StringFormat { Alignment = StringAlignment.Center, LineAlignment = StringAlignment.Center })
-                    graphics.DrawString(shape.TextPath.Text ?? string.Empty, font, brush, 0, 0, format);
+                    graphics.DrawString(shape.TextPath.Text, font, brush, 0, 0, format);
                 graphics.Restore(state);
             }
 
             public double MeasureWidth(string text, Font font)
             {
-                return graphics.MeasureString(text, ToFont(font), PointF.Empty, StringFormat.GenericTypographic).Width / Scale;
+                using (var gdiFont = ToFont(font))
+                    return graphics.MeasureString(text, gdiFont, PointF.Empty, StringFormat.GenericTypographic).Width / Scale;
             }
 
-            private System.Drawing.Font ToFont(Font font)
+            private static System.Drawing.Font ToFont(Font font)
             {
-                string key = string.Format("{0}|{1}|{2}|{3}", font.Name, font.Size, font.Bold, font.Italic);
-                System.Drawing.Font result;
-                if (!fonts.TryGetValue(key, out result))
-                {
-                    FontStyle style = (font.Bold ? FontStyle.Bold : FontStyle.Regular) | (font.Italic ? FontStyle.Italic : FontStyle.Regular);
-                    result = new System.Drawing.Font(font.Name, (float)font.Size, style, GraphicsUnit.Point);
-                    fonts[key] = result;
-                }
-                return result;
+                return new System.Drawing.Font(font.Name, (float)font.Size, font.Bold ? FontStyle.Bold : FontStyle.Regular, GraphicsUnit.Point);
             }
         }
     }

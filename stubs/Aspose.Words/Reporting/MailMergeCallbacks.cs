@@ -9,8 +9,6 @@ namespace Aspose.Words.Reporting
     {
         string TableName { get; }
 
-        IMailMergeDataSource GetChildDataSource(string tableName);
-
         bool GetValue(string fieldName, out object fieldValue);
 
         bool MoveNext();
@@ -43,15 +41,13 @@ namespace Aspose.Words.Reporting
     }
 
     /// <summary>
-    /// A text field; the callback may change Text, which replaces the field.
+    /// A text field; its value replaces the field.
     /// </summary>
     public class FieldMergingArgs : FieldMergingArgsBase
     {
         public FieldMergingArgs(Document document, string fieldName, object fieldValue) : base(document, fieldName, fieldValue)
         {
         }
-
-        public string Text { get; set; }
     }
 
     /// <summary>

@@ -8,7 +8,6 @@ namespace Aspose.Words.Saving
     {
         public HtmlSaveOptions(SaveFormat saveFormat)
         {
-            SaveFormat = saveFormat;
             Encoding = Encoding.UTF8;
             ExportHeadersFooters = true;
         }
@@ -16,7 +15,5 @@ namespace Aspose.Words.Saving
         public Encoding Encoding { get; set; }
 
         public bool ExportHeadersFooters { get; set; }
-
-        public SaveFormat SaveFormat { get; private set; }
     }
 }

@@ -1,12 +1,11 @@
 // Stand-in for Aspose.Words (a commercial library, not served), written from the calls of
 // Valrozo.ecDeclare.Reporting: tables, rows and cells with the formatting the reporter touches.
+// The shipped template holds no table, so none is read or written.
 namespace Aspose.Words.Tables
 {
     public enum CellVerticalAlignment
     {
-        Top,
-        Center,
-        Bottom
+        Top
     }
 
     public class Table : CompositeNode
@@ -34,12 +33,6 @@ namespace Aspose.Words.Tables
         }
 
         public RowFormat RowFormat { get; private set; }
-
-        internal override void CopyOwnState(Document owner, bool deep)
-        {
-            RowFormat = new RowFormat { Height = RowFormat.Height };
-            base.CopyOwnState(owner, deep);
-        }
     }
 
     public class RowFormat
@@ -67,12 +60,6 @@ namespace Aspose.Words.Tables
         public Row ParentRow
         {
             get { return ParentNode as Row; }
-        }
-
-        internal override void CopyOwnState(Document owner, bool deep)
-        {
-            CellFormat = CellFormat.Clone();
-            base.CopyOwnState(owner, deep);
         }
     }
 
@@ -106,26 +93,15 @@ namespace Aspose.Words.Tables
         public double Width { get; set; }
 
         public bool WrapText { get; set; }
-
-        internal CellFormat Clone()
-        {
-            var copy = (CellFormat)MemberwiseClone();
-            copy.Borders = new FormatSwitch { IsSet = Borders.IsSet };
-            copy.Shading = new FormatSwitch { IsSet = Shading.IsSet };
-            return copy;
-        }
     }
 
     /// <summary>
-    /// Borders or shading of a cell: set or cleared (their look is not modelled).
+    /// Borders or shading of a cell; their look is not modelled, so clearing changes nothing.
     /// </summary>
     public class FormatSwitch
     {
-        public bool IsSet { get; set; }
-
         public void ClearFormatting()
         {
-            IsSet = false;
         }
     }
 }

@@ -68,10 +68,9 @@ namespace DevExpress.Xpf.Bars
     /// </summary>
     public class BarSubItem : BarItem
     {
-        private readonly BarItemLinkCollection itemLinks = new BarItemLinkCollection();
+        private readonly ObservableCollection<BarItemLink> itemLinks = new ObservableCollection<BarItemLink>();
 
-
-        public BarItemLinkCollection ItemLinks
+        public ObservableCollection<BarItemLink> ItemLinks
         {
             get { return this.itemLinks; }
         }
@@ -94,10 +93,6 @@ namespace DevExpress.Xpf.Bars
     }
 
     public class BarStaticItemLink : BarItemLink
-    {
-    }
-
-    public class BarItemLinkCollection : ObservableCollection<BarItemLink>
     {
     }
 

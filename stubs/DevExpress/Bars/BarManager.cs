@@ -2,6 +2,7 @@
 // written from their callers: shows its bars as a WPF Menu (top) or StatusBar (bottom) around its
 // content; the menu items run their items' commands and hide when the items are not visible.
 using System;
+using System.Collections;
 using System.Collections.ObjectModel;
 using System.Windows;
 using System.Windows.Controls;
@@ -15,11 +16,8 @@ namespace DevExpress.Xpf.Bars
     /// </summary>
     public enum BarContainerType
     {
-        None,
         Top,
-        Bottom,
-        Left,
-        Right
+        Bottom
     }
 
     public class BarDockInfo
@@ -32,8 +30,7 @@ namespace DevExpress.Xpf.Bars
     /// </summary>
     public class Bar
     {
-        private readonly BarItemLinkCollection itemLinks = new BarItemLinkCollection();
-
+        private readonly ObservableCollection<BarItemLink> itemLinks = new ObservableCollection<BarItemLink>();
 
         public string Caption { get; set; }
 
@@ -43,7 +40,7 @@ namespace DevExpress.Xpf.Bars
 
         public BarDockInfo DockInfo { get; set; }
 
-        public BarItemLinkCollection ItemLinks
+        public ObservableCollection<BarItemLink> ItemLinks
         {
             get { return this.itemLinks; }
         }
@@ -59,7 +56,6 @@ namespace DevExpress.Xpf.Bars
         private readonly BarItemCollection items = new BarItemCollection();
 
         private readonly ObservableCollection<Bar> bars = new ObservableCollection<Bar>();
-
 
         public BarItemCollection Items
         {
@@ -78,74 +74,46 @@ namespace DevExpress.Xpf.Bars
         {
             base.OnInitialized(e);
 
-            var content = this.Content as UIElement;
+            var content = this.Content;
             this.Content = null;
             var panel = new DockPanel();
             foreach (var bar in this.Bars)
             {
-                var dock = bar.DockInfo == null ? BarContainerType.Top : bar.DockInfo.ContainerType;
-                ItemsControl barControl;
-                if (bar.IsStatusBar)
-                {
-                    barControl = new StatusBar();
-                }
-                else
-                {
-                    barControl = new Menu();
-                }
-
-                DockPanel.SetDock(barControl, dock == BarContainerType.Bottom ? Dock.Bottom : dock == BarContainerType.Left ? Dock.Left : dock == BarContainerType.Right ? Dock.Right : Dock.Top);
+                ItemsControl barControl = bar.IsStatusBar ? (ItemsControl)new StatusBar() : new Menu();
+                DockPanel.SetDock(barControl, bar.DockInfo.ContainerType == BarContainerType.Bottom ? Dock.Bottom : Dock.Top);
                 this.FillItems(barControl, bar.ItemLinks, bar.IsStatusBar);
                 panel.Children.Add(barControl);
             }
 
-            if (content != null)
-            {
-                panel.Children.Add(content);
-            }
-
+            panel.Children.Add((UIElement)content);
             this.Content = panel;
         }
 
         /// <summary>
-        /// Fills a menu, sub menu or status bar with the linked items, and refills it when the links
-        /// change.
+        /// Fills a menu, sub menu or status bar with the linked items, and adds the items of links
+        /// added later.
         /// </summary>
-        private void FillItems(ItemsControl control, BarItemLinkCollection links, bool isStatusBar)
+        private void FillItems(ItemsControl control, ObservableCollection<BarItemLink> links, bool isStatusBar)
         {
-            control.Items.Clear();
-            foreach (var link in links)
+            Action<IEnumerable> add = newLinks =>
             {
-                var item = this.Items[link.BarItemName];
-                if (item != null)
+                foreach (BarItemLink link in newLinks)
                 {
+                    var item = this.Items[link.BarItemName];
                     control.Items.Add(isStatusBar ? (object)this.CreateStatusBarItem(item) : this.CreateMenuItem(item));
                 }
-            }
-
-            links.CollectionChanged += (s, e) =>
-            {
-                if (e.NewItems != null)
-                {
-                    foreach (BarItemLink link in e.NewItems)
-                    {
-                        var item = this.Items[link.BarItemName];
-                        if (item != null)
-                        {
-                            control.Items.Add(isStatusBar ? (object)this.CreateStatusBarItem(item) : this.CreateMenuItem(item));
-                        }
-                    }
-                }
             };
+            add(links);
+            links.CollectionChanged += (s, e) => add(e.NewItems);
         }
 
         private MenuItem CreateMenuItem(BarItem item)
         {
             var menuItem = new MenuItem();
-            Bind(menuItem, HeaderedItemsControl.HeaderProperty, item, BarItem.ContentProperty, null);
-            Bind(menuItem, MenuItem.CommandProperty, item, BarItem.CommandProperty, null);
-            Bind(menuItem, MenuItem.CommandParameterProperty, item, BarItem.CommandParameterProperty, null);
-            Bind(menuItem, FrameworkElement.ToolTipProperty, item, FrameworkContentElement.ToolTipProperty, null);
+            Bind(menuItem, HeaderedItemsControl.HeaderProperty, item, BarItem.ContentProperty);
+            Bind(menuItem, MenuItem.CommandProperty, item, BarItem.CommandProperty);
+            Bind(menuItem, MenuItem.CommandParameterProperty, item, BarItem.CommandParameterProperty);
+            Bind(menuItem, FrameworkElement.ToolTipProperty, item, FrameworkContentElement.ToolTipProperty);
             Bind(menuItem, UIElement.VisibilityProperty, item, BarItem.IsVisibleProperty, VisibilityConverter);
 
             var subItem = item as BarSubItem;
@@ -160,12 +128,12 @@ namespace DevExpress.Xpf.Bars
         private StatusBarItem CreateStatusBarItem(BarItem item)
         {
             var statusBarItem = new StatusBarItem();
-            Bind(statusBarItem, ContentControl.ContentProperty, item, BarItem.ContentProperty, null);
+            Bind(statusBarItem, ContentControl.ContentProperty, item, BarItem.ContentProperty);
             Bind(statusBarItem, UIElement.VisibilityProperty, item, BarItem.IsVisibleProperty, VisibilityConverter);
             return statusBarItem;
         }
 
-        private static void Bind(FrameworkElement target, DependencyProperty targetProperty, BarItem source, DependencyProperty sourceProperty, IValueConverter converter)
+        private static void Bind(FrameworkElement target, DependencyProperty targetProperty, BarItem source, DependencyProperty sourceProperty, IValueConverter converter = null)
         {
             target.SetBinding(targetProperty, new Binding { Source = source, Path = new PropertyPath(sourceProperty), Converter = converter });
         }

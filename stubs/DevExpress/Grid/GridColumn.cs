@@ -17,8 +17,7 @@ namespace DevExpress.Xpf.Grid
     public enum FixedStyle
     {
         None,
-        Left,
-        Right
+        Left
     }
 
     /// <summary>
@@ -59,11 +58,7 @@ namespace DevExpress.Xpf.Grid
         protected override FrameworkElement GenerateElement(DataGridCell cell, object dataItem)
         {
             var textBlock = new TextBlock { TextWrapping = TextWrapping.Wrap };
-            if (this.FieldName != null)
-            {
-                textBlock.SetBinding(TextBlock.TextProperty, new Binding(this.FieldName) { Mode = BindingMode.OneWay });
-            }
-
+            textBlock.SetBinding(TextBlock.TextProperty, new Binding(this.FieldName) { Mode = BindingMode.OneWay });
             return textBlock;
         }
 
@@ -75,11 +70,7 @@ namespace DevExpress.Xpf.Grid
             }
 
             var textBox = new TextBox();
-            if (this.FieldName != null)
-            {
-                textBox.SetBinding(TextBox.TextProperty, new Binding(this.FieldName) { UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
-            }
-
+            textBox.SetBinding(TextBox.TextProperty, new Binding(this.FieldName) { UpdateSourceTrigger = UpdateSourceTrigger.PropertyChanged });
             return textBox;
         }
 
@@ -100,7 +91,7 @@ namespace DevExpress.Xpf.Grid
     /// <summary>
     /// A cell: its row object (<see cref="Data"/>) and the value of the column's field in it.
     /// </summary>
-    public class GridCellData : INotifyPropertyChanged
+    public class GridCellData
     {
         private readonly GridColumn column;
 
@@ -110,8 +101,6 @@ namespace DevExpress.Xpf.Grid
             this.Data = data;
         }
 
-        public event PropertyChangedEventHandler PropertyChanged;
-
         public object Data { get; private set; }
 
         /// <summary>
@@ -119,30 +108,13 @@ namespace DevExpress.Xpf.Grid
         /// </summary>
         public object Value
         {
-            get
-            {
-                var property = this.Property;
-                return property == null ? null : property.GetValue(this.Data);
-            }
-
-            set
-            {
-                var property = this.Property;
-                if (property != null)
-                {
-                    property.SetValue(this.Data, value);
-                    var handler = this.PropertyChanged;
-                    if (handler != null)
-                    {
-                        handler(this, new PropertyChangedEventArgs("Value"));
-                    }
-                }
-            }
+            get { return this.Property.GetValue(this.Data); }
+            set { this.Property.SetValue(this.Data, value); }
         }
 
         private PropertyDescriptor Property
         {
-            get { return this.Data == null || this.column.FieldName == null ? null : TypeDescriptor.GetProperties(this.Data)[this.column.FieldName]; }
+            get { return TypeDescriptor.GetProperties(this.Data)[this.column.FieldName]; }
         }
     }
 }

@@ -20,14 +20,13 @@ namespace DevExpress.Xpf.Grid
 
         public static readonly DependencyProperty ViewProperty =
             DependencyProperty.Register("View", typeof(TableView), typeof(GridControl),
-                new PropertyMetadata(null, (d, e) => ((GridControl)d).AttachView((TableView)e.OldValue)));
+                new PropertyMetadata(null, (d, e) => ((GridControl)d).AttachView()));
 
         private readonly ObservableCollection<GridColumn> columns = new ObservableCollection<GridColumn>();
 
         public GridControl()
         {
             this.Columns.CollectionChanged += (s, e) => this.AttachColumns();
-            this.View = new TableView();
         }
 
         public IEnumerable ItemsSource
@@ -53,29 +52,19 @@ namespace DevExpress.Xpf.Grid
         public object GetRow(int rowHandle)
         {
             var items = this.View.Items;
-            return rowHandle >= 0 && rowHandle < items.Count && items[rowHandle] != CollectionView.NewItemPlaceholder ? items[rowHandle] : null;
+            return rowHandle >= 0 && rowHandle < items.Count ? items[rowHandle] : null;
         }
 
-        private void AttachView(TableView oldView)
+        private void AttachView()
         {
-            if (oldView != null)
-            {
-                oldView.Columns.Clear();
-                BindingOperations.ClearBinding(oldView, ItemsControl.ItemsSourceProperty);
-            }
-
             this.Content = this.View;
-            if (this.View != null)
-            {
-                this.View.Grid = this;
-                this.View.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("ItemsSource") { Source = this });
-                this.AttachColumns();
-            }
+            this.View.Grid = this;
+            this.View.SetBinding(ItemsControl.ItemsSourceProperty, new Binding("ItemsSource") { Source = this });
+            this.AttachColumns();
         }
 
         /// <summary>
-        /// Gives the view the columns, left-fixed ones first and frozen; with no columns the view
-        /// makes one per field of the rows.
+        /// Gives the view the columns, the left-fixed ones (which come first) frozen.
         /// </summary>
         private void AttachColumns()
         {
@@ -85,16 +74,12 @@ namespace DevExpress.Xpf.Grid
             }
 
             this.View.Columns.Clear();
-            var ordered = this.Columns.Where(c => c.Fixed == FixedStyle.Left)
-                .Concat(this.Columns.Where(c => c.Fixed == FixedStyle.None))
-                .Concat(this.Columns.Where(c => c.Fixed == FixedStyle.Right)).ToList();
-            foreach (var column in ordered)
+            foreach (var column in this.Columns)
             {
                 this.View.Columns.Add(column);
             }
 
             this.View.FrozenColumnCount = this.Columns.Count(c => c.Fixed == FixedStyle.Left);
-            this.View.AutoGenerateColumns = this.Columns.Count == 0;
         }
     }
 }

@@ -1,14 +1,12 @@
 // Stand-in for DevExpress WPF's TableView (a commercial library, not served), written from its
 // callers: the WPF DataGrid that shows a GridControl's rows and reports the focused row.
+using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 using System.Windows.Media;
 
 namespace DevExpress.Xpf.Grid
 {
-    public delegate void FocusedRowChangedEventHandler(object sender, FocusedRowChangedEventArgs e);
-
     /// <summary>
     /// The table that shows the rows of <see cref="Grid"/>, one per line, one cell per column.
     /// </summary>
@@ -17,7 +15,7 @@ namespace DevExpress.Xpf.Grid
         public TableView()
         {
             this.SelectionMode = DataGridSelectionMode.Single;
-            this.SelectionUnit = DataGridSelectionUnit.FullRow;
+            this.AutoGenerateColumns = false;
             this.CanUserAddRows = false;
             this.CanUserDeleteRows = false;
             this.HeadersVisibility = DataGridHeadersVisibility.Column;
@@ -26,7 +24,7 @@ namespace DevExpress.Xpf.Grid
         /// <summary>
         /// Raised when another row (or none) becomes the focused row.
         /// </summary>
-        public event FocusedRowChangedEventHandler FocusedRowChanged;
+        public event EventHandler<FocusedRowChangedEventArgs> FocusedRowChanged;
 
         /// <summary>
         /// The grid this view shows.
@@ -58,8 +56,7 @@ namespace DevExpress.Xpf.Grid
             var handler = this.FocusedRowChanged;
             if (handler != null)
             {
-                int rowHandle = this.SelectedItem == null ? -1 : this.Items.IndexOf(this.SelectedItem);
-                handler(this, new FocusedRowChangedEventArgs(new RowData(this.SelectedItem, new RowHandle(rowHandle))));
+                handler(this, new FocusedRowChangedEventArgs(new RowData(new RowHandle(this.SelectedIndex))));
             }
         }
     }
@@ -94,22 +91,19 @@ namespace DevExpress.Xpf.Grid
     }
 
     /// <summary>
-    /// A row of a view: its data object and handle.
+    /// A row of a view: its handle.
     /// </summary>
     public class RowData
     {
-        public RowData(object row, RowHandle rowHandle)
+        public RowData(RowHandle rowHandle)
         {
-            this.Row = row;
             this.RowHandle = rowHandle;
         }
-
-        public object Row { get; private set; }
 
         public RowHandle RowHandle { get; private set; }
     }
 
-    public class FocusedRowChangedEventArgs : System.EventArgs
+    public class FocusedRowChangedEventArgs : EventArgs
     {
         public FocusedRowChangedEventArgs(RowData rowData)
         {
@@ -117,7 +111,7 @@ namespace DevExpress.Xpf.Grid
         }
 
         /// <summary>
-        /// The newly focused row (its Row is null and handle -1 when none is focused).
+        /// The newly focused row (its handle is -1 when none is focused).
         /// </summary>
         public RowData RowData { get; private set; }
     }

@@ -21,11 +21,6 @@ namespace Microsoft.Practices.Prism.Commands
 
         public DelegateCommand(Action<T> executeMethod, Func<T, bool> canExecuteMethod)
         {
-            if (executeMethod == null)
-            {
-                throw new ArgumentNullException("executeMethod");
-            }
-
             this.executeMethod = executeMethod;
             this.canExecuteMethod = canExecuteMethod;
         }

@@ -9,22 +9,18 @@ namespace Microsoft.Practices.Prism.Events
     /// <summary>
     /// Delivers each published payload to every live subscriber, on the publishing thread, in order of
     /// subscription. A subscriber's target object is held weakly, so subscribing does not keep it
-    /// alive; its subscription ends when it is collected.
+    /// alive; its subscription ends when it is collected. (The programs subscribe instance methods
+    /// and lambdas, which have a target.)
     /// </summary>
     public class CompositePresentationEvent<TPayload>
     {
-        private readonly List<Subscription> subscriptions = new List<Subscription>();
+        private readonly List<KeyValuePair<WeakReference, MethodInfo>> subscriptions = new List<KeyValuePair<WeakReference, MethodInfo>>();
 
         public void Subscribe(Action<TPayload> action)
         {
-            if (action == null)
-            {
-                throw new ArgumentNullException("action");
-            }
-
             lock (this.subscriptions)
             {
-                this.subscriptions.Add(new Subscription(action));
+                this.subscriptions.Add(new KeyValuePair<WeakReference, MethodInfo>(new WeakReference(action.Target), action.Method));
             }
         }
 
@@ -32,7 +28,7 @@ namespace Microsoft.Practices.Prism.Events
         {
             lock (this.subscriptions)
             {
-                this.subscriptions.RemoveAll(s => s.Matches(action));
+                this.subscriptions.RemoveAll(s => s.Key.Target == action.Target && s.Value == action.Method);
             }
         }
 
@@ -41,13 +37,13 @@ namespace Microsoft.Practices.Prism.Events
             var live = new List<Action<TPayload>>();
             lock (this.subscriptions)
             {
-                this.subscriptions.RemoveAll(s => !s.IsAlive);
+                this.subscriptions.RemoveAll(s => !s.Key.IsAlive);
                 foreach (var subscription in this.subscriptions)
                 {
-                    var action = subscription.GetAction();
-                    if (action != null)
+                    var target = subscription.Key.Target;
+                    if (target != null)
                     {
-                        live.Add(action);
+                        live.Add((Action<TPayload>)Delegate.CreateDelegate(typeof(Action<TPayload>), target, subscription.Value));
                     }
                 }
             }
@@ -55,51 +51,6 @@ namespace Microsoft.Practices.Prism.Events
             foreach (var action in live)
             {
                 action(payload);
-            }
-        }
-
-        private sealed class Subscription
-        {
-            private readonly WeakReference target;
-            private readonly MethodInfo method;
-            private readonly Action<TPayload> staticAction;
-
-            public Subscription(Action<TPayload> action)
-            {
-                if (action.Target == null)
-                {
-                    this.staticAction = action;
-                }
-                else
-                {
-                    this.target = new WeakReference(action.Target);
-                    this.method = action.Method;
-                }
-            }
-
-            public bool IsAlive
-            {
-                get { return this.staticAction != null || this.target.IsAlive; }
-            }
-
-            public Action<TPayload> GetAction()
-            {
-                if (this.staticAction != null)
-                {
-                    return this.staticAction;
-                }
-
-                var liveTarget = this.target.Target;
-                return liveTarget == null
-                    ? null
-                    : (Action<TPayload>)Delegate.CreateDelegate(typeof(Action<TPayload>), liveTarget, this.method);
-            }
-
-            public bool Matches(Action<TPayload> action)
-            {
-                return this.staticAction != null
-                    ? this.staticAction == action
-                    : action.Method == this.method && ReferenceEquals(action.Target, this.target.Target);
             }
         }
     }

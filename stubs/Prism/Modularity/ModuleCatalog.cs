@@ -23,10 +23,9 @@ namespace Microsoft.Practices.Prism.Modularity
         /// Adds a module; <paramref name="dependsOn"/> names (type names) the modules that must be
         /// initialized before it.
         /// </summary>
-        public ModuleCatalog AddModule(Type moduleType, params string[] dependsOn)
+        public void AddModule(Type moduleType, params string[] dependsOn)
         {
-            this.modules.Add(new KeyValuePair<Type, string[]>(moduleType, dependsOn ?? new string[0]));
-            return this;
+            this.modules.Add(new KeyValuePair<Type, string[]>(moduleType, dependsOn));
         }
 
         public IEnumerable<Type> Modules
@@ -34,37 +33,25 @@ namespace Microsoft.Practices.Prism.Modularity
             get
             {
                 var ordered = new List<Type>();
-                var visiting = new HashSet<Type>();
                 foreach (var module in this.modules)
                 {
-                    this.Visit(module, ordered, visiting);
+                    this.Visit(module, ordered);
                 }
 
                 return ordered;
             }
         }
 
-        private void Visit(KeyValuePair<Type, string[]> module, List<Type> ordered, HashSet<Type> visiting)
+        private void Visit(KeyValuePair<Type, string[]> module, List<Type> ordered)
         {
             if (ordered.Contains(module.Key))
             {
                 return;
             }
 
-            if (!visiting.Add(module.Key))
-            {
-                throw new InvalidOperationException("Cyclic module dependency at " + module.Key.Name + ".");
-            }
-
             foreach (var name in module.Value)
             {
-                var dependency = this.modules.FirstOrDefault(m => m.Key.Name == name);
-                if (dependency.Key == null)
-                {
-                    throw new InvalidOperationException("Module " + module.Key.Name + " depends on unknown module " + name + ".");
-                }
-
-                this.Visit(dependency, ordered, visiting);
+                this.Visit(this.modules.First(m => m.Key.Name == name), ordered);
             }
 
             ordered.Add(module.Key);

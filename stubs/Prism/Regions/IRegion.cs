@@ -2,7 +2,6 @@
 // and region-manager contracts the modules and view models use.
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
 
 namespace Microsoft.Practices.Prism.Regions
 {
@@ -15,8 +14,6 @@ namespace Microsoft.Practices.Prism.Regions
 
         IViewsCollection Views { get; }
 
-        IViewsCollection ActiveViews { get; }
-
         void Add(object view);
 
         void Activate(object view);
@@ -24,7 +21,7 @@ namespace Microsoft.Practices.Prism.Regions
         void Deactivate(object view);
     }
 
-    public interface IViewsCollection : IEnumerable<object>, INotifyCollectionChanged
+    public interface IViewsCollection : IEnumerable<object>
     {
         bool Contains(object value);
     }

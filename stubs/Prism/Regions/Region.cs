@@ -1,13 +1,10 @@
 // Stand-in for Prism (the composite application library), written from its callers: a region and
-// the control it is declared on. A ContentControl shows the region's one active view; a Selector
-// (TabControl) shows all views with the active one selected; any other ItemsControl shows all views.
-using System;
-using System.Collections.Generic;
+// the control it is declared on. A ContentControl shows the region's one active view; an
+// ItemsControl (a TabControl too) shows all views.
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Controls.Primitives;
 
 namespace Microsoft.Practices.Prism.Regions
 {
@@ -51,11 +48,6 @@ namespace Microsoft.Practices.Prism.Regions
         /// </summary>
         public void Activate(object view)
         {
-            if (!this.views.Contains(view))
-            {
-                throw new ArgumentException("The view is not in region " + this.Name + ".", "view");
-            }
-
             if (this.activeViews.Contains(view))
             {
                 return;
@@ -80,33 +72,14 @@ namespace Microsoft.Practices.Prism.Regions
         internal static Region Attach(string name, DependencyObject host)
         {
             var contentControl = host as ContentControl;
+            var region = new Region(name, contentControl != null);
             if (contentControl != null)
             {
-                var contentRegion = new Region(name, true);
-                contentRegion.activeViews.CollectionChanged +=
-                    (s, e) => contentControl.Content = contentRegion.activeViews.FirstOrDefault();
-                return contentRegion;
+                region.activeViews.CollectionChanged += (s, e) => contentControl.Content = region.activeViews.FirstOrDefault();
             }
-
-            var itemsControl = host as ItemsControl;
-            if (itemsControl == null)
+            else
             {
-                throw new InvalidOperationException("Region " + name + " must be declared on a ContentControl or an ItemsControl.");
-            }
-
-            var selector = host as Selector;
-            var region = new Region(name, selector != null);
-            itemsControl.ItemsSource = region.Views;
-            if (selector != null)
-            {
-                region.activeViews.CollectionChanged += (s, e) => selector.SelectedItem = region.activeViews.FirstOrDefault();
-                selector.SelectionChanged += (s, e) =>
-                {
-                    if (e.OriginalSource == selector && selector.SelectedItem != null)
-                    {
-                        region.Activate(selector.SelectedItem);
-                    }
-                };
+                ((ItemsControl)host).ItemsSource = region.Views;
             }
 
             return region;

@@ -2,7 +2,6 @@
 // regions by name and fills them with the views registered for them. The attached property
 // RegionName declares a region in XAML.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
@@ -12,8 +11,8 @@ namespace Microsoft.Practices.Prism.Regions
 {
     /// <summary>
     /// The application's region manager. Setting <see cref="RegionNameProperty"/> on a control
-    /// creates its region at once and registers it with the region manager created last (regions
-    /// declared before any manager exists wait for the first one). So regions in the shell and in
+    /// creates its region at once and registers it with the region manager created last (the
+    /// bootstrapper creates it before the shell). So regions in the shell and in
     /// views created later, e.g. by modules, all join the one manager. A region declared again under
     /// the same name (a new instance of the same view) replaces the former one.
     /// </summary>
@@ -22,7 +21,6 @@ namespace Microsoft.Practices.Prism.Regions
         public static readonly DependencyProperty RegionNameProperty = DependencyProperty.RegisterAttached(
             "RegionName", typeof(string), typeof(RegionManager), new PropertyMetadata(OnRegionNameChanged));
 
-        private static readonly List<Region> PendingRegions = new List<Region>();
         private static RegionManager current;
 
         private readonly IUnityContainer container;
@@ -34,12 +32,6 @@ namespace Microsoft.Practices.Prism.Regions
         {
             this.container = container;
             current = this;
-            foreach (var region in PendingRegions)
-            {
-                this.AddRegion(region);
-            }
-
-            PendingRegions.Clear();
         }
 
         public IRegionCollection Regions
@@ -82,26 +74,12 @@ namespace Microsoft.Practices.Prism.Regions
 
         private static void OnRegionNameChanged(DependencyObject host, DependencyPropertyChangedEventArgs e)
         {
-            var name = e.NewValue as string;
-            if (string.IsNullOrEmpty(name))
-            {
-                return;
-            }
-
-            var region = Region.Attach(name, host);
-            if (current != null)
-            {
-                current.AddRegion(region);
-            }
-            else
-            {
-                PendingRegions.Add(region);
-            }
+            current.AddRegion(Region.Attach((string)e.NewValue, host));
         }
 
         private void AddRegion(Region region)
         {
-            this.regions.Set(region);
+            this.regions[region.Name] = region;
             List<Func<object>> list;
             if (this.registeredViews.TryGetValue(region.Name, out list))
             {
@@ -112,42 +90,16 @@ namespace Microsoft.Practices.Prism.Regions
             }
         }
 
-        private sealed class RegionCollection : IRegionCollection
+        private sealed class RegionCollection : Dictionary<string, IRegion>, IRegionCollection
         {
-            private readonly Dictionary<string, IRegion> byName = new Dictionary<string, IRegion>();
-
-            public IRegion this[string regionName]
-            {
-                get
-                {
-                    IRegion region;
-                    if (!this.byName.TryGetValue(regionName, out region))
-                    {
-                        throw new KeyNotFoundException("No region named " + regionName + ".");
-                    }
-
-                    return region;
-                }
-            }
-
             public bool ContainsRegionWithName(string regionName)
             {
-                return this.byName.ContainsKey(regionName);
+                return this.ContainsKey(regionName);
             }
 
-            public void Set(IRegion region)
+            IEnumerator<IRegion> IEnumerable<IRegion>.GetEnumerator()
             {
-                this.byName[region.Name] = region;
-            }
-
-            public IEnumerator<IRegion> GetEnumerator()
-            {
-                return this.byName.Values.GetEnumerator();
-            }
-
-            IEnumerator IEnumerable.GetEnumerator()
-            {
-                return this.GetEnumerator();
+                return this.Values.GetEnumerator();
             }
         }
     }

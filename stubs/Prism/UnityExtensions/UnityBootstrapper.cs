@@ -16,39 +16,24 @@ namespace Microsoft.Practices.Prism.UnityExtensions
         public IUnityContainer Container { get; private set; }
 
         /// <summary>
-        /// Creates and configures the container, creates the shell (its regions join the region
+        /// Creates the container with the event aggregator (under its interface and its class alike)
+        /// and the region manager as single instances, creates the shell (its regions join the region
         /// manager as the shell's markup declares them), then initializes the modules.
         /// </summary>
         public void Run()
         {
             this.Container = new UnityContainer();
-            this.ConfigureContainer();
+            var eventAggregator = new EventAggregator();
+            this.Container.RegisterInstance<IEventAggregator>(eventAggregator);
+            this.Container.RegisterInstance(eventAggregator);
+            this.Container.RegisterInstance<IRegionManager>(new RegionManager(this.Container));
             this.CreateShell();
             this.InitializeModules();
         }
 
-        /// <summary>
-        /// Registers the event aggregator and the region manager as single instances, under their
-        /// interfaces and their classes alike. The container itself is resolvable as
-        /// <see cref="IUnityContainer"/> already.
-        /// </summary>
-        protected virtual void ConfigureContainer()
-        {
-            var eventAggregator = new EventAggregator();
-            this.Container.RegisterInstance<IEventAggregator>(eventAggregator);
-            this.Container.RegisterInstance(eventAggregator);
-
-            var regionManager = new RegionManager(this.Container);
-            this.Container.RegisterInstance<IRegionManager>(regionManager);
-            this.Container.RegisterInstance(regionManager);
-        }
-
         protected abstract DependencyObject CreateShell();
 
-        protected virtual IModuleCatalog GetModuleCatalog()
-        {
-            return new ModuleCatalog();
-        }
+        protected abstract IModuleCatalog GetModuleCatalog();
 
         /// <summary>
         /// Builds each module of <see cref="GetModuleCatalog"/> through the container and initializes

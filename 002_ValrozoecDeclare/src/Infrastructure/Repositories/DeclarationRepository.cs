@@ -106,10 +106,10 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 		public CanOpenResult CanOpenProject(string projectFilePath)
 		{
 			// The expected version uses the same id written by SaveApplicationInformation and
-			// project version 1, matching the "1" written there; change both together. A file
-			// without readable application info was not written by this application.
+			// project version 1, matching the "1" written there; change both together.
+			// A file without readable application info is refused.
 			ProjectFileVersion fileVersion = DeclarationRepository.GetApplicationVersion(projectFilePath);
-			return fileVersion == null ? new CanOpenResult(false, DeclarationRepositoryResource.InvalidApplicationMessage) : fileVersion.CanBeOpenedWith(new ProjectFileVersion("F9F8B1F1-67F7-45b0-87E7-AD3F82FAC8D2", 1));
+			return fileVersion == null ? new CanOpenResult(false, DeclarationRepositoryResource.ErrorWhileReadingDeclarationData) : fileVersion.CanBeOpenedWith(new ProjectFileVersion("F9F8B1F1-67F7-45b0-87E7-AD3F82FAC8D2", 1));
 		}
 
 		private static Collection<Directive> CreateDirectivesCollection(XElement sourceElement)

@@ -53,15 +53,6 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories.Source.Repositories {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to The file was not created by this application..
-        /// </summary>
-        internal static string InvalidApplicationMessage {
-            get {
-                return ResourceManager.GetString("InvalidApplicationMessage", resourceCulture);
-            }
-        }
-        
-        /// <summary>
         ///   Looks up a localized string similar to The image could not be read..
         /// </summary>
         internal static string OpenSignatureImageError {

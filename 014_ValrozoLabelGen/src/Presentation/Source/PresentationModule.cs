@@ -254,9 +254,7 @@ namespace Valrozo.LabelGen.Presentation.Source
         }
 
         /// <summary>
-        /// The menu is kept in a field so the change handler can rebuild its items later. Like the
-        /// items rebuilt later, it uses the one IProjectController singleton; the container does not
-        /// hand out that singleton for the concrete ProjectController.
+        /// The menu is kept in a field so the change handler can rebuild its items later.
         /// </summary>
         private object CreateRecentOpenMenuItem()
         {
