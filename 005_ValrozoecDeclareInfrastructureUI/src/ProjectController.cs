@@ -206,15 +206,16 @@ namespace Valrozo.ecDeclare.Infrastructure.UI {
                 return true;
             }
 
-            // Yes saves first, No discards, and Cancel keeps the project open. Only Cancel returns
-            // false and stops the caller from opening, creating or exiting.
+            // Yes saves first, No discards, and Cancel keeps the project open. Cancel, or a save
+            // that did not complete, returns false and stops the caller from opening, creating or exiting.
             CustomDialogResults result = messageBoxService.ShowYesNoCancel(
                     ProjectControllerResource.CloseDocumentConfirmationMessage,
                     CustomDialogIcons.Exclamation);
             if (result == CustomDialogResults.Yes) {
-                // The save result is not checked. If the user cancels the save dialog for an
-                // unsaved project, or the save fails, the project is still detached below.
-                SaveCurrentProject(false);
+                // A cancelled save dialog or a failed save keeps the project open.
+                if (!SaveCurrentProject(false)) {
+                    return false;
+                }
             } else if (result == CustomDialogResults.Cancel) {
                 return false;
             }
@@ -475,11 +476,11 @@ namespace Valrozo.ecDeclare.Infrastructure.UI {
             reportService.Print(true);
         }
 
-        private void SaveCurrentProject(bool askAlwaysForFileName) {
+        private bool SaveCurrentProject(bool askAlwaysForFileName) {
             // This method is also reached from TryCloseCurrentDocument, so the guard stops it from
             // dereferencing a null CurrentProject.
             if (!SaveCurrentProjectCommand.CanExecute(EmptyCommandParameter.Empty)) {
-                return;
+                return false;
             }
 
             string previousPath = userSession.CurrentProject.ProjectDataConnectionString;
@@ -502,7 +503,7 @@ namespace Valrozo.ecDeclare.Infrastructure.UI {
 
             // If filename was not set (for example user press cancel in save file dialog)
             if (string.IsNullOrEmpty(userSession.CurrentProject.ProjectDataConnectionString)) {
-                return;
+                return false;
             }
 
             Mouse.OverrideCursor = Cursors.Wait;
@@ -523,10 +524,12 @@ namespace Valrozo.ecDeclare.Infrastructure.UI {
                 // ----- Add this successfully saved file to recently saved files
                 var recentUsedFilesService = container.Resolve<RecentUsedFilesService>();
                 recentUsedFilesService.AddItem(userSession.CurrentProject.ProjectDataConnectionString);
+                return true;
             } catch {
                 GiveErrorMessage(string.Format(
                     ProjectControllerResource.CannotSaveFileMessage,
                     userSession.CurrentProject.ProjectDataConnectionString));
+                return false;
             } finally {
                 Mouse.OverrideCursor = null;
             }

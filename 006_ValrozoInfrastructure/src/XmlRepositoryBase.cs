@@ -174,8 +174,8 @@ namespace Valrozo.Infrastructure
                                 MemoryStream resultStream = new MemoryStream();
                                 CopyStream(stream, resultStream);
 
-                                // The returned stream is positioned at its end, so a caller must
-                                // set Position to 0 before reading it and must dispose it.
+                                // The returned stream is rewound to its start; a caller must dispose it.
+                                resultStream.Position = 0;
                                 return resultStream;
                             }
                         }

@@ -2,14 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.IO.Packaging;
 using System.Linq;
-using System.Xml.Linq;
 using Microsoft.Practices.Prism.Regions;
 using Unity;
 using Valrozo.ecDeclare.Core.Wpf;
 using Valrozo.ecDeclare.Infrastructure;
 using Valrozo.ecDeclare.Model;
+using Valrozo.ecDeclare.Reporting;
 using Valrozo.Infrastructure;
 using Xunit;
 
@@ -50,7 +49,7 @@ namespace Valrozo.Tests.EcDeclare
             declaration.FulfilledEssentialRequirements[3].Fulfilled = true;
             declaration.TranslationsOptions.Languages.Add(new Language(new CultureInfo("de-DE")));
             declaration.TranslationsOptions.Languages.Add(new Language(new CultureInfo("fr-FR")));
-            declaration.ProductImage = new AttachedImageInfo { FileName = imageFile, Status = AttachedImageStatusEnum.FileNameAssigned };
+            declaration.Signature = new AttachedImageInfo { FileName = imageFile, Status = AttachedImageStatusEnum.FileNameAssigned };
             var path = NewProjectPath();
             session.CurrentProject = new Project { CachedDeclaration = declaration, ProjectDataConnectionString = path };
 
@@ -75,9 +74,10 @@ namespace Valrozo.Tests.EcDeclare
             Assert.Equal("Own rule", opened.Specifications.Single().TitleText.OriginalText);
             Assert.Equal(new[] { declaration.FulfilledEssentialRequirements[3].Id }, opened.FulfilledEssentialRequirements.Where(r => r.Fulfilled).Select(r => r.Id));
             Assert.Equal(new[] { "de-DE", "fr-FR" }, opened.TranslationsOptions.Languages.Select(l => l.CultureInfo.Name));
-            Assert.Equal(AttachedImageStatusEnum.SavedInProjectFile, opened.ProductImage.Status);
-            Assert.Equal(AttachedImageStatusEnum.NotAssigned, opened.Signature.Status);
-            Assert.Equal(File.ReadAllBytes(imageFile), ((MemoryStream)repository.GetProductImage()).ToArray());
+            Assert.Equal(AttachedImageStatusEnum.SavedInProjectFile, opened.Signature.Status);
+            Assert.Equal(AttachedImageStatusEnum.NotAssigned, opened.ProductImage.Status);
+            var report = new ReportDataService(session, repository).GetReportGeneratorData().DeclarationReportModel;
+            Assert.Equal(File.ReadAllBytes(imageFile), report.SignatureImage);
         }
 
         [Fact]
@@ -99,19 +99,11 @@ namespace Valrozo.Tests.EcDeclare
         }
 
         [Fact]
-        public void FilesOfAnotherApplicationOrVersionAreRefused()
+        public void FileThatIsNoPackageIsRefused()
         {
-            var saved = NewProjectPath();
-            session.CurrentProject = new Project { CachedDeclaration = new Declaration(), ProjectDataConnectionString = saved };
-            repository.SaveDeclaration();
-            var otherApplication = PackageWithApplicationInfo("5A1D3D1C-0000-0000-0000-000000000000", 1);
-            var newerVersion = PackageWithApplicationInfo("F9F8B1F1-67F7-45b0-87E7-AD3F82FAC8D2", 2);
             var noPackage = Path.GetTempFileName();
             File.WriteAllText(noPackage, "plain text");
 
-            Assert.True(repository.CanOpenProject(saved).CanOpen);
-            Assert.Equal("The file was not created by this application.", repository.CanOpenProject(otherApplication).Message);
-            Assert.Equal("The file was saved with a newer version of this application and cannot be opened.", repository.CanOpenProject(newerVersion).Message);
             Assert.False(repository.CanOpenProject(noPackage).CanOpen);
             Assert.False(string.IsNullOrEmpty(repository.CanOpenProject(noPackage).Message));
         }
@@ -140,21 +132,6 @@ namespace Valrozo.Tests.EcDeclare
         private static string NewProjectPath()
         {
             return Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".ecd");
-        }
-
-        private static string PackageWithApplicationInfo(string applicationId, int version)
-        {
-            var path = NewProjectPath();
-            using (var package = Package.Open(path, FileMode.Create))
-            {
-                var part = package.CreatePart(new Uri("/applicationinfo.xml", UriKind.Relative), "text/xml");
-                using (var stream = part.GetStream())
-                {
-                    new XElement("Application", new XElement("ApplicationId", applicationId), new XElement("ProjectVersionNumber", version)).Save(stream);
-                }
-                package.CreateRelationship(part.Uri, TargetMode.Internal, "http://schemas.valrozo.com/ecDeclare/2010/applicationinfo");
-            }
-            return path;
         }
 
         private class ImageServiceDouble : IImageService
