@@ -1,5 +1,7 @@
 // Stand-in for Aspose.Words (a commercial library, not served), written from the calls of
 // Valrozo.ecDeclare.Reporting: the document, its sections, paragraphs and runs, loading and saving.
+// No served package writes the binary Word 97-2003 format, so a .doc is written as RTF, which Word
+// opens under a .doc name.
 using System;
 using System.Collections.Generic;
 using System.Drawing.Printing;
@@ -64,7 +66,7 @@ namespace Aspose.Words
         }
 
         /// <summary>
-        /// Writes the format named by the extension: .docx, .pdf, .html/.htm, .rtf or .txt.
+        /// Writes the format named by the extension: .docx, .pdf, .html/.htm, .rtf, .doc (as RTF) or .txt.
         /// </summary>
         public void Save(string fileName)
         {
@@ -82,6 +84,7 @@ namespace Aspose.Words
                     Save(fileName, new HtmlSaveOptions(SaveFormat.Html));
                     break;
                 case ".rtf":
+                case ".doc":
                     File.WriteAllText(fileName, RtfWriter.Write(this), System.Text.Encoding.ASCII);
                     break;
                 case ".txt":

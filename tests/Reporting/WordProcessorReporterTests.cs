@@ -5,6 +5,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Text.RegularExpressions;
 using DocumentFormat.OpenXml.Packaging;
 using PdfSharp.Pdf.IO;
 using Valrozo.ecDeclare.Infrastructure;
@@ -83,6 +84,23 @@ namespace Valrozo.Tests.Reporting
             Assert.Contains("SIGNED-BY-MANUFACTURER", text);
             foreach (var removed in new[] { "ANNEX-II-A", "SIGNED-BY-REPRESENTATIVE", "Inactive Body", "Block" })
                 Assert.DoesNotContain(removed, text);
+        }
+
+        [Fact]
+        public void PartlyCompletedMachineExportedAsWord972003TicksItsFulfilledRequirementsOnly()
+        {
+            var declaration = NewDeclaration(DeclarationType.Machinery2006PartlyCompletedMachine);
+            declaration.FulfilledEssentialRequirements.Single(r => r.Number == "1.1.2").Fulfilled = true;
+            declaration.FulfilledEssentialRequirements.Single(r => r.Number == "1.2.4.1").Fulfilled = true;
+            var reporter = new WordProcessorReporter();
+            var file = TempPath(".doc");
+
+            var saved = reporter.Save(reporter.Generate(TemplatePath, ReportData(declaration)).Result, file);
+
+            Assert.True(saved.IsSaved);
+            string text = new Aspose.Words.Document(file).GetText();
+            Assert.Contains("1.1.3 []", text);
+            Assert.Equal(new[] { "1.1.2", "1.2.4.1" }, Regex.Matches(text, @"([0-9.]+) \[X\]").Cast<Match>().Select(m => m.Groups[1].Value).Distinct());
         }
 
         [Fact]
