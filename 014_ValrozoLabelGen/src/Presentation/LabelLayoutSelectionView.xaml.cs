@@ -23,12 +23,8 @@ namespace Valrozo.LabelGen.Presentation
     /// Interaction logic for LabelLayoutSelectionView.
     /// </summary>
     [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-    public class LabelLayoutSelectionView : UserControl, IMainWorkflowView, IComponentConnector
+    public partial class LabelLayoutSelectionView : UserControl, IMainWorkflowView, IComponentConnector
     {
-        [SuppressMessage("Microsoft.Performance", "CA1823:AvoidUnusedPrivateFields")]
-        internal System.Windows.Controls.ListBox guiLayoutItems;
-        private bool _contentLoaded;
-
         /// <summary>
         /// Initializes a new instance of the <see cref="LabelLayoutSelectionView"/> class.
         /// </summary>
@@ -54,44 +50,7 @@ namespace Valrozo.LabelGen.Presentation
 
         private void LayoutItem_MouseDoubleClick(object sender, MouseButtonEventArgs e)
         {
-            (ViewModel as LabelLayoutSelectionViewModel).ForwardCommand.Execute(LabelGen.Infrastructure.UI.EmptyCommandParameter.Empty);
-        }
-
-        /// <summary>
-        /// InitializeComponent
-        /// </summary>
-        [DebuggerNonUserCode()]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/Valrozo.LabelGen.Presentation;component/source/viewers/labellayo" +
-                    "utselectionview/labellayoutselectionview.xaml", System.UriKind.Relative);
-            
-            #line 1 "..\..\..\..\Source\Viewers\LabelLayoutSelectionView\LabelLayoutSelectionView.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-            
-            #line default
-            #line hidden
-        }
-
-        [DebuggerNonUserCode()]
-        [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-        [EditorBrowsableAttribute(EditorBrowsableState.Never)]
-        [SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-        [SuppressMessage("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
-        [SuppressMessage("Microsoft.Design", "CA1033:InterfaceMethodsShouldBeCallableByChildTypes")]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            switch (connectionId)
-            {
-            case 1:
-            this.guiLayoutItems = ((System.Windows.Controls.ListBox)(target));
-            this.guiLayoutItems.MouseDoubleClick += new MouseButtonEventHandler(this.LayoutItem_MouseDoubleClick);
-            return;
-            }
-            this._contentLoaded = true;
+            (ViewModel as LabelLayoutSelectionViewModel).ForwardCommand.Execute(Valrozo.Infrastructure.EmptyCommandParameter.Empty);
         }
     }
 }

@@ -17,9 +17,7 @@ namespace Valrozo.LabelGen.Presentation {
     /// Interaction logic for LabelOutputView.
     /// </summary>
     [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-    public class LabelOutputView : UserControl, IMainWorkflowView, IComponentConnector {
-        
-        private bool _contentLoaded;
+    public partial class LabelOutputView : UserControl, IMainWorkflowView, IComponentConnector {
         
         /// <summary>
         /// Initializes a new instance of the <see cref="LabelOutputView"/> class.
@@ -44,33 +42,6 @@ namespace Valrozo.LabelGen.Presentation {
 
                 return this.DataContext as MainWorkflowViewModelBase;
             }
-        }
-        
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/Valrozo.LabelGen.Presentation;component/source/viewers/labeloutputview/l" +
-                    "abeloutputview.xaml", System.UriKind.Relative);
-            
-            #line 1 "..\..\Source\Viewers\LabelOutputView\LabelOutputView.xaml"
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-            
-            #line default
-            #line hidden
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-        [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Performance", "CA1800:DoNotCastUnnecessarily")]
-        [System.Diagnostics.CodeAnalysis.SuppressMessageAttribute("Microsoft.Design", "CA1033:InterfaceMethodsShouldBeCallableByChildTypes")]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            this._contentLoaded = true;
         }
     }
 }
