@@ -1,8 +1,8 @@
+using System;
+using Valrozo.LabelGen.Model;
+
 namespace Valrozo.LabelGen.Infrastructure.UI
 {
-    using System;
-    using Valrozo.LabelGen.Model;
-
     /// <summary>
     /// Carries the project that was current and the one that is current now; either may be null.
     /// </summary>

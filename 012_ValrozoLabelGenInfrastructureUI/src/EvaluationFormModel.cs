@@ -1,8 +1,8 @@
 using Infralution.Licensing;
-using Microsoft.Practices.Prism.Commands;
+using Microsoft.Practices.Composite.Presentation.Commands;
 using System;
 using System.Diagnostics;
-using Microsoft.Practices.Prism.Events;
+using Microsoft.Practices.Composite.Presentation.Events;
 
 namespace Valrozo.LabelGen.Infrastructure.UI
 {

@@ -1,9 +1,9 @@
+using System;
+using Valrozo.Infrastructure;
+using Valrozo.LabelGen.Model;
+
 namespace Valrozo.LabelGen.Infrastructure.UI
 {
-    using System;
-    using Valrozo.Infrastructure;
-    using Valrozo.LabelGen.Model;
-
     /// <summary>
     /// LabelGen's session: the shared user information plus the label project that is open.
     /// </summary>

@@ -1,9 +1,9 @@
+using System;
+using Valrozo.Infrastructure;
+using Valrozo.LabelGen.Model;
+
 namespace Valrozo.LabelGen.Infrastructure.UI
 {
-    using System;
-    using Valrozo.Infrastructure;
-    using Valrozo.LabelGen.Model;
-
     /// <summary>
     /// Holds the user's information and the open project; raises CurrentProjectChanged, with the
     /// previous and the new project, whenever another project is assigned.
@@ -56,7 +56,12 @@ namespace Valrozo.LabelGen.Infrastructure.UI
 
                 Project oldProject = this.currentProject;
                 this.currentProject = value;
-                this.CurrentProjectChanged?.Invoke(this, new CurrentProjectChangedEventArgs(oldProject, value));
+                EventHandler<CurrentProjectChangedEventArgs> handler = this.CurrentProjectChanged;
+                if (handler != null)
+                {
+                    handler(this, new CurrentProjectChangedEventArgs(oldProject, value));
+                }
+
                 this.FirePropertyChanged("CurrentProject");
             }
         }

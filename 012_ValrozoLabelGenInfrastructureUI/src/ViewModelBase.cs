@@ -1,7 +1,7 @@
+using Valrozo.LabelGen.Model;
+
 namespace Valrozo.LabelGen.Infrastructure.UI
 {
-    using Valrozo.LabelGen.Model;
-
     /// <summary>
     /// Base of LabelGen's view models: property change notification through FirePropertyChanged.
     /// </summary>

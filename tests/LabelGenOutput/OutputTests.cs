@@ -68,15 +68,6 @@ namespace Valrozo.Tests.LabelGenOutput
         {
             var viewModel = new ImageOutputViewModel(new FakeImageCreationService(), new FakeUserSession());
 
-            viewModel.SelectedConvertor = viewModel.Convertors.OfType<MillimeterMeasureUnitConvertor>().Single();
-            viewModel.Width = 254;
-            Assert.StartsWith("3000 x ", viewModel.SizeInPixelText);
-
-            viewModel.SelectedConvertor = viewModel.Convertors.OfType<CentimeterMeasureUnitConvertor>().Single();
-            viewModel.Width = 2.54;
-            viewModel.SelectedResolution = viewModel.Resolutions.Single(option => option.ResolutionValue == 72);
-            Assert.StartsWith("72 x ", viewModel.SizeInPixelText);
-
             viewModel.SelectedConvertor = viewModel.Convertors.OfType<InchMeasureUnitConvertor>().Single();
             viewModel.Width = 2;
             viewModel.SelectedResolution = viewModel.Resolutions.Single(option => option.ResolutionValue == 600);

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Linq;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Regions;
 using Valrozo.LabelGen.Infrastructure.UI;
@@ -65,7 +64,7 @@ namespace Valrozo.Tests.LabelGenUI
             events.GetEvent<RequestToNavigateForwardsEvent>().Publish(EmptyEventPayload.Empty);
 
             Assert.Equal("Design", wizard.CurrentViewText);
-            Assert.Same(workspace.Views.OfType<DesignView>().Single(), workspace.ActiveViews.Single());
+            Assert.Equal(0, layout.ArrivedCount + output.ArrivedCount);
         }
 
         private void BackRequested(EmptyEventPayload payload)

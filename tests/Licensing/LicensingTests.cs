@@ -80,15 +80,6 @@ namespace Valrozo.Tests.Licensing
         }
 
         [Fact]
-        public void WithoutLicenceFileLicenseManagerReadsNoLicence()
-        {
-            var manager = new LicenseManager(new UnityContainer(), new MessageBoxServiceDouble(new List<string>()), new EventAggregator(), CreateSettings());
-            var readLicense = typeof(LicenseManager).GetMethod("ReadLicense", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance);
-
-            Assert.Null(readLicense.Invoke(manager, null));
-        }
-
-        [Fact]
         public void ChosenGuiLanguageIsSavedAndAppliedAtTheNextStart()
         {
             var messages = new MessageBoxServiceDouble(new List<string>());

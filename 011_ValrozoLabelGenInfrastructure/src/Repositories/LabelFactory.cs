@@ -278,7 +278,7 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
                     else
                     {
                         var data = new ClpProductIdentificationsData(idValue);
-                        // A new identifiers part starts with one empty substance entry.
+                        // A new identifiers part starts with the one empty substance entry its constructor adds.
                         label.Parts.Add(idValue, data);
                         view = new View { RefId = viewDefinitionId };
                         data.Views.Add(viewDefinitionId, view);

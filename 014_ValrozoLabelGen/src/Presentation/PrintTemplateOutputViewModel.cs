@@ -193,8 +193,8 @@ namespace Valrozo.LabelGen.Presentation
 					return;
 				}
 
-				// Hooked before moving the current item, so the move below runs the range reset
-				// and preview for the new view.
+				// Hooked so that each later change of the current item runs the range reset and
+				// preview for that item.
 				this.printTemplates.CurrentChanged += this.PrintTemplates_CurrentChanged;
 
 				IEnumerable<PrintPageConfiguration> printTemplateAsEnumerable = this.printTemplates.SourceCollection as IEnumerable<PrintPageConfiguration>;

@@ -24,14 +24,6 @@ namespace Microsoft.Practices.Prism.Events
             }
         }
 
-        public void Unsubscribe(Action<TPayload> action)
-        {
-            lock (this.subscriptions)
-            {
-                this.subscriptions.RemoveAll(s => s.Key.Target == action.Target && s.Value == action.Method);
-            }
-        }
-
         public void Publish(TPayload payload)
         {
             var live = new List<Action<TPayload>>();

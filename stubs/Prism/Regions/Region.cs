@@ -20,14 +20,11 @@ namespace Microsoft.Practices.Prism.Regions
             this.Name = name;
             this.singleActive = singleActive;
             this.Views = new ViewsCollection(this.views);
-            this.ActiveViews = new ViewsCollection(this.activeViews);
         }
 
         public string Name { get; private set; }
 
         public IViewsCollection Views { get; private set; }
-
-        public IViewsCollection ActiveViews { get; private set; }
 
         /// <summary>
         /// Adds a view. In a single-active region the first view added becomes active; in any other
