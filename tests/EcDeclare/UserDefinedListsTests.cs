@@ -34,7 +34,7 @@ namespace Valrozo.Tests.EcDeclare
             var documents = container.Resolve<IDocumentRepository>();
             var stakeholders = container.Resolve<IStakeholderRepository>();
             var directive = new Directive(new TranslatableText("2009/125/EC"), new TranslatableText("Ecodesign"), new TranslatableText("OJ L 285, 31.10.2009, p. 10"));
-            var standard = new ecDeclare.Model.Standard(new TranslatableText("EN 1037"));
+            var standard = new ecDeclare.Model.Standard(new TranslatableText("EN 1037"), null, new TranslatableText("OJ C 110, 8.4.2011")) { AlternativeNumber = new TranslatableText("ISO 14118") };
             var specification = new Specification(new TranslatableText("WI-7"), new TranslatableText("Works rule"));
             specification.TitleText.SetText("Werksnorm", "de-DE");
 
@@ -47,7 +47,10 @@ namespace Valrozo.Tests.EcDeclare
             var directives = documents.LoadUserDefined(DocumentType.Directive);
             Assert.Equal(directive.Id, directives.Single().Id);
             Assert.Equal("OJ L 285, 31.10.2009, p. 10", directives.Single().PublicationNumber.OriginalText);
-            Assert.Equal("EN 1037", documents.LoadUserDefined(DocumentType.Standard).Single().TitleNumber.OriginalText);
+            var standards = documents.LoadUserDefined(DocumentType.Standard);
+            Assert.Equal("EN 1037", standards.Single().TitleNumber.OriginalText);
+            Assert.Equal("OJ C 110, 8.4.2011", standards.Single().PublicationNumber.OriginalText);
+            Assert.Equal("ISO 14118", standards.Single().AlternativeNumber.OriginalText);
             var specifications = documents.LoadUserDefined(DocumentType.Specification);
             Assert.IsType<Specification>(specifications.Single());
             Assert.Equal("Werksnorm", specifications.Single().TitleText.GetText("de-DE"));

@@ -103,12 +103,12 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
                     throw new ArgumentException("unknown documentType", "documentType");
             }
 
-            // Any exception during the build or the save is caught and dropped, so the caller
-            // cannot tell whether the file was written.
+            // Any exception during the build or the save is passed on to the caller, so a failed
+            // write is not mistaken for success.
             try
             {
-                // Only valid documents are written. PublicationNumber is written only when the
-                // type is exactly Directive, and AlternativeNumber is never written.
+                // Only valid documents are written. AlternativeNumber is written only for
+                // standards.
                 new XDocument(new XElement("Items",
                                            from document in documents
                                            where document.IsValid
@@ -116,12 +116,14 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
                                                new XElement("Item", document.Id.CreateXAttribute("id"),
                                                             document.TitleNumber.CreateXElement("TitleNumber"),
                                                             document.TitleText.CreateXElement("TitleText"),
-                                                            document.GetType() == typeof(Directive)
-                                                                ? document.PublicationNumber.CreateXElement("PublicationNumber")
+                                                            document.PublicationNumber.CreateXElement("PublicationNumber"),
+                                                            document is Standard
+                                                                ? document.AlternativeNumber.CreateXElement("AlternativeNumber")
                                                                 : null))).Save(path);
             }
             catch
             {
+                throw;
             }
         }
 
