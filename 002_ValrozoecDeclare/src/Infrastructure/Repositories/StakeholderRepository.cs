@@ -19,8 +19,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 				return new List<Stakeholder>();
 			}
 
-			// Any failure while loading or reading the file also yields an empty list, so callers
-			// cannot tell a corrupt file from an absent one.
+			// Any failure while loading or reading the file is passed on to the caller.
 			try
 			{
 				XDocument doc = XDocument.Load(xmlPath);
@@ -42,7 +41,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			}
 			catch
 			{
-				return new List<Stakeholder>();
+				throw;
 			}
 		}
 
@@ -67,13 +66,13 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 														  DeclarationRepositoryHelper.CreateXElement(stakeholder.Name, "Name"),
 														  DeclarationRepositoryHelper.CreateXElement(stakeholder.Position, "Position"))))
 						);
-				// Replaces any existing file at this path. A failure here is not reported to the
+				// Replaces any existing file at this path. A failure here is passed on to the
 				// caller.
 				doc.Save(xmlPath);
 			}
 			catch
 			{
-				// Do nothing
+				throw;
 			}
 		}
 	}
