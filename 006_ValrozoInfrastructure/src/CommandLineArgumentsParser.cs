@@ -56,6 +56,13 @@ namespace Valrozo.Infrastructure
                 // "/path:C:\x" gives "", "path" and "C:\x". "-v" gives "", "v". A bare "3" gives
                 // one piece.
                 string[] pv = parameterOrValuePattern.Split(line, 3);
+                // A pending name takes the next argument whole as its value unless that argument
+                // starts with a dash or slash, so "-file C:\x" keeps the colon in the value.
+                if (parameterName != null && !line.StartsWith("-", System.StringComparison.Ordinal) && !line.StartsWith("/", System.StringComparison.Ordinal))
+                {
+                    pv = new[] { line };
+                }
+
                 switch (pv.Length)
                 {
                     case 1:

@@ -24,6 +24,15 @@ namespace Valrozo.Tests.Infrastructure
         }
 
         [Fact]
+        public void ADashParameterKeepsAPathWithADriveAsItsValue()
+        {
+            var parser = new CommandLineArgumentsParser(new[] { "-action", "open", "-file", @"C:\Labels\a.lgf" });
+
+            Assert.Equal(@"C:\Labels\a.lgf", parser["file"]);
+            Assert.Equal(2, parser.Count);
+        }
+
+        [Fact]
         public void MissingValueIsReportedAndNothingOpens()
         {
             var opened = new List<string>();
