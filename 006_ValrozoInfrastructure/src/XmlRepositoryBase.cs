@@ -119,14 +119,15 @@ namespace Valrozo.Infrastructure
             // returns silently.
             if (File.Exists(fileName))
             {
-                // Only the part is deleted; the package-level relationship that points to it stays
-                // in place.
+                // The part is deleted together with the package-level relationship that points to
+                // it.
                 using (Package package = Package.Open(fileName, FileMode.Open, FileAccess.ReadWrite))
                 {
                     PackageRelationship relationship = package.GetRelationshipsByType(relationshipType).FirstOrDefault();
                     if (relationship != null)
                     {
                         package.DeletePart(PackUriHelper.ResolvePartUri(new Uri("/", UriKind.Relative), relationship.TargetUri));
+                        package.DeleteRelationship(relationship.Id);
                     }
                 }
             }
