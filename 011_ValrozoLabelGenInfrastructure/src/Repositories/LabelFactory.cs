@@ -30,11 +30,11 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
 
         public SafetyLabelData ChangeLayoutOfLabel(SafetyLabelData labelData, LabelDefinition newLayout)
         {
-            // The new label gets its defaults from this overload, and those are replaced below
-            // only when the label types match.
-            var newLabel = CreateNewLabel(newLayout);
+            // The new label takes the old label's standard and language; its other defaults are
+            // replaced below only when the label types match.
+            var newLabel = CreateNewLabel(newLayout, labelData.LeadingStandard, labelData.PrimairyLanguage, false);
             // A different label type has an incompatible region set, so the returned label is
-            // blank and nothing from the old label is carried over.
+            // blank apart from the old label's standard and language.
             if (labelData.PanelLayout.MetaData.LabelType != newLayout.MetaData.LabelType)
             {
                 return newLabel;
@@ -89,7 +89,7 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
         public SafetyLabelData CreateNewLabel(LabelDefinition layout)
         {
             // Defaults used when no standard, language or sample mode is given;
-            // ChangeLayoutOfLabel depends on them too.
+            // ChangeLayoutOfLabel passes the old label's values instead.
             return CreateNewLabel(layout, StandardCode.ISO3864V1, Language.Dutch, false);
         }
 
