@@ -137,7 +137,7 @@ namespace Valrozo.LabelGen.Infrastructure.UI
         {
             string returnValue = GetSaveLocation(
                 "Project bestanden|*." + STR_ProjectExtention,
-                "*." + STR_ProjectExtention,
+                STR_ProjectExtention,
                 lastProjectLocation,
                 path);
 
