@@ -98,9 +98,9 @@ namespace Valrozo.LabelGen.Model
         /// </returns>
         public double ConvertToMetres(double convertedValue)
         {
-            // Inverse of ConvertFromMetres; 37.7953 px at 96 gives 0.01 m. Rounding to 4 places
-            // means values below 0.00005 m become 0.
-            return Math.Round((convertedValue / this.Resolution) * InchConversionMultiplier, 4);
+            // Inverse of ConvertFromMetres; 37.7953 px at 96 gives about 0.01 m. The result is
+            // not rounded, so small values keep their size.
+            return (convertedValue / this.Resolution) * InchConversionMultiplier;
         }
         #endregion
     }

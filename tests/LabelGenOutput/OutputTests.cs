@@ -74,6 +74,15 @@ namespace Valrozo.Tests.LabelGenOutput
             Assert.StartsWith("1200 x ", viewModel.SizeInPixelText);
         }
 
+        [Fact]
+        public void AWidthTypedInPixelsIsKeptAsTyped()
+        {
+            var viewModel = new ImageOutputViewModel(new FakeImageCreationService(), new FakeUserSession());
+
+            viewModel.Width = 1000;
+            Assert.Equal(1000, viewModel.Width, 6);
+        }
+
         private class FakeImageCreationService : IImageCreationService
         {
             public void CreateAndCopyImageToClipboard(SafetyLabelData safetyLabelData, Size size)
