@@ -35,11 +35,12 @@ namespace Valrozo.LabelGen.Presentation
         public override bool OnNavigatingBackwardsFromHere()
         {
 
-            bool result;
+            // Navigation proceeds only if the user answers Yes; Yes is also the default button.
+            bool result = MessageBox.Show(ViewersResource.WantToProcesMessage, ViewersResource.WantToProcesCaption, MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes) == MessageBoxResult.Yes;
 
             // Views in the part editor region are cleared and deactivated before leaving, so no
             // editor keeps state from this step.
-            if (regionManager.Regions.ContainsRegionWithName("PartEditorRegion"))
+            if (result && regionManager.Regions.ContainsRegionWithName("PartEditorRegion"))
             {
                 IRegion region = regionManager.Regions["PartEditorRegion"];
 
@@ -52,9 +53,6 @@ namespace Valrozo.LabelGen.Presentation
                     region.Deactivate(view);
                 }
             }
-
-            // Navigation proceeds only if the user answers Yes; Yes is also the default button.
-            result = MessageBox.Show(ViewersResource.WantToProcesMessage, ViewersResource.WantToProcesCaption, MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.Yes) == MessageBoxResult.Yes;
 
             return result;
         }
