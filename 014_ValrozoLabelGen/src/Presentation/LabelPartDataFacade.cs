@@ -254,7 +254,7 @@ namespace Valrozo.LabelGen.Presentation
                 {
                     // Example: a TextData part with no view client gets RecommendedTextSize, which
                     // is 12.
-                    return ViewClient != null && ViewClient.TextSize != 0 ? ViewClient.TextSize : RecommendedTextSize;                    
+                    return ViewClient != null && ViewClient.TextSize != 0 ? ViewClient.TextSize : (RecommendedTextSize != 0 ? RecommendedTextSize : DefaultWordMessageTextSize);                    
                 }
                 return 0;
             }
