@@ -119,7 +119,7 @@ namespace Valrozo.LabelGen.Infrastructure.UI
             // A non-empty default extension selects the dialog branch that appends the extension.
             string returnValue = GetOpenLocation(
                 "Project bestanden|*." + STR_ProjectExtention,
-                "*." + STR_ProjectExtention,
+                STR_ProjectExtention,
                 lastProjectLocation);
 
             if (IsValidPath(returnValue))
