@@ -61,10 +61,9 @@ namespace Valrozo.LabelGen.Model
         [Pure]
         public double ConvertToMetres(double convertedValue)
         {
-            // Rounding to four places of a metre keeps only 0.1 mm, so small values lose
-            // precision. For example, 1 dip gives 0.0003 m, and converting back gives 1.1339 dip,
-            // not 1.
-            return Math.Round(convertedValue / DipMultiplier * InchConversionMultiplier, 4);
+            // The result is not rounded, so small values such as a printer's margins keep their
+            // size.
+            return convertedValue / DipMultiplier * InchConversionMultiplier;
         }
     }
 }
