@@ -109,7 +109,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			// project version 1, matching the "1" written there; change both together.
 			// A file without readable application info is refused.
 			ProjectFileVersion fileVersion = DeclarationRepository.GetApplicationVersion(projectFilePath);
-			return fileVersion == null ? new CanOpenResult(false, DeclarationRepositoryResource.ErrorWhileReadingDeclarationData) : fileVersion.CanBeOpenedWith(new ProjectFileVersion("F9F8B1F1-67F7-45b0-87E7-AD3F82FAC8D2", 1));
+			return fileVersion == null ? new CanOpenResult(false, DeclarationRepositoryResource.ErrorWhileReadingDeclarationData) : fileVersion.CanBeOpenedWith(new ProjectFileVersion(ApplicationId, 1));
 		}
 
 		private static Collection<Directive> CreateDirectivesCollection(XElement sourceElement)
@@ -382,7 +382,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			}
 			// Assumes CachedDeclaration has been loaded; if it is null this throws instead of
 			// returning null.
-			return this.GetImage(this.userSession.CurrentProject.CachedDeclaration.BusinessLogo, "http://schemas.valrozo.com/ecDeclare/2010/businesslogoimage");
+			return this.GetImage(this.userSession.CurrentProject.CachedDeclaration.BusinessLogo, BusinessLogoImageRelationshipType);
 		}
 
 		public Declaration GetDeclaration()
@@ -457,7 +457,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			{
 				return null;
 			}
-			return this.GetImage(this.userSession.CurrentProject.CachedDeclaration.ProductImage, "http://schemas.valrozo.com/ecDeclare/2010/productimage");
+			return this.GetImage(this.userSession.CurrentProject.CachedDeclaration.ProductImage, ProductImageRelationshipType);
 		}
 
 		public Stream GetSignatureImage()
@@ -466,7 +466,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			{
 				return null;
 			}
-			return this.GetImage(this.userSession.CurrentProject.CachedDeclaration.Signature, "http://schemas.valrozo.com/ecDeclare/2010/signatureimage");
+			return this.GetImage(this.userSession.CurrentProject.CachedDeclaration.Signature, SignatureImageRelationshipType);
 		}
 
 		private void LoadDataWhenNotAvailable()
@@ -503,7 +503,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			XDocument xDocument;
 			try
 			{
-				xDocument = XmlRepositoryBase.LoadXDocumentFromPackage(projectFilePath, "http://schemas.valrozo.com/ecDeclare/2010/applicationinfo");
+				xDocument = XmlRepositoryBase.LoadXDocumentFromPackage(projectFilePath, ApplicationInfoRelationshipType);
 			}
 			catch
 			{
@@ -513,8 +513,8 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			}
 			if (xDocument != null)
 			{
-				str = (string)xDocument.Descendants("ApplicationId").FirstOrDefault<XElement>();
-				nullable = (int?)xDocument.Descendants("ProjectVersionNumber").FirstOrDefault<XElement>();
+				str = (string)xDocument.Descendants(ApplicationIdElementName).FirstOrDefault<XElement>();
+				nullable = (int?)xDocument.Descendants(ProjectVersionNumberElementName).FirstOrDefault<XElement>();
 			}
 			// A missing id or ProjectVersionNumber yields no version, as ProjectFileVersion takes
 			// neither; a non-numeric value makes the int? cast throw a FormatException, which is
@@ -534,7 +534,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			{
 				try
 				{
-					xDocument = XmlRepositoryBase.LoadXDocumentFromPackage(project.ProjectDataConnectionString, "http://schemas.valrozo.com/ecDeclare/2010/declarationdocument");
+					xDocument = XmlRepositoryBase.LoadXDocumentFromPackage(project.ProjectDataConnectionString, DeclarationRelationshipType);
 				}
 				catch
 				{
@@ -571,9 +571,9 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 					Standards = DeclarationRepository.CreateStandardsCollection(root.Element("Standards")),
 					Specifications = DeclarationRepository.CreateSpecificationsCollection(root.Element("Specifications")),
 					TranslationsOptions = this.CreateTranslationsOptions(root.Element("TranslationOptions")),
-					Signature = DeclarationRepository.CreateAttachedImageInfo(project, "http://schemas.valrozo.com/ecDeclare/2010/signatureimage"),
-					BusinessLogo = DeclarationRepository.CreateAttachedImageInfo(project, "http://schemas.valrozo.com/ecDeclare/2010/businesslogoimage"),
-					ProductImage = DeclarationRepository.CreateAttachedImageInfo(project, "http://schemas.valrozo.com/ecDeclare/2010/productimage"),
+					Signature = DeclarationRepository.CreateAttachedImageInfo(project, SignatureImageRelationshipType),
+					BusinessLogo = DeclarationRepository.CreateAttachedImageInfo(project, BusinessLogoImageRelationshipType),
+					ProductImage = DeclarationRepository.CreateAttachedImageInfo(project, ProductImageRelationshipType),
 					FulfilledEssentialRequirements = DeclarationRepository.CreateFulfilledEssentialRequirmentsCollection(root.Element("FulfilledEssentialRequirements"))
 				};
 				declaration = declaration1;
@@ -589,7 +589,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			{
 				return;
 			}
-			this.SaveImage(project.CachedDeclaration.BusinessLogo, project.ProjectDataConnectionString, "content\\businesslogoimage.png", "http://schemas.valrozo.com/ecDeclare/2010/businesslogoimage");
+			this.SaveImage(project.CachedDeclaration.BusinessLogo, project.ProjectDataConnectionString, BusinessLogoImagePath, BusinessLogoImageRelationshipType);
 		}
 
 		private static void SaveApplicationInformation(Project project)
@@ -602,8 +602,8 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			Version version = entryAssembly.GetName().Version;
 			// Records the entry assembly's name and four-part version plus project format version
 			// 1, which GetApplicationVersion reads back to decide whether a file can be opened.
-			XDocument xDocument = new XDocument(new object[] { new XElement("Application", new object[] { new XElement("ApplicationId", "F9F8B1F1-67F7-45b0-87E7-AD3F82FAC8D2"), new XElement("ApplicationName", entryAssembly.GetName().Name), new XElement("ApplicationVersion", new object[] { new XAttribute("Major", version.Major), new XAttribute("Minor", version.Minor), new XAttribute("Build", version.Build), new XAttribute("Revision", version.Revision) }), new XElement("ProjectVersionNumber", "1") }) });
-			XmlRepositoryBase.SaveXDocumentToPackage(xDocument, project.ProjectDataConnectionString, "applicationinfo.xml", "http://schemas.valrozo.com/ecDeclare/2010/applicationinfo");
+			XDocument xDocument = new XDocument(new object[] { new XElement(ApplicationElementName, new object[] { new XElement(ApplicationIdElementName, ApplicationId), new XElement(ApplicationNameElementName, entryAssembly.GetName().Name), new XElement(ApplicationVersionElementName, new object[] { new XAttribute(MajorAttributeName, version.Major), new XAttribute(MinorAttributeName, version.Minor), new XAttribute(BuildAttributeName, version.Build), new XAttribute(RevisionAttributeName, version.Revision) }), new XElement(ProjectVersionNumberElementName, "1") }) });
+			XmlRepositoryBase.SaveXDocumentToPackage(xDocument, project.ProjectDataConnectionString, ApplicationInfoPath, ApplicationInfoRelationshipType);
 		}
 
 		private static void SaveDeclarationContent(Project project)
@@ -614,7 +614,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 				return;
 			}
 			XDocument xDocument = new XDocument(new object[] { new XElement("Declaration", new object[] { RepositoryHelpers.CreateXElement(cachedDeclaration.Id, "Id"), RepositoryHelpers.CreateXElement(cachedDeclaration.DateOfSigning, "DateOfSigning"), RepositoryHelpers.CreateXElement(cachedDeclaration.DeclarationType, "DeclarationType"), RepositoryHelpers.CreateXElement(cachedDeclaration.PlaceOfSigning, "PlaceOfSigning"), RepositoryHelpers.CreateXElement(cachedDeclaration.WhoIsResonsibleTechnicalDossier, "AuthorizedToCompileTcdStakeholder"), RepositoryHelpers.CreateXElement(cachedDeclaration.WhoIsSigning, "SignerOfDeclarationStakeholder"), RepositoryHelpers.CreateXElement(cachedDeclaration.TypeExaminationCertificateNumber, "TypeExaminationCertificateNumber"), DeclarationRepository.CreateIdentificationElement(cachedDeclaration.Identification), DeclarationRepository.CreateExportOptionsElement(cachedDeclaration.ExportOptions), DeclarationRepository.CreateStakeHoldersElement(cachedDeclaration.Stakeholders), DeclarationRepository.CreateDirectivesElement(cachedDeclaration.Directives), DeclarationRepository.CreateStandardsElement(cachedDeclaration.Standards), DeclarationRepository.CreateSpecificationsElement(cachedDeclaration.Specifications), DeclarationRepository.CreateTranslationsOptionsElement(cachedDeclaration.TranslationsOptions), DeclarationRepository.CreateFulfilledEssentialRequirmentsElement(cachedDeclaration.FulfilledEssentialRequirements) }) });
-			XmlRepositoryBase.SaveXDocumentToPackage(xDocument, project.ProjectDataConnectionString, "content\\declaration.xml", "http://schemas.valrozo.com/ecDeclare/2010/declarationdocument");
+			XmlRepositoryBase.SaveXDocumentToPackage(xDocument, project.ProjectDataConnectionString, DocumentPath, DeclarationRelationshipType);
 		}
 
 		private void SaveImage(AttachedImageInfo imageInfo, string connectionString, string imagePath, string relationshipType)
@@ -693,7 +693,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			{
 				return;
 			}
-			this.SaveImage(project.CachedDeclaration.ProductImage, project.ProjectDataConnectionString, "content\\productimage.png", "http://schemas.valrozo.com/ecDeclare/2010/productimage");
+			this.SaveImage(project.CachedDeclaration.ProductImage, project.ProjectDataConnectionString, ProductImagePath, ProductImageRelationshipType);
 		}
 
 		public void SaveDeclaration()
@@ -724,7 +724,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			{
 				return;
 			}
-			this.SaveImage(project.CachedDeclaration.Signature, project.ProjectDataConnectionString, "content\\signatureimage.png", "http://schemas.valrozo.com/ecDeclare/2010/signatureimage");
+			this.SaveImage(project.CachedDeclaration.Signature, project.ProjectDataConnectionString, SignatureImagePath, SignatureImageRelationshipType);
 		}
 	}
 }
