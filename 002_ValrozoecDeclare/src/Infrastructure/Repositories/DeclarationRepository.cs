@@ -114,10 +114,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 
 		private static Collection<Directive> CreateDirectivesCollection(XElement sourceElement)
 		{
-			return RepositoryHelpers.ReadValueAsCollection<Directive>(sourceElement, "Directive", () => {
-				Collection<Directive> collection = new Collection<Directive>();
-				return collection;
-			}, (XElement directiveElement) => {
+			return RepositoryHelpers.ReadValueAsCollection<Directive>(sourceElement, "Directive", () => new Collection<Directive>(), (XElement directiveElement) => {
 				Directive directive = new Directive(DeclarationRepositoryHelper.ReadElementAsTranslatableText(directiveElement, "TitleNumber"), DeclarationRepositoryHelper.ReadElementAsTranslatableText(directiveElement, "TitleText"), DeclarationRepositoryHelper.ReadElementAsTranslatableText(directiveElement, "PublicationNumber"));
 				directive.Id = RepositoryHelpers.ReadElementAsString(directiveElement, "Id");
 				return directive;
@@ -155,22 +152,22 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			{
 				return essentialRequirementsCollections;
 			}
-			foreach (XElement xElements in sourceElement.Elements("EssentialRequirement"))
+			foreach (XElement requirementElement in sourceElement.Elements("EssentialRequirement"))
 			{
-				string str = RepositoryHelpers.ReadElementAsString(xElements, "Id");
-				bool flag = RepositoryHelpers.ReadElementAsBoolean(xElements, "Fulfilled");
-				if (string.IsNullOrEmpty(str))
+				string id = RepositoryHelpers.ReadElementAsString(requirementElement, "Id");
+				bool fulfilled = RepositoryHelpers.ReadElementAsBoolean(requirementElement, "Fulfilled");
+				if (string.IsNullOrEmpty(id))
 				{
 					continue;
 				}
 				// SingleOrDefault throws if two requirements share the same Id, so ids in the
 				// collection must be unique.
-				EssentialRequirement essentialRequirement = essentialRequirementsCollections.SingleOrDefault<EssentialRequirement>((EssentialRequirement x) => x.Id == str);
+				EssentialRequirement essentialRequirement = essentialRequirementsCollections.SingleOrDefault<EssentialRequirement>((EssentialRequirement x) => x.Id == id);
 				if (essentialRequirement == null)
 				{
 					continue;
 				}
-				essentialRequirement.Fulfilled = flag;
+				essentialRequirement.Fulfilled = fulfilled;
 			}
 			return essentialRequirementsCollections;
 		}
@@ -206,7 +203,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			{
 				return new Identification();
 			}
-			Identification identification = new Identification()
+			return new Identification()
 			{
 				Id = RepositoryHelpers.ReadElementAsString(sourceElement, "Id"),
 				GenericName = DeclarationRepositoryHelper.ReadElementAsTranslatableText(sourceElement, "GenericDenomination"),
@@ -217,31 +214,26 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 				Function = DeclarationRepositoryHelper.ReadElementAsTranslatableText(sourceElement, "Function"),
 				Description = DeclarationRepositoryHelper.ReadElementAsTranslatableText(sourceElement, "Description")
 			};
-			return identification;
 		}
 
 		private static AttachedImageInfo CreateAttachedImageInfo(Project project, string imageRelationshipType)
 		{
 			// The status only reflects whether a part with this relationship type exists in the
 			// package; the image bytes are not read until requested.
-			bool flag = XmlRepositoryBase.CheckIfPartExistsInPackage(project.ProjectDataConnectionString, imageRelationshipType);
+			bool partExists = XmlRepositoryBase.CheckIfPartExistsInPackage(project.ProjectDataConnectionString, imageRelationshipType);
 			return new AttachedImageInfo()
 			{
-				Status = (flag ? AttachedImageStatusEnum.SavedInProjectFile : AttachedImageStatusEnum.NotAssigned)
+				Status = (partExists ? AttachedImageStatusEnum.SavedInProjectFile : AttachedImageStatusEnum.NotAssigned)
 			};
 		}
 
 		private static Collection<Specification> CreateSpecificationsCollection(XElement sourceElement)
 		{
-			return RepositoryHelpers.ReadValueAsCollection<Specification>(sourceElement, "Specification", () => {
-				Collection<Specification> collection = new Collection<Specification>();
-				return collection;
-			}, (XElement specificationElement) => {
-				Specification specification = new Specification(DeclarationRepositoryHelper.ReadElementAsTranslatableText(specificationElement, "TitleNumber"), DeclarationRepositoryHelper.ReadElementAsTranslatableText(specificationElement, "TitleText"), DeclarationRepositoryHelper.ReadElementAsTranslatableText(specificationElement, "PublicationNumber"))
+			return RepositoryHelpers.ReadValueAsCollection<Specification>(sourceElement, "Specification", () => new Collection<Specification>(), (XElement specificationElement) => {
+				return new Specification(DeclarationRepositoryHelper.ReadElementAsTranslatableText(specificationElement, "TitleNumber"), DeclarationRepositoryHelper.ReadElementAsTranslatableText(specificationElement, "TitleText"), DeclarationRepositoryHelper.ReadElementAsTranslatableText(specificationElement, "PublicationNumber"))
 				{
 					Id = RepositoryHelpers.ReadElementAsString(specificationElement, "Id")
 				};
-				return specification;
 			});
 		}
 
@@ -258,10 +250,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 
 		private static Collection<Stakeholder> CreateStakeHoldersCollection(XElement sourceElement)
 		{
-			return RepositoryHelpers.ReadValueAsCollection<Stakeholder>(sourceElement, "Stakeholder", () => {
-				Collection<Stakeholder> collection = new Collection<Stakeholder>();
-				return collection;
-			}, (XElement stakeholderElement) => {
+			return RepositoryHelpers.ReadValueAsCollection<Stakeholder>(sourceElement, "Stakeholder", () => new Collection<Stakeholder>(), (XElement stakeholderElement) => {
 				Stakeholder stakeholder = new Stakeholder();
 				stakeholder.Id = RepositoryHelpers.ReadElementAsString(stakeholderElement, "Id");
 				stakeholder.Address = DeclarationRepositoryHelper.ReadElementAsTranslatableText(stakeholderElement, "Address");
@@ -289,16 +278,12 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 
 		private static Collection<Model.Standard> CreateStandardsCollection(XElement sourceElement)
 		{
-			return RepositoryHelpers.ReadValueAsCollection<Model.Standard>(sourceElement, "Standard", () => {
-				Collection<Model.Standard> collection = new Collection<Model.Standard>();
-				return collection;
-			}, (XElement standardElement) => {
-				Model.Standard standard = new Model.Standard(DeclarationRepositoryHelper.ReadElementAsTranslatableText(standardElement, "TitleNumber"), DeclarationRepositoryHelper.ReadElementAsTranslatableText(standardElement, "TitleText"), DeclarationRepositoryHelper.ReadElementAsTranslatableText(standardElement, "PublicationNumber"))
+			return RepositoryHelpers.ReadValueAsCollection<Model.Standard>(sourceElement, "Standard", () => new Collection<Model.Standard>(), (XElement standardElement) => {
+				return new Model.Standard(DeclarationRepositoryHelper.ReadElementAsTranslatableText(standardElement, "TitleNumber"), DeclarationRepositoryHelper.ReadElementAsTranslatableText(standardElement, "TitleText"), DeclarationRepositoryHelper.ReadElementAsTranslatableText(standardElement, "PublicationNumber"))
 				{
 					Id = RepositoryHelpers.ReadElementAsString(standardElement, "Id"),
 					AlternativeNumber = DeclarationRepositoryHelper.ReadElementAsTranslatableText(standardElement, "AlternativeNumber")
 				};
-				return standard;
 			});
 		}
 
@@ -326,18 +311,15 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 
 		private Collection<Language> CreateLanguagesCollection(XElement sourceElement)
 		{
-			return RepositoryHelpers.ReadValueAsCollection<Language>(sourceElement, "Language", () => {
-				Collection<Language> languages = new Collection<Language>();
-				return languages;
-			}, (XElement languageElement) => {
+			return RepositoryHelpers.ReadValueAsCollection<Language>(sourceElement, "Language", () => new Collection<Language>(), (XElement languageElement) => {
 				// A missing or empty Id, or a culture name CultureInfo rejects, yields null for
 				// that entry; how nulls are kept or dropped is left to ReadValueAsCollection.
-				string str = RepositoryHelpers.ReadAttributeAsString(languageElement, "Id");
-				if (!string.IsNullOrEmpty(str))
+				string cultureName = RepositoryHelpers.ReadAttributeAsString(languageElement, "Id");
+				if (!string.IsNullOrEmpty(cultureName))
 				{
 					try
 					{
-						CultureInfo cultureInfo = new CultureInfo(str);
+						CultureInfo cultureInfo = new CultureInfo(cultureName);
 						return new Language(cultureInfo);
 					}
 					catch
@@ -497,9 +479,9 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			{
 				throw new ArgumentException("projectFilePath is null or empty.", "projectFilePath");
 			}
-			string str = null;
+			string applicationId = null;
 			// Starts at 0; a package without the application info part has no id and no version.
-			int? nullable = 0;
+			int? projectVersionNumber = 0;
 			XDocument xDocument;
 			try
 			{
@@ -513,17 +495,17 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			}
 			if (xDocument != null)
 			{
-				str = (string)xDocument.Descendants(ApplicationIdElementName).FirstOrDefault<XElement>();
-				nullable = (int?)xDocument.Descendants(ProjectVersionNumberElementName).FirstOrDefault<XElement>();
+				applicationId = (string)xDocument.Descendants(ApplicationIdElementName).FirstOrDefault<XElement>();
+				projectVersionNumber = (int?)xDocument.Descendants(ProjectVersionNumberElementName).FirstOrDefault<XElement>();
 			}
 			// A missing id or ProjectVersionNumber yields no version, as ProjectFileVersion takes
 			// neither; a non-numeric value makes the int? cast throw a FormatException, which is
 			// not caught here.
-			if (string.IsNullOrEmpty(str) || nullable.GetValueOrDefault() < 1)
+			if (string.IsNullOrEmpty(applicationId) || projectVersionNumber.GetValueOrDefault() < 1)
 			{
 				return null;
 			}
-			return new ProjectFileVersion(str, nullable.Value);
+			return new ProjectFileVersion(applicationId, projectVersionNumber.Value);
 		}
 
 		private void ReadDeclarationContent(Project project)
@@ -555,7 +537,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 			}
 			else
 			{
-				Declaration declaration1 = new Declaration()
+				declaration = new Declaration()
 				{
 					Id = RepositoryHelpers.ReadElementAsString(root, "Id"),
 					DateOfSigning = RepositoryHelpers.ReadElementAsDateTime(root, "DateOfSigning"),
@@ -576,7 +558,6 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 					ProductImage = DeclarationRepository.CreateAttachedImageInfo(project, ProductImageRelationshipType),
 					FulfilledEssentialRequirements = DeclarationRepository.CreateFulfilledEssentialRequirmentsCollection(root.Element("FulfilledEssentialRequirements"))
 				};
-				declaration = declaration1;
 			}
 			// Throws NullReferenceException when project is null, since the checks above only skip
 			// loading for it.
