@@ -132,12 +132,12 @@ namespace Valrozo.LabelGen.Presentation.Printing
 
 		private static PrintPageConfiguration AdjustToPageImageableAreaWhenRequired(PageImageableArea pageImageableArea, PrintPageConfiguration printPageConfiguration)
 		{
-			// PageImageableArea reports values in device independent pixels; they are converted to
-			// metres for Length.
-			Length imageableWidth = new Length(dipConverter.ConvertToMetres(pageImageableArea.OriginWidth));
-			Length imageableHeight = new Length(dipConverter.ConvertToMetres(pageImageableArea.OriginHeight));
+			// PageImageableArea reports values in device independent pixels; the origin of its
+			// printable area is the printer's margin, converted to metres for Length.
+			Length printerMarginHorizontal = new Length(dipConverter.ConvertToMetres(pageImageableArea.OriginWidth));
+			Length printerMarginVertical = new Length(dipConverter.ConvertToMetres(pageImageableArea.OriginHeight));
 
-			Boolean isImageableAreaSufficient = printPageConfiguration.FitsOnPageImageableArea(imageableWidth, imageableHeight);
+			Boolean isImageableAreaSufficient = printPageConfiguration.FitsOnPageImageableArea(printerMarginHorizontal, printerMarginVertical);
 			if (isImageableAreaSufficient)
 				return printPageConfiguration;
 
@@ -147,8 +147,8 @@ namespace Valrozo.LabelGen.Presentation.Printing
 			// returned.
 			if (adjustedPrintPageConfiguration != printPageConfiguration)
 			{
-				// The message shows the printable width and height in millimetres.
-				String message = String.Format(PrintServiceResource.TemplateAdjustedMessage, mmConverter.ConvertFromMetres(imageableWidth.ValueInMeters), mmConverter.ConvertFromMetres(imageableHeight.ValueInMeters));
+				// The message shows the printer's margins in millimetres.
+				String message = String.Format(PrintServiceResource.TemplateAdjustedMessage, mmConverter.ConvertFromMetres(printerMarginHorizontal.ValueInMeters), mmConverter.ConvertFromMetres(printerMarginVertical.ValueInMeters));
 				MessageBox.Show(message, PrintServiceResource.TemplateAdjustedCaption, MessageBoxButton.OK, MessageBoxImage.Asterisk);
 			}
 
