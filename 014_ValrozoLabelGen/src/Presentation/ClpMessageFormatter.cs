@@ -109,9 +109,8 @@ namespace Valrozo.LabelGen.Presentation
                 
                 if (data.SignalWord != null)
                 {
-                    // The indexer throws if the signal word has no entry for a language, unlike
-                    // GetText used for the statements. The signal word is added as "Text." in
-                    // bold.
+                    // The indexer gives an empty text for a language without an entry, as GetText
+                    // does for the statements. The signal word is added as "Text." in bold.
                     paragraph.Inlines.Add(new Bold(new Run(string.Format("{0}.", data.SignalWord.Text[currentLanguage.LanguageCode]))));
                 }
                 
