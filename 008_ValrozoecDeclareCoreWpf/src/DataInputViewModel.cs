@@ -1,84 +1,78 @@
-namespace Valrozo.ecDeclare.Core.Wpf {
+namespace Valrozo.ecDeclare.Core.Wpf
+{
     using System;
-
     using Valrozo.ecDeclare.Infrastructure;
-    using Valrozo.Infrastructure;
-    using Microsoft.Practices.Prism.Regions;
-    using Microsoft.Practices.Prism.ViewModel;
+    using Valrozo.Infrastructure.UI.Wpf;
+    using Microsoft.Practices.Prism.Events;
 
     /// <summary>
-    /// Aggregates the child view models of the data input area so one view can bind to all of them.
-    /// Every dependency is required, and a null one throws at construction.
+    /// Data input view-model.
     /// </summary>
-    public class DataInputViewModel : NotificationObject {
-        public DataInputViewModel(
-            IUserSession userSession,
-            IRegionManager regionManager,
-            ProjectViewModel projectViewModel,
-            ProductViewModel productViewModel,
-            StakeholdersViewModel stakeholdersViewModel,
-            TestDocumentsViewModel testDocumentsViewModel,
-           EssentialRequirementsViewModel essentialRequirements) {
-            if (userSession == null) {
+    public class DataInputViewModel : ViewModelBase
+    {
+        /// <summary>
+        /// Field <see cref="IEventAggregator"/>.
+        /// </summary>
+        private IEventAggregator eventAggregator;
+
+        /// <summary>
+        /// Field to remember index of selected navigation tab.
+        /// </summary>
+        private int navigationSelectedItemIndex;
+
+        /// <summary>
+        /// Initializes a new instance of the <see cref="DataInputViewModel"/> class.
+        /// </summary>
+        /// <param name="eventAggregator">The event aggregator.</param>
+        /// <param name="userSession">The user session.</param>
+        public DataInputViewModel(IEventAggregator eventAggregator, IUserSession userSession)
+        {
+            // Unlike the export view model, this one only keeps the aggregator and does not store
+            // the session; it just subscribes to project changes.
+            if (eventAggregator == null)
+            {
+                throw new ArgumentNullException("eventAggregator", "eventAggregator is null.");
+            }
+
+            if (userSession == null)
+            {
                 throw new ArgumentNullException("userSession", "userSession is null.");
             }
-
-            if (regionManager == null) {
-                throw new ArgumentNullException("regionManager", "regionManager is null.");
-            }
-
-            if (projectViewModel == null) {
-                throw new ArgumentNullException("projectViewModel", "projectViewModel is null.");
-            }
-
-            if (productViewModel == null) {
-                throw new ArgumentNullException("productViewModel", "productViewModel is null.");
-            }
-
-            if (stakeholdersViewModel == null) {
-                throw new ArgumentNullException("stakeholdersViewModel", "stakeholdersViewModel is null.");
-            }
-
-            if (essentialRequirements == null) {
-                throw new ArgumentNullException("essentialRequirements", "essentialRequirements is null.");
-            }
-
-            if (testDocumentsViewModel == null) {
-                throw new ArgumentNullException("testDocumentsViewModel", "testDocumentsViewModel is null.");
-            }
-
-            // Each child view model is stored as supplied and exposed read-only; this class never
-            // replaces them afterwards.
-            this.ProjectViewModel = projectViewModel;
-            this.ProductViewModel = productViewModel;
-            this.StakeholdersViewModel = stakeholdersViewModel;
-            this.TestDocumentsViewModel = testDocumentsViewModel;
-            this.EssentialRequirementsViewModel = essentialRequirements;
+            
+            this.eventAggregator = eventAggregator;
+            userSession.CurrentProjectChanged += this.UserSession_CurrentProjectChanged;
         }
 
-        public EssentialRequirementsViewModel EssentialRequirementsViewModel {
-            get;
-            private set;
+        /// <summary>
+        /// Gets or sets index of the navigation tab that is selected.
+        /// </summary>
+        public int SelectedTabIndex
+        {
+            get
+            {
+                return this.navigationSelectedItemIndex;
+            }
+
+            set
+            {
+                if (this.navigationSelectedItemIndex != value)
+                {
+                    this.navigationSelectedItemIndex = value;
+                    this.NotifyPropertyChanged("SelectedTabIndex");
+                }
+            }
         }
 
-        public ProductViewModel ProductViewModel {
-            get;
-            private set;
-        }
-
-        public ProjectViewModel ProjectViewModel {
-            get;
-            private set;
-        }
-
-        public StakeholdersViewModel StakeholdersViewModel {
-            get;
-            private set;
-        }
-
-        public TestDocumentsViewModel TestDocumentsViewModel {
-            get;
-            private set;
+        /// <summary>
+        /// Resets the selected navigation tab when the current project changes.
+        /// </summary>
+        /// <param name="sender">The event sender object</param>
+        /// <param name="e">The event arguments</param>
+        public void UserSession_CurrentProjectChanged(object sender, CurrentProjectChangedEventArgs e)
+        {
+            // Any project change, including loading the same one, goes back to the first tab; the
+            // setter raises a change only when the index actually differs.
+            this.SelectedTabIndex = 0;
         }
     }
 }
