@@ -152,7 +152,7 @@ namespace Valrozo.ecDeclare.Infrastructure
             exePath;
 
         public static string HelpPath =>
-            CreatePathRelativeToExecutable(@"Help\manual.chm");
+            CreatePathRelativeToExecutable(RelativeHelpPath);
 
         /// <summary>
         /// Note the lower-case "data" folder; Windows paths ignore case, so this matches the "Data"
@@ -168,19 +168,19 @@ namespace Valrozo.ecDeclare.Infrastructure
             CreatePathRelativeToExecutable("Localization.xml");
 
         public static string MainDockingLayoutOfLastSessionPath =>
-            CreatePathRelativeToAppData("MainDockingLayoutOfLastSession.dat");
+            CreatePathRelativeToAppData(RelativeMainDockingLayoutOfLastSessionPath);
 
         public static string ProjectFolder =>
-            CreatePathRelativeToMyDocuments(@"ecDeclare 1.0\Projects");
+            CreatePathRelativeToMyDocuments(RelativePathToProjectFolder);
 
         public static string RecentUsedFilesPath =>
-            CreatePathRelativeToAppData("RecentUsedFiles.dat");
+            CreatePathRelativeToAppData(RelativePathToRecentUsedFiles);
 
         public static string ReportFolder =>
-            CreatePathRelativeToMyDocuments(@"ecDeclare 1.0\Reports");
+            CreatePathRelativeToMyDocuments(RelativeReportOutputPath);
 
         public static string SettingsPath =>
-            CreatePathRelativeToAppData("Settings.xml");
+            CreatePathRelativeToAppData(RelativePathToSettings);
 
         public static string StakeholdersLibraryPath =>
             CreatePathRelativeToAppData(@"Data\Stakeholders.xml");
