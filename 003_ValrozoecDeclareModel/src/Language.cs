@@ -429,7 +429,7 @@ namespace Valrozo.ecDeclare.Model
             // The list order is the order callers receive, not alphabetical by English name.
             // Icelandic, Norwegian and Turkish come last. Each call creates 25 new Language
             // instances, with names resolved in the current UI culture.
-            var listBack = new List<Language>
+            var languages = new List<Language>
                                {
                                    Bulgarian, 
                                    Spanish, 
@@ -460,9 +460,7 @@ namespace Valrozo.ecDeclare.Model
 
             // The wrapper stops callers from adding or removing items. The Language objects are
             // not shared, so one caller's copy never affects another's.
-            var listTarga = new ReadOnlyCollection<Language>(listBack);
-
-            return listTarga;
+            return new ReadOnlyCollection<Language>(languages);
         }
 
         /// <summary>
@@ -472,13 +470,13 @@ namespace Valrozo.ecDeclare.Model
         /// <returns>A <see cref="Language" />.  If the code does not match any language null is returned.</returns>
         public static Language TryParse(string cultureCode)
         {
-            Language languageTarga = null;
+            Language result = null;
 
             // Null and empty input return null rather than throwing, the same result as an
             // unrecognized code.
             if (string.IsNullOrEmpty(cultureCode))
             {
-               return languageTarga;
+               return result;
             }
 
             // Matching is exact and case-sensitive. "EN", "en-us" and "en-US" all return null.
@@ -488,108 +486,108 @@ namespace Valrozo.ecDeclare.Model
             {
                 case "bg":
                 case "bg-BG":
-                    languageTarga = Bulgarian;
+                    result = Bulgarian;
                     break;
                 case "cs":
                 case "cs-CZ":
-                    languageTarga = Czeck;
+                    result = Czeck;
                     break;
                 case "da":
                 case "da-DK":
-                    languageTarga = Danish;
+                    result = Danish;
                     break;
                 case "nl":
                 case "nl-NL":
-                    languageTarga = Dutch;
+                    result = Dutch;
                     break;
                 case "en":
                 case "en-GB":
-                    languageTarga = English;
+                    result = English;
                     break;
                 case "et":
                 case "et-EE":
-                    languageTarga = Estonian;
+                    result = Estonian;
                     break;
                 case "fi":
                 case "fi-FI":
-                    languageTarga = Finnish;
+                    result = Finnish;
                     break;
                 case "fr":
                 case "fr-FR":
-                    languageTarga = French;
+                    result = French;
                     break;
                 case "de":
                 case "de-DE":
-                    languageTarga = German;
+                    result = German;
                     break;
                 case "el":
                 case "el-GR":
-                    languageTarga = Greek;
+                    result = Greek;
                     break;
                 case "hu":
                 case "hu-HU":
-                    languageTarga = Hungarian;
+                    result = Hungarian;
                     break;
                 case "is":
                 case "is-IS":
-                    languageTarga = Icelandic;
+                    result = Icelandic;
                     break;
                 case "it":
                 case "it-IT":
-                    languageTarga = Italian;
+                    result = Italian;
                     break;
                 case "lv":
                 case "lv-LV":
-                    languageTarga = Latvian;
+                    result = Latvian;
                     break;
                 case "lt":
                 case "lt-LT":
-                    languageTarga = Lithuanian;
+                    result = Lithuanian;
                     break;
                 case "mt":
                 case "mt-MT":
-                    languageTarga = Maltese;
+                    result = Maltese;
                     break;
                 case "nn":
                 case "nn-NO":
-                    languageTarga = Norwegian;
+                    result = Norwegian;
                     break;
                 case "pl":
                 case "pl-PL":
-                    languageTarga = Polish;
+                    result = Polish;
                     break;
                 case "pt":
                 case "pt-PT":
-                    languageTarga = Portuguese;
+                    result = Portuguese;
                     break;
                 case "ro":
                 case "ro-RO":
-                    languageTarga = Romanian;
+                    result = Romanian;
                     break;
                 case "sk":
                 case "sk-SK":
-                    languageTarga = Slovak;
+                    result = Slovak;
                     break;
                 case "sl":
                 case "sl-SI":
-                    languageTarga = Slovenian;
+                    result = Slovenian;
                     break;
                 case "es":
                 case "es-ES":
-                    languageTarga = Spanish;
+                    result = Spanish;
                     break;
                 case "sv":
                 case "sv-SE":
-                    languageTarga = Swedish;
+                    result = Swedish;
                     break;
                 case "tr":
                 case "tr-TR":
-                    languageTarga = Turkish;
+                    result = Turkish;
                     break;
             }
 
             // Null means no match. Callers must check for it before using the result.
-            return languageTarga;
+            return result;
         }
 
         #endregion

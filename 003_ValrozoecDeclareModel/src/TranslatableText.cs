@@ -238,9 +238,9 @@ namespace Valrozo.ecDeclare.Model
         {
             get
             {
-                var hasValue = TranslatableText.OriginalLanguageCode;
+                var originalKey = TranslatableText.OriginalLanguageCode;
                 // Does not create the dictionary, so checking an empty text allocates nothing.
-                return this.TextValues != null && this.TextValues.ContainsKey(hasValue) && !string.IsNullOrEmpty(this.TextValues[hasValue]);
+                return this.TextValues != null && this.TextValues.ContainsKey(originalKey) && !string.IsNullOrEmpty(this.TextValues[originalKey]);
             }
         }
 

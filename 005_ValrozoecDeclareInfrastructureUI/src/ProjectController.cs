@@ -34,7 +34,7 @@ namespace Valrozo.ecDeclare.Infrastructure.UI {
         private IMessageBoxService messageBoxService;
         private IOpenFileService openFileService;
         private IRegionManager regionManager;
-        private ISaveFileService safeFileService;
+        private ISaveFileService saveFileService;
         private IShell shell;
         private IUserSession userSession;
         #endregion Fields
@@ -48,10 +48,10 @@ namespace Valrozo.ecDeclare.Infrastructure.UI {
         /// <param name="regionManager">The region manager.</param>
         /// <param name="container">The container.</param>
         /// <param name="openFileService">The open file service.</param>
-        /// <param name="safeFileService">The safe file service.</param>
+        /// <param name="saveFileService">The save file service.</param>
         /// <param name="messageBoxService">The message box service.</param>
         public ProjectController(IUserSession userSession, IRegionManager regionManager, IUnityContainer container,
-            IOpenFileService openFileService, ISaveFileService safeFileService, IMessageBoxService messageBoxService) {
+            IOpenFileService openFileService, ISaveFileService saveFileService, IMessageBoxService messageBoxService) {
             // All six dependencies are checked before any of them is used, so a missing one fails
             // at construction and not later inside a command handler.
             if (userSession == null) {
@@ -70,8 +70,8 @@ namespace Valrozo.ecDeclare.Infrastructure.UI {
                 throw new ArgumentNullException("openFileService", "openFileService is null.");
             }
 
-            if (safeFileService == null) {
-                throw new ArgumentNullException("safeFileService", "safeFileService is null.");
+            if (saveFileService == null) {
+                throw new ArgumentNullException("saveFileService", "saveFileService is null.");
             }
 
             if (messageBoxService == null) {
@@ -81,7 +81,7 @@ namespace Valrozo.ecDeclare.Infrastructure.UI {
             this.userSession = userSession;
             this.regionManager = regionManager;
             this.container = container;
-            this.safeFileService = safeFileService;
+            this.saveFileService = saveFileService;
             this.openFileService = openFileService;
             this.messageBoxService = messageBoxService;
 
@@ -96,7 +96,7 @@ namespace Valrozo.ecDeclare.Infrastructure.UI {
             eventAggregator.GetEvent<RegistrationChangedEvent>()
                 .Subscribe(RegistrationChanged);
 
-            // Every command's CanExecute reads CurrentProject, so each project change must refresh
+            // Most commands' CanExecute reads CurrentProject, so each project change refreshes
             // all of them. Otherwise menu items stay enabled or disabled after a project is opened
             // or closed.
             this.userSession.CurrentProjectChanged += UserSession_CurrentProjectChanged;
@@ -493,11 +493,11 @@ namespace Valrozo.ecDeclare.Infrastructure.UI {
                     Directory.CreateDirectory(PathHelper.ProjectFolder);
                 }
 
-                var dialogResult = safeFileService.ShowDialog(null, "projectfile");
+                var dialogResult = saveFileService.ShowDialog(null, "projectfile");
                 if (dialogResult ?? false) {
                     // The chosen path is stored before saving. If the save then fails, the project
                     // keeps the new path anyway.
-                    userSession.CurrentProject.ProjectDataConnectionString = safeFileService.FileName;
+                    userSession.CurrentProject.ProjectDataConnectionString = saveFileService.FileName;
                 }
             }
 
