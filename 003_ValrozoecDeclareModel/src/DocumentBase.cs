@@ -106,10 +106,7 @@ namespace Valrozo.ecDeclare.Model
                 // key match; anything else falls back to the original text.
                 var currentUICultureName = CultureInfo.CreateSpecificCulture(CultureInfo.CurrentUICulture.Name).Name;
 
-                string result;
-                result = this.TitleNumber.GetTextWithFallback(currentUICultureName);
-
-                return result;
+                return this.TitleNumber.GetTextWithFallback(currentUICultureName);
             }
         }
 

@@ -69,7 +69,7 @@ namespace Valrozo.ecDeclare.Model
         {
             // TranslatableText members are cloned so edits to the copy do not reach the original.
             // Id is not copied.
-            var result = new Stakeholder
+            return new Stakeholder
                 {
                     Address = this.Address.Clone(),
                     CompanyName = this.CompanyName.Clone(),
@@ -80,14 +80,12 @@ namespace Valrozo.ecDeclare.Model
                     IndentificationNumber = this.IndentificationNumber,
                     StakeHolderType = this.StakeHolderType
                 };
-            return result;
         }
 
         public string GetAddressAsOneLineText()
         {
             // An empty language resolves to the original address text.
-            var language = string.Empty;
-            return this.GetAddressAsOneLineText(language);
+            return this.GetAddressAsOneLineText(string.Empty);
         }
 
         public string GetAddressAsOneLineText(string language)
@@ -129,8 +127,7 @@ namespace Valrozo.ecDeclare.Model
         {
                 // Null selects the original text, just as an empty string does in the other
                 // overloads.
-                var language = (string)null;
-                return this.GetFormattedNameAndPositionLine(language);
+                return this.GetFormattedNameAndPositionLine(null);
         }
 
         /// <summary>
@@ -161,8 +158,7 @@ namespace Valrozo.ecDeclare.Model
 
         public string GetFormattedNameLine()
         {
-            var language = string.Empty;
-            return this.GetFormattedNameLine(language);
+            return this.GetFormattedNameLine(string.Empty);
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
                 elementName,
                 input.OriginalText.CreateXElement("Invariant"),
                 input.Translations().Select(translation =>
-                                            string.IsNullOrEmpty(translation.Value) ? null : new XElement("Translation", new XAttribute("Culture", (object) translation.Key), translation.Value)));
+                                            string.IsNullOrEmpty(translation.Value) ? null : new XElement("Translation", new XAttribute("Culture", translation.Key), translation.Value)));
         }
 
         /// <summary>

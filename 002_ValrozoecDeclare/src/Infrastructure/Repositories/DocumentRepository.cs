@@ -145,8 +145,7 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
                     result = new Standard(titleNumber, titleText, publNumber);
                     // Only standards read AlternativeNumber. Other types ignore it even if it is
                     // present.
-                    var alternativeNumber = item.ReadElementAsTranslatableText("AlternativeNumber");
-                    ((Standard)result).AlternativeNumber = alternativeNumber;
+                    result.AlternativeNumber = item.ReadElementAsTranslatableText("AlternativeNumber");
                     break;
 
                 case DocumentType.Specification:
