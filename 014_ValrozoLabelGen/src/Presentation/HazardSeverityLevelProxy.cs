@@ -53,11 +53,11 @@ namespace Valrozo.LabelGen.Presentation
                 // gets an empty description.
                 switch (RealData.Level)
                 {
-                    case "Danger":
+                    case HazardSeverityLevel.DangerLevel:
                         return HazardSeverityLevelPanelEditResource.DangerSignalWordMessage;
-                    case "Warning":
+                    case HazardSeverityLevel.WarningLevel:
                         return HazardSeverityLevelPanelEditResource.WarningSignalWordMessage;
-                    case "Caution":
+                    case HazardSeverityLevel.CautionLevel:
                         return HazardSeverityLevelPanelEditResource.CoutionSignalWordMessage;
                     default:
                         return string.Empty;

@@ -67,7 +67,7 @@ namespace Valrozo.LabelGen.Presentation
             this.ForwardCommand = new DelegateCommand<EmptyCommandParameter>(this.OnNavigateForwards, this.OnCanNavigateForwards);
             // Safety labels are the starting filter until a project with a different label type
             // arrives.
-            this.labelType = "SafetyLabel";
+            this.labelType = LabelTypesConstants.SafetyLabel;
             this.SetLayoutItems();
 
             // Forward navigation is allowed here, but the command also needs a selected layout.

@@ -157,13 +157,13 @@ namespace Valrozo.LabelGen.Presentation
                 string labelType = (partData as SafetyLabelData).PanelLayout.MetaData.LabelType;
                 switch (labelType)
                 {
-                    case "SafetyLabel":
+                    case LabelTypesConstants.SafetyLabel:
                         return typeof(SafetyLabelPropertiesView);
 
-                    case "ClpLabel":
+                    case LabelTypesConstants.ClpLabel:
                         return typeof(ClpLabelProperties);
 
-                    case "PictogramLabel":
+                    case LabelTypesConstants.PictogramLabel:
                         return typeof(PictogramLabelPropertiesView);
 
                     default:

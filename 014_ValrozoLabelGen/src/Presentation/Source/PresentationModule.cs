@@ -7,6 +7,7 @@ using System.Windows.Media.Imaging;
 using Valrozo.Infrastructure;
 using Valrozo.LabelGen.Infrastructure;
 using Valrozo.LabelGen.Infrastructure.Repositories;
+using Valrozo.LabelGen.Model;
 using Valrozo.LabelGen.Infrastructure.UI;
 using Valrozo.Infrastructure.UI.Wpf;
 using Valrozo.LabelGen.Presentation.Printing;
@@ -218,7 +219,7 @@ namespace Valrozo.LabelGen.Presentation.Source
                 {
                     Header = PresentationModuleResource.NewSafetyLabel,
                     Command = container.Resolve<IProjectController>().NewProjectCommand,
-                    CommandParameter = "SafetyLabel",
+                    CommandParameter = LabelTypesConstants.SafetyLabel,
                     Icon = GetIcon("newfile.png")
                 });
 
@@ -226,7 +227,7 @@ namespace Valrozo.LabelGen.Presentation.Source
                 {
                     Header = PresentationModuleResource.NewCLPLabel,
                     Command = container.Resolve<IProjectController>().NewProjectCommand,
-                    CommandParameter = "ClpLabel",
+                    CommandParameter = LabelTypesConstants.ClpLabel,
                     Icon = GetIcon("newfile.png")
                 });
 
@@ -234,7 +235,7 @@ namespace Valrozo.LabelGen.Presentation.Source
                 {
                     Header = PresentationModuleResource.NewPictogramLabel,
                     Command = container.Resolve<IProjectController>().NewProjectCommand,
-                    CommandParameter = "PictogramLabel",
+                    CommandParameter = LabelTypesConstants.PictogramLabel,
                     Icon = GetIcon("newfile.png")
                 });
 
@@ -273,13 +274,13 @@ namespace Valrozo.LabelGen.Presentation.Source
                 };
 
             // With an empty recent-file list the submenu still appears, but it has no entries.
-            foreach (var recentUsedFileName in recentUsedFilesService.RecentUsedFiles)
+            foreach (var recentUsedFile in recentUsedFilesService.RecentUsedFiles)
             {
                 recent.Items.Add(new MenuItem
                     {
-                        Header = recentUsedFileName.FileName,
+                        Header = recentUsedFile.FileName,
                         Command = container.Resolve<IProjectController>().OpenProjectWithFileNameCommand,
-                        CommandParameter = recentUsedFileName.FilePath,
+                        CommandParameter = recentUsedFile.FilePath,
                         Icon = GetIcon("notebook.png")
                     });
             }
@@ -339,7 +340,7 @@ namespace Valrozo.LabelGen.Presentation.Source
                 new KeyBinding(
                 container.Resolve<IProjectController>().NewProjectCommand,
                 Key.N,
-                ModifierKeys.Control) { CommandParameter = "SafetyLabel" });
+                ModifierKeys.Control) { CommandParameter = LabelTypesConstants.SafetyLabel });
 
             element.InputBindings.Add(
                 new KeyBinding(
@@ -481,13 +482,13 @@ namespace Valrozo.LabelGen.Presentation.Source
                 recentMenu.Items.RemoveAt(i);
             }
 
-            foreach (var recentUsedFileName in recentUsedFilesService.RecentUsedFiles)
+            foreach (var recentUsedFile in recentUsedFilesService.RecentUsedFiles)
             {
                 recentMenu.Items.Add(new MenuItem
                     {
-                        Header = recentUsedFileName.FileName,
+                        Header = recentUsedFile.FileName,
                         Command = container.Resolve<IProjectController>().OpenProjectWithFileNameCommand,
-                        CommandParameter = recentUsedFileName.FilePath,
+                        CommandParameter = recentUsedFile.FilePath,
                         Icon = GetIcon("notebook.png")
                     });
             }
