@@ -24,7 +24,7 @@ namespace Valrozo.LabelGen.Infrastructure.UI
         {
             // The parameter must parse as a boolean, such as "True" or "false". A null parameter
             // throws, and other text throws FormatException, even when value is null.
-            bool bValueToConvert = bool.Parse(parameter.ToString());
+            bool parameterValue = bool.Parse(parameter.ToString());
 
             if (value == null)
             {
@@ -34,7 +34,7 @@ namespace Valrozo.LabelGen.Infrastructure.UI
 
             // True only when value equals the parameter. For example, value false with parameter
             // "False" gives true.
-            return !((bool)value ^ bValueToConvert);
+            return !((bool)value ^ parameterValue);
         }
 
         /// <summary>
@@ -47,11 +47,11 @@ namespace Valrozo.LabelGen.Infrastructure.UI
         /// <returns></returns>
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            bool bValueToConvert = bool.Parse(parameter.ToString());
+            bool parameterValue = bool.Parse(parameter.ToString());
 
             // Unchecking a button writes back the opposite of its parameter. A null value throws
             // on the cast.
-            return !((bool)value ^ bValueToConvert);
+            return !((bool)value ^ parameterValue);
         }
     }
 }

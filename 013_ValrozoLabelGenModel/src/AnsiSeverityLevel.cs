@@ -65,7 +65,7 @@ namespace Valrozo.LabelGen.Model
     {
       get
       {
-        var caution = new AnsiSeverityLevel
+        var danger = new AnsiSeverityLevel
         {
           Standard = StandardCode,
           Level = HazardSeverityLevel.DangerLevel,
@@ -74,7 +74,7 @@ namespace Valrozo.LabelGen.Model
           SignalWord = HazardSeverityLevel.CreateDangerWordMessage(),
           SafetyAlertSymbol = AnsiSeverityLevel.GetDangerSafetyAlertSymbol()
         };
-        return caution;
+        return danger;
       }
     }
 
@@ -85,7 +85,7 @@ namespace Valrozo.LabelGen.Model
     {
       get
       {
-        var caution = new AnsiSeverityLevel
+        var warning = new AnsiSeverityLevel
         {
           Standard = StandardCode,
           Level = HazardSeverityLevel.WarningLevel,
@@ -94,7 +94,7 @@ namespace Valrozo.LabelGen.Model
           SignalWord = HazardSeverityLevel.CreateWarningWordMessage(),
           SafetyAlertSymbol = AnsiSeverityLevel.GetWarningAndCautionSafetyAlertSymbol()
         };
-        return caution;
+        return warning;
       }
     }
 
@@ -160,10 +160,10 @@ namespace Valrozo.LabelGen.Model
 
     private static DrawingImage GetDrawingImageFromResource(string fileName)
     {
-      var uriToAnsiDangerSafetyAlertSymbolXaml = ResourceHelper.GetEmbeddedFileFromCallingAssembly(fileName);
+      var symbolXamlStream = ResourceHelper.GetEmbeddedFileFromCallingAssembly(fileName);
       // The cast throws InvalidCastException if the root element of the embedded XAML is not a
       // DrawingImage.
-      return (DrawingImage)XamlReader.Load(uriToAnsiDangerSafetyAlertSymbolXaml);
+      return (DrawingImage)XamlReader.Load(symbolXamlStream);
     }
 
     private static ImageSource GetWarningAndCautionSafetyAlertSymbol()

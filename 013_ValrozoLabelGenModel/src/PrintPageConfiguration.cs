@@ -290,10 +290,10 @@ namespace Valrozo.LabelGen.Model
 
       // Example: a 0.210 m page with a 0.01 m left margin and 3 columns of 0.06 m with 0.005 m
       // gaps needs 0.02 + 0.01 + 0.18 = 0.21, which fits exactly.
-      var requiredWith = rightMarginPageMargin + totalHorizontalPageMargin + totalLabelWidth;
+      var requiredWidth = rightMarginPageMargin + totalHorizontalPageMargin + totalLabelWidth;
 
       // Using round to ensure accuracity.
-      var labelFits = Math.Round(requiredWith, 4) <= Math.Round(pageWidth.ValueInMeters, 4);
+      var labelFits = Math.Round(requiredWidth, 4) <= Math.Round(pageWidth.ValueInMeters, 4);
       return labelFits;
     }
 

@@ -171,7 +171,7 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
 
             // Base for the text size of most region types: 85% of the layout area, so a 100 x 50
             // layout gives 4250, which each panel then scales by its own TextSizeRatio.
-            double newSize = (layout.Size.Height * layout.Size.Width) * 0.85;
+            double baseTextSize = (layout.Size.Height * layout.Size.Width) * 0.85;
 
             foreach (var labelPart in partList)
             {
@@ -179,12 +179,12 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
 
                 bool sourceDataExists = sourceData != null;
 
-                var myId = labelPart.PanelId;
+                var panelId = labelPart.PanelId;
                 // A panel with a non-empty SharedDataId shares that data part with the other
                 // panels carrying the same id; any other panel keys its part by its own PanelId.
                 var idValue = (sourceDataExists && !string.IsNullOrEmpty(sourceData.SharedDataId))
                                        ? sourceData.SharedDataId
-                                       : myId;
+                                       : panelId;
 
                 if (labelPart is WordMessagePanel)
                 {
@@ -213,7 +213,7 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
 
                     // Word message panels size text from their own largest side rather than from
                     // the layout area used by the other region types.
-                    view.ViewClients.Add(myId, new ViewClient(labelPart, label.PrimairyLanguage.LanguageCode, CalculateTextSize(labelPart), CalculateTextSize(labelPart)));
+                    view.ViewClients.Add(panelId, new ViewClient(labelPart, label.PrimairyLanguage.LanguageCode, CalculateTextSize(labelPart), CalculateTextSize(labelPart)));
                 }
                 else if (labelPart is ClpNominalQuantityPanel)
                 {
@@ -238,8 +238,8 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
                         idViewClientLookUp.Add(idValue, view);
                     }
 
-                    var textSize = CalculateTextSize(newSize, labelPart);
-                    view.ViewClients.Add(myId, new ViewClient(labelPart, label.PrimairyLanguage.LanguageCode, textSize, textSize));
+                    var textSize = CalculateTextSize(baseTextSize, labelPart);
+                    view.ViewClients.Add(panelId, new ViewClient(labelPart, label.PrimairyLanguage.LanguageCode, textSize, textSize));
                 }
                 else if (labelPart is ClpSupplierInfoPanel)
                 {
@@ -263,10 +263,10 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
                         idViewClientLookUp.Add(idValue, view);
                     }
 
-                    var textSize = CalculateTextSize(newSize, labelPart);
+                    var textSize = CalculateTextSize(baseTextSize, labelPart);
                     var viewClient = new ViewClient(labelPart, label.PrimairyLanguage.LanguageCode, textSize, textSize);
 
-                    view.ViewClients.Add(myId, viewClient);
+                    view.ViewClients.Add(panelId, viewClient);
                 }
                 else if (labelPart is ClpProductIdentifiersPanel)
                 {
@@ -285,10 +285,10 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
                         idViewClientLookUp.Add(idValue, view);
                     }
 
-                    var textSize = CalculateTextSize(newSize, labelPart);
+                    var textSize = CalculateTextSize(baseTextSize, labelPart);
                     var viewClient = new ViewClient(labelPart, label.PrimairyLanguage.LanguageCode, textSize, textSize);
 
-                    view.ViewClients.Add(myId, viewClient);
+                    view.ViewClients.Add(panelId, viewClient);
                 }
                 else if (labelPart is ClpMessagePanel)
                 {
@@ -314,16 +314,16 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
                         idViewClientLookUp.Add(idValue, view);
                     }
 
-                    var textSize = CalculateTextSize(newSize, labelPart);
+                    var textSize = CalculateTextSize(baseTextSize, labelPart);
                     var viewClient = new ViewClient(labelPart, label.PrimairyLanguage.LanguageCode, textSize, textSize);
 
-                    view.ViewClients.Add(myId, viewClient);
+                    view.ViewClients.Add(panelId, viewClient);
                 }
                 else if (labelPart is SymbolPanel)
                 {
                     // Each pictogram is a separate part keyed by its own panel id, even when a
                     // SharedDataId is set, so pictograms never share data.
-                    label.Parts.Add(myId, new SymbolResourceData(labelPart, defaultSymbol));
+                    label.Parts.Add(panelId, new SymbolResourceData(labelPart, defaultSymbol));
                 }
                 else if (labelPart is SignalWordPanel)
                 {
@@ -357,7 +357,7 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
                     // The signal word view client gets no text size, unlike the text-based
                     // regions.
                     var viewClient = new ViewClient(labelPart, label.PrimairyLanguage.LanguageCode);
-                    view.ViewClients.Add(myId, viewClient);
+                    view.ViewClients.Add(panelId, viewClient);
                 }
                 else
                 {

@@ -322,9 +322,9 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
         {
             ValidateHasRequiredAttribute(labelPartElement, "id", true);
             ValidateHasRequiredChildElement(labelPartElement, "Resource");
-            XElement idElement = labelPartElement.Element("Resource");
-            ValidateHasRequiredAttribute(idElement, "id", true);
-            var dataItem = new TextResourceData(ReadId(labelPartElement), idElement.Attribute("id").Value) { Role = ReadRole(labelPartElement), Category = ReadCategory(labelPartElement) };
+            XElement resourceElement = labelPartElement.Element("Resource");
+            ValidateHasRequiredAttribute(resourceElement, "id", true);
+            var dataItem = new TextResourceData(ReadId(labelPartElement), resourceElement.Attribute("id").Value) { Role = ReadRole(labelPartElement), Category = ReadCategory(labelPartElement) };
             ReadViewsData(safetyLabelData.PanelLayout, dataItem, labelPartElement);
             safetyLabelData.Parts.Add(ReadId(labelPartElement), dataItem);
         }
@@ -334,14 +334,14 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
         /// the primary language, and every TranslatedText is then stored under its own language
         /// attribute, after the original.
         /// </summary>
-        private static TranslatableText ReadTranlatableText(XElement translatableTextElement, Language primaryLanguageCode)
+        private static TranslatableText ReadTranlatableText(XElement translatableTextElement, Language primaryLanguage)
         {
             TranslatableText translatableText = new TranslatableText();
 
             string originalText = ReadStringElementOrDefault(translatableTextElement, "OriginalText");
             if (!string.IsNullOrEmpty(originalText))
             {
-                translatableText.SetText(originalText, primaryLanguageCode.LanguageCode);
+                translatableText.SetText(originalText, primaryLanguage.LanguageCode);
             }
 
             // Read translated texts
@@ -362,7 +362,7 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
             // The double casts parse with XmlConvert, which is culture-independent. Missing size
             // elements count as 0.
             double recommendedTextSize = ((double?)viewClientElement.Element("RecommendedTextSize")) ?? 0;
-            double someTextSize = ((double?)viewClientElement.Element("TextSize")) ?? 0;
+            double textSize = ((double?)viewClientElement.Element("TextSize")) ?? 0;
 
             // The panel may be null when the layout has no panel with this id.
             BasePanel panel = GetPanel(labelDefinition, viewDefinitionId);
@@ -370,9 +370,9 @@ namespace Valrozo.LabelGen.Infrastructure.Repositories
             // Both sizes must be positive to use the sized constructor. For example,
             // RecommendedTextSize 8 with TextSize missing falls back to the two-argument
             // constructor and drops the 8.
-            if (recommendedTextSize > 0 && someTextSize > 0)
+            if (recommendedTextSize > 0 && textSize > 0)
             {
-                view.ViewClients.Add(viewDefinitionId, new ViewClient(panel, displayLanguage, recommendedTextSize, someTextSize));
+                view.ViewClients.Add(viewDefinitionId, new ViewClient(panel, displayLanguage, recommendedTextSize, textSize));
             }
             else
             {

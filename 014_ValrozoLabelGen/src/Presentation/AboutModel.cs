@@ -22,8 +22,8 @@ namespace Valrozo.LabelGen.Presentation
         throw new ArgumentNullException("userSession", "userSession is null.");
       }
 
-      Assembly assemply = Assembly.GetEntryAssembly();
-      Version version = assemply.GetName().Version;
+      Assembly assembly = Assembly.GetEntryAssembly();
+      Version version = assembly.GetName().Version;
 
       // Evaluation users get no user or company name; both stay null.
       if (userSession.UserInfo.IsEvaluating)
@@ -37,8 +37,8 @@ namespace Valrozo.LabelGen.Presentation
         this.CompanyName = userSession.UserInfo.CompanyName;
       }
 
-      this.Version = string.Format("{0} {1}.{2} (build {3})", assemply.GetName().Name, version.Major, version.Minor, version.ToString());
-      this.Copyright = (Attribute.GetCustomAttribute(assemply, typeof(AssemblyCopyrightAttribute)) as AssemblyCopyrightAttribute).Copyright;
+      this.Version = string.Format("{0} {1}.{2} (build {3})", assembly.GetName().Name, version.Major, version.Minor, version.ToString());
+      this.Copyright = (Attribute.GetCustomAttribute(assembly, typeof(AssemblyCopyrightAttribute)) as AssemblyCopyrightAttribute).Copyright;
     }
 
     /// <summary>

@@ -147,9 +147,9 @@ namespace Valrozo.LabelGen.Presentation
         /// <param name="missingText">The missing text string.</param>
         /// <param name="language">The language of the <see cref="TranslatableText"/>.</param>
         /// <param name="paragraph">The parent <see cref="Paragraph"/> to ad to.</param>
-        /// <param name="addTrailingSpace">Indicates whether to separate the text from preceding inlines with a space.</param>
+        /// <param name="addLeadingSpace">Indicates whether to separate the text from preceding inlines with a space.</param>
         private bool AddTextAsRun(TranslatableText translatableText, string missingText,
-            Language language, Paragraph paragraph, bool addTrailingSpace = false)
+            Language language, Paragraph paragraph, bool addLeadingSpace = false)
         {
             // A null statement set is treated as absent rather than as missing text.
             if (translatableText == null)
@@ -192,7 +192,7 @@ namespace Valrozo.LabelGen.Presentation
             }
 
             // Insert an empty run which will provide a leading space.
-            if (addTrailingSpace && paragraph.Inlines.Count > 0)
+            if (addLeadingSpace && paragraph.Inlines.Count > 0)
             {
                 // The separator goes in as its own run and only after an existing inline, so a
                 // paragraph never starts with a space.

@@ -270,8 +270,8 @@ namespace Valrozo.LabelGen.Presentation
                     firstLineFontSize, makeFirstLineBoldNext, null, topMargin);
 
                 // Add the number below the name of the substance with a smaller margin
-                double topMargin2 = document.FontSize * MixtextNumberMarginMultiplier;
-                AddtextToDocument(document, substance.Number, NumberFontSize, 0, false, null, topMargin2);
+                double numberTopMargin = document.FontSize * MixtextNumberMarginMultiplier;
+                AddtextToDocument(document, substance.Number, NumberFontSize, 0, false, null, numberTopMargin);
             }
         }
 
@@ -307,9 +307,9 @@ namespace Valrozo.LabelGen.Presentation
             }
 
             // Add the number below the name of the substance with a bit bigger margin
-            double topMargin2 = document.FontSize * 0.3;
+            double numberTopMargin = document.FontSize * 0.3;
             string number = substanceProductIdentificationsData == null ? null : substanceProductIdentificationsData.Number;
-            AddtextToDocument(document, number, NumberFontSize, 0, false, null, topMargin2);
+            AddtextToDocument(document, number, NumberFontSize, 0, false, null, numberTopMargin);
         }
         #endregion
 

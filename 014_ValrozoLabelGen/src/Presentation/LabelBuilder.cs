@@ -777,11 +777,11 @@ namespace Valrozo.LabelGen.Presentation
         // The side is width / sqrt(2). Rotated 45 degrees about its centre, the square's diagonal
         // equals the boundary width, so the diamond just fits the box. For example, width 100
         // gives a side of about 70.7.
-        var largestSide = Math.Sqrt(0.5 * Math.Pow(symbol.Boundary.Width, 2));
+        var squareSide = Math.Sqrt(0.5 * Math.Pow(symbol.Boundary.Width, 2));
         clickTarget = new Rectangle
         {
-          Width = largestSide, 
-          Height = largestSide,
+          Width = squareSide, 
+          Height = squareSide,
           ToolTip = LabelBuilderResource.ClickToEditMessage, 
           Cursor = Cursors.Hand,
           Fill = new SolidColorBrush(),

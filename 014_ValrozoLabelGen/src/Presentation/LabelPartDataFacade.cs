@@ -213,10 +213,10 @@ namespace Valrozo.LabelGen.Presentation
 
                 if (RealPart is SafetyLabelData)
                 {
-                    var textData = RealPart as SafetyLabelData;
-                    if (textData != null)
+                    var labelData = RealPart as SafetyLabelData;
+                    if (labelData != null)
                     {
-                        return textData.ReorderInformation;
+                        return labelData.ReorderInformation;
                     }
                 }
                 else if (RealPart is TextData)

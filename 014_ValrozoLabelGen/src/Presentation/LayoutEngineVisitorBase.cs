@@ -94,9 +94,9 @@ namespace Valrozo.LabelGen.Presentation
 			var containerPanel = panel as CompositeContentPanel;
 			if (containerPanel != null)
 			{
-				foreach (BasePanel swatch in containerPanel.ChildPanels)
+				foreach (BasePanel childPanel in containerPanel.ChildPanels)
 				{
-					this.LayoutItem(swatch, context);
+					this.LayoutItem(childPanel, context);
 				}
 			}
 		}

@@ -54,9 +54,9 @@ namespace Valrozo.LabelGen.Presentation
             {
                 RecentlyUsedFilesItems.Clear();
             }
-            foreach (RecentUsedFileItem rufi in recentUsedFilesService.RecentUsedFiles)
+            foreach (RecentUsedFileItem recentFile in recentUsedFilesService.RecentUsedFiles)
             {
-                RecentlyUsedFilesItems.Add(new MenuItem { Header = rufi.FileName, Command = openRecentUsedFileCommand, CommandParameter = rufi.FilePath, ToolTip = rufi.FilePath });
+                RecentlyUsedFilesItems.Add(new MenuItem { Header = recentFile.FileName, Command = openRecentUsedFileCommand, CommandParameter = recentFile.FilePath, ToolTip = recentFile.FilePath });
             }
         }
 

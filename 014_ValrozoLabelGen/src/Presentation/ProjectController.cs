@@ -203,11 +203,11 @@ namespace Valrozo.LabelGen.Presentation
         /// <summary>
         /// determines if new project can be executed.
         /// </summary>
-        /// <param name="data">data</param>
+        /// <param name="labelType">The label type.</param>
         /// <returns>
         /// <c>true</c> if it can be executed; otherwise, <c>false</c>.
         /// </returns>
-        private static bool NewProjectCanExecute(string data)
+        private static bool NewProjectCanExecute(string labelType)
         {
             return true;
         }
@@ -366,10 +366,10 @@ namespace Valrozo.LabelGen.Presentation
         /// <summary>
         /// New the project command execute.
         /// </summary>
-        /// <param name="data">The data.</param>
-        private void NewProjectCommandExecute(string data)
+        /// <param name="labelType">The label type.</param>
+        private void NewProjectCommandExecute(string labelType)
         {
-            if (!this.NewProjectCommand.CanExecute(data))
+            if (!this.NewProjectCommand.CanExecute(labelType))
             {
                 return;
             }
@@ -391,7 +391,7 @@ namespace Valrozo.LabelGen.Presentation
                 // The layout selection view is shown before the project is assigned, so the view
                 // is in place when the session change notifies listeners.
                 this.ShowSelectLayoutView();
-                this.userSession.CurrentProject = new Project(data);
+                this.userSession.CurrentProject = new Project(labelType);
                 // The title is built from a resource text treated as a path, so only its part
                 // without extension appears before "| LabelGen".
                 SetCaption(ControllersResource.NewProjectWindowsTitle);

@@ -206,7 +206,7 @@ namespace Valrozo.LabelGen.Presentation
     private void OKCommandOnExecute(EmptyCommandParameter obj)
     {
       // Selected sentences are appended in every supported language, not only the primary one.
-      string newLineDeliminator = this.AddNewLineBetweenSentences ? Environment.NewLine : " ";
+      string sentenceSeparator = this.AddNewLineBetweenSentences ? Environment.NewLine : " ";
 
       //for each supported language
       foreach (Language language in ClpLabelLanguages.SupportedLanguages)
@@ -219,7 +219,7 @@ namespace Valrozo.LabelGen.Presentation
         {
           // A separator is added only when text is already present. So target "A" with sentences
           // "B" and "C" becomes "A B C" when spaces are used, and an empty target becomes "B C".
-          var delimitor = updatedText.Length > 0 ? newLineDeliminator : string.Empty;
+          var delimitor = updatedText.Length > 0 ? sentenceSeparator : string.Empty;
           updatedText.AppendFormat("{0}{1}", delimitor, textInSentence[language.LanguageCode]);
         }
 

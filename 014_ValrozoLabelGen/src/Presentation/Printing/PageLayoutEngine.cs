@@ -98,10 +98,10 @@ namespace Valrozo.LabelGen.Presentation.Printing
         }
 
         static LabelAreaType GetLabelAreaType(LabelPosition currentPosition, LabelPosition startPrintingPosition,
-            LabelPosition enPrintingPosition)
+            LabelPosition endPrintingPosition)
         {
             if (currentPosition < startPrintingPosition) return LabelAreaType.Skip;
-            if (currentPosition > enPrintingPosition) return LabelAreaType.Empty;
+            if (currentPosition > endPrintingPosition) return LabelAreaType.Empty;
 
             return LabelAreaType.Print;
         }

@@ -92,8 +92,8 @@ namespace Valrozo.LabelGen.Presentation.Printing
             int quantity)
         {
             // The whole job fits on the leftover page, so no trailing partial page is needed.
-            var isPageFull = quantity <= CalculateLeftOverPageCapacity(columns, rows, startAtColumn, startAtRow);
-            if (isPageFull) return default(int);
+            var jobFitsOnLeftoverPage = quantity <= CalculateLeftOverPageCapacity(columns, rows, startAtColumn, startAtRow);
+            if (jobFitsOnLeftoverPage) return default(int);
 
             // The remainder after filling full pages. It is 0 when the rest divides evenly, and
             // then no incomplete page is produced.
@@ -114,10 +114,10 @@ namespace Valrozo.LabelGen.Presentation.Printing
         {
             if (!HasLeftOverPage(startAtColumn, startAtRow)) return default(int);
 
-            var isPageFull = quantity <= CalculateLeftOverPageCapacity(columns, rows, startAtColumn, startAtRow);
+            var jobFitsOnLeftoverPage = quantity <= CalculateLeftOverPageCapacity(columns, rows, startAtColumn, startAtRow);
 
             // The leftover page is either filled to capacity or holds the entire job.
-            return !isPageFull
+            return !jobFitsOnLeftoverPage
                        ? CalculateLeftOverPageCapacity(columns, rows, startAtColumn, startAtRow)
                        : quantity;
         }

@@ -103,8 +103,8 @@ namespace Valrozo.LabelGen.Presentation.Source.Editors.Clp.ClpMessageEdit
             }
 
             // A null part and a part of another type are both rejected by this single cast check.
-            var castedlabelPartData = labelPartData as ContactData;
-            if (castedlabelPartData == null)
+            var contactData = labelPartData as ContactData;
+            if (contactData == null)
             {
                 throw new ArgumentException("labelPartData is null or wrong type", "labelPartData");
             }
@@ -116,12 +116,12 @@ namespace Valrozo.LabelGen.Presentation.Source.Editors.Clp.ClpMessageEdit
 
             // Rebinding the same object is a no-op, so the text size editor and its state are
             // kept.
-            if (editedData == castedlabelPartData)
+            if (editedData == contactData)
             {
                 return;
             }
 
-            editedData = castedlabelPartData;
+            editedData = contactData;
             base.SetEditedObject(labelPanel, labelPartData, viewClient);
             // A fresh text size editor per bound object, so the size follows the new view client.
             TextSize = new TextSizeEditorViewModel(editedData, viewClient);
