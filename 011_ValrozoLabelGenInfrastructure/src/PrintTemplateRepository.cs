@@ -42,21 +42,21 @@ namespace Valrozo.LabelGen.Infrastructure
             System.Guid id = System.Guid.NewGuid();
 			string iDPrint = id.ToString();
             string orderURL = "http://labels.example/order.html";
-            Length labelHeight = PrintTemplateRepository.GetLengthFromMilimeter(new double?(50));
+            Length labelHeight = PrintTemplateRepository.GetLengthFromMilimeter(50);
             Length labelPaddingBottom = PrintTemplateRepository.GetLengthFromMilimeter();
             Length labelPaddingLeft = PrintTemplateRepository.GetLengthFromMilimeter();
             Length labelPaddingRight = PrintTemplateRepository.GetLengthFromMilimeter();
             Length labelPaddingTop = PrintTemplateRepository.GetLengthFromMilimeter();
-            Length labelWidth = PrintTemplateRepository.GetLengthFromMilimeter(new double?(100));
+            Length labelWidth = PrintTemplateRepository.GetLengthFromMilimeter(100);
             string name = PrintTemplateRepositoryResource.NewPrintPageConfigurationName;
             int numberOfColumns = 1;
             int numberOfRows = 1;
-            Length pageHeight = PrintTemplateRepository.GetLengthFromMilimeter(new double?(297));
+            Length pageHeight = PrintTemplateRepository.GetLengthFromMilimeter(297);
             Length pageMarginHorizontal = PrintTemplateRepository.GetLengthFromMilimeter();
-            Length pageMarginLeft = PrintTemplateRepository.GetLengthFromMilimeter(new double?(5));
-            Length pageMarginTop = PrintTemplateRepository.GetLengthFromMilimeter(new double?(5));
+            Length pageMarginLeft = PrintTemplateRepository.GetLengthFromMilimeter(5);
+            Length pageMarginTop = PrintTemplateRepository.GetLengthFromMilimeter(5);
             Length pageMarginVertical = PrintTemplateRepository.GetLengthFromMilimeter();
-            Length pageWidth = PrintTemplateRepository.GetLengthFromMilimeter(new double?(210));
+            Length pageWidth = PrintTemplateRepository.GetLengthFromMilimeter(210);
             // The order of the constructor arguments differs from the order of the declarations
             // above. Pass them by position exactly as shown.
             return new PrintPageConfiguration(iDPrint, orderURL, name, pageWidth, pageHeight, labelWidth, labelHeight, numberOfColumns, numberOfRows, labelPaddingLeft, labelPaddingTop, labelPaddingRight, labelPaddingBottom, pageMarginLeft, pageMarginTop, pageMarginHorizontal, pageMarginVertical);
