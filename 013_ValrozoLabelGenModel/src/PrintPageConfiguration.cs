@@ -273,7 +273,7 @@ namespace Valrozo.LabelGen.Model
     /// <param name="numberOfColumns">The number of columns.</param>
     /// <param name="pageMarginLeft">The left margin of page.</param>
     /// <param name="pageMarginHorizontal">The horizontal margin between columns.</param>
-    /// <returns>True if more than one label fits horizontally on the page.</returns>
+    /// <returns>True if all labels fit horizontally on the page.</returns>
     [Pure]
     public static bool LabelsFitHorizontallyOnPage(Length pageWidth, Length labelWidth, int numberOfColumns, Length pageMarginLeft, Length pageMarginHorizontal)
     {
@@ -305,7 +305,7 @@ namespace Valrozo.LabelGen.Model
     /// <param name="numberOfRows">The number of rows.</param>
     /// <param name="pageMarginTop">The top margin of page.</param>
     /// <param name="pageMarginVertical">The vertical margin between rows.</param>
-    /// <returns>True if more than one label fits vertically on the page.</returns>
+    /// <returns>True if all labels fit vertically on the page.</returns>
     [Pure]
     public static bool LabelsFitVerticallyOnPage(Length pageHeight, Length labelHeight, int numberOfRows, Length pageMarginTop, Length pageMarginVertical)
     {
@@ -534,7 +534,7 @@ namespace Valrozo.LabelGen.Model
     /// <summary>
     /// Check if all labels fit horizontally on the page.
     /// </summary>
-    /// <returns>True if more than one label fits horizontally on the page.</returns>
+    /// <returns>True if all labels fit horizontally on the page.</returns>
     [Pure]
     private bool LabelsFitHorizontallyOnPage()
     {
@@ -549,7 +549,7 @@ namespace Valrozo.LabelGen.Model
     /// <summary>
     /// Check if all labels fit vertically on the page.
     /// </summary>
-    /// <returns>True if more than one label fits vertically on the page.</returns>
+    /// <returns>True if all labels fit vertically on the page.</returns>
     [Pure]
     private bool LabelsFitVerticallyOnPage()
     {

@@ -7,7 +7,7 @@ using Valrozo.LabelGen.Model;
 namespace Valrozo.LabelGen.Presentation
 {
     /// <summary>
-    /// Label properties for safety labels: the primary language and one checkbox entry per
+    /// Label properties for CLP labels: the primary language and one checkbox entry per
     /// supported secondary language.
     /// </summary>
     public class ClpLabelPropertiesViewModel : LabelPropertiesViewModelWithLanguageBase

@@ -62,7 +62,7 @@ namespace Valrozo.LabelGen.Presentation
     /// <summary>
     /// Gets a value indicating whether if the sentences W selected is added to the end of sentence.
     /// </summary>
-    /// <value>If false the new sentence will replace existing sentence.</value>
+    /// <value>If false the new sentences are separated by a space.</value>
     public bool AddNewLineBetweenSentences
     {
       get

@@ -66,7 +66,7 @@ namespace Valrozo.LabelGen.Presentation
         public string SizeDeltaAsString
         {
             // Positive deltas get an explicit plus sign and values are rounded to one decimal:
-            // size 14.25 against 12 shows "+2.3", size 10 shows "-2".
+            // size 14.25 against 12 shows "+2.2", size 10 shows "-2".
             get { return String.Format("{0}{1}", SizeDelta > 0 ? "+" : String.Empty, Math.Round(SizeDelta, 1)); }
         }
 
