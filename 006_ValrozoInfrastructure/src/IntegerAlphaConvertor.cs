@@ -38,13 +38,13 @@ namespace Valrozo.Infrastructure
             }
             // This is the highest base-26 power not above value. For 27 the ratio is about 1.01,
             // giving 1.
-            var maxPower = (int)Math.Floor(Math.Log10(value) / Math.Log10(26));
+            var maxPower = (int)Math.Floor(Math.Log10(value) / Math.Log10(BaseValue));
             var values = new List<int>(maxPower);
 
             // Get the remainder values
             for (var power = maxPower; power >= 0; power--)
             {
-                var divider = (int)Math.Pow(26, power);
+                var divider = (int)Math.Pow(BaseValue, power);
                 // Plain base-26 digits, most significant first. 27 gives [1, 1], which becomes
                 // "AA".
                 var remainder = value / divider;

@@ -52,7 +52,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
 
             this.documentRepository = documentRepository;
             this.DocumentType = DocumentType.Directive;
-            this.CurrentLanguage = "original";
+            this.CurrentLanguage = TranslatableText.OriginalLanguageCode;
             this.DocumentTranslationItems = new ObservableCollection<TranslationGridRowModel>();
         }
 

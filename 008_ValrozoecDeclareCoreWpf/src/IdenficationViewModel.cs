@@ -63,7 +63,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
 
             // Texts are read and written in this language; changing it later raises no
             // notification, so bound fields keep showing the old language until the next reload.
-            this.CurrentLanguage = "original";
+            this.CurrentLanguage = TranslatableText.OriginalLanguageCode;
 
             // Loading must precede command creation, but the commands do not depend on the loaded
             // data, so nothing reads them during the load.
@@ -400,7 +400,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
             
             // A null property name tells bindings that every property changed, so all texts and
             // the type are re-read for the new declaration.
-            this.NotifyPropertyChanged(null as string);
+            this.NotifyPropertyChanged(null);
         }
         
         private void SelectProductImageCommandOnExecute(EmptyCommandParameter args)

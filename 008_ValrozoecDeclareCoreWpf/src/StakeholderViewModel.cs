@@ -124,7 +124,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
             // Text properties read and write the multilingual value under this key, so it has to
             // be set before the view binds; changing it later does not raise PropertyChanged for
             // the text properties.
-            this.CurrentLanguage = "original";
+            this.CurrentLanguage = TranslatableText.OriginalLanguageCode;
             this.NavigateToUrlCommand = new DelegateCommand<string>(NavigateToUrlCommandOnExecute);
             this.ShowStakeholderManager = new DelegateCommand<EmptyCommandParameter>(this.ShowStakeholderManagerOnExecute);
         }

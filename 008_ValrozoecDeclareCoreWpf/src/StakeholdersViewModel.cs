@@ -40,7 +40,7 @@ namespace Valrozo.ecDeclare.Core.Wpf {
             this.declarationRepository = declarationRepository;
             userSession.CurrentProjectChanged += this.UserSession_CurrentProjectChanged;
             this.container = container;
-            this.CurrentLanguage = "original";
+            this.CurrentLanguage = TranslatableText.OriginalLanguageCode;
             this.LoadAndSetData();
         }
 

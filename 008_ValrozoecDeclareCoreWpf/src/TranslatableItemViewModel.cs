@@ -19,46 +19,46 @@ namespace Valrozo.ecDeclare.Core.Wpf {
         /// </summary>
         public string BulgarianBulgaria {
             get {
-                return this.Item.GetTextWithFallback("bg-BG");
+                return this.Item.GetTextWithFallback(TranslatableText.BulgarianBulgariaLanguageCode);
             }
             set {
-                this.Item.SetText(value, "bg-BG");
+                this.Item.SetText(value, TranslatableText.BulgarianBulgariaLanguageCode);
             }
         }
 
         public string CzeckCzechRepublic {
             get {
-                return this.Item.GetTextWithFallback("cs-CZ");
+                return this.Item.GetTextWithFallback(TranslatableText.CzeckCzechRepublicLanguageCode);
             }
             set {
-                this.Item.SetText(value, "cs-CZ");
+                this.Item.SetText(value, TranslatableText.CzeckCzechRepublicLanguageCode);
             }
         }
 
         public string DanishDenmark {
             get {
-                return this.Item.GetTextWithFallback("da-DK");
+                return this.Item.GetTextWithFallback(TranslatableText.DanishDenmarkLanguageCode);
             }
             set {
-                this.Item.SetText(value, "da-DK");
+                this.Item.SetText(value, TranslatableText.DanishDenmarkLanguageCode);
             }
         }
 
         public string DutchBelgium {
             get {
-                return this.Item.GetTextWithFallback("nl-BE");
+                return this.Item.GetTextWithFallback(TranslatableText.DutchBelgiumLanguageCode);
             }
             set {
-                this.Item.SetText(value, "nl-BE");
+                this.Item.SetText(value, TranslatableText.DutchBelgiumLanguageCode);
             }
         }
 
         public string DutchNetherlands {
             get {
-                return this.Item.GetTextWithFallback("nl-NL");
+                return this.Item.GetTextWithFallback(TranslatableText.DutchNetherlandsLanguageCode);
             }
             set {
-                this.Item.SetText(value, "nl-NL");
+                this.Item.SetText(value, TranslatableText.DutchNetherlandsLanguageCode);
             }
         }
 
@@ -68,100 +68,100 @@ namespace Valrozo.ecDeclare.Core.Wpf {
         /// </summary>
         public string EnglishCyprus {
             get {
-                return this.Item.GetTextWithFallback("en-GB");
+                return this.Item.GetTextWithFallback(TranslatableText.EnglishCyprusLanguageCode);
             }
             set {
-                this.Item.SetText(value, "en-GB");
+                this.Item.SetText(value, TranslatableText.EnglishCyprusLanguageCode);
             }
         }
 
         public string EnglishIreland {
             get {
-                return this.Item.GetTextWithFallback("en-IE");
+                return this.Item.GetTextWithFallback(TranslatableText.EnglishIrelandLanguageCode);
             }
             set {
-                this.Item.SetText(value, "en-IE");
+                this.Item.SetText(value, TranslatableText.EnglishIrelandLanguageCode);
             }
         }
 
         public string EnglishMalta {
             get {
-                return this.Item.GetTextWithFallback("en-GB");
+                return this.Item.GetTextWithFallback(TranslatableText.EnglishMaltaLanguageCode);
             }
             set {
-                this.Item.SetText(value, "en-GB");
+                this.Item.SetText(value, TranslatableText.EnglishMaltaLanguageCode);
             }
         }
 
         public string EnglishUnitedKingdom {
             get {
-                return this.Item.GetTextWithFallback("en-GB");
+                return this.Item.GetTextWithFallback(TranslatableText.EnglishUnitedKingdomLanguageCode);
             }
             set {
-                this.Item.SetText(value, "en-GB");
+                this.Item.SetText(value, TranslatableText.EnglishUnitedKingdomLanguageCode);
             }
         }
 
         public string EstonianEstonia {
             get {
-                return this.Item.GetTextWithFallback("et-EE");
+                return this.Item.GetTextWithFallback(TranslatableText.EstonianEstoniaLanguageCode);
             }
             set {
-                this.Item.SetText(value, "et-EE");
+                this.Item.SetText(value, TranslatableText.EstonianEstoniaLanguageCode);
             }
         }
 
         public string FinnishFinland {
             get {
-                return this.Item.GetTextWithFallback("fi-FI");
+                return this.Item.GetTextWithFallback(TranslatableText.FinnishFinlandLanguageCode);
             }
             set {
-                this.Item.SetText(value, "fi-FI");
+                this.Item.SetText(value, TranslatableText.FinnishFinlandLanguageCode);
             }
         }
 
         public string FrenchBelgium {
             get {
-                return this.Item.GetTextWithFallback("fr-BE");
+                return this.Item.GetTextWithFallback(TranslatableText.FrenchBelgiumLanguageCode);
             }
             set {
-                this.Item.SetText(value, "fr-BE");
+                this.Item.SetText(value, TranslatableText.FrenchBelgiumLanguageCode);
             }
         }
 
         public string FrenchFrance {
             get {
-                return this.Item.GetTextWithFallback("fr-FR");
+                return this.Item.GetTextWithFallback(TranslatableText.FrenchFranceLanguageCode);
             }
             set {
-                this.Item.SetText(value, "fr-FR");
+                this.Item.SetText(value, TranslatableText.FrenchFranceLanguageCode);
             }
         }
 
         public string FrenchLuxembourg {
             get {
-                return this.Item.GetTextWithFallback("fr-LU");
+                return this.Item.GetTextWithFallback(TranslatableText.FrenchLuxembourgLanguageCode);
             }
             set {
-                this.Item.SetText(value, "fr-LU");
+                this.Item.SetText(value, TranslatableText.FrenchLuxembourgLanguageCode);
             }
         }
 
         public string FrenchSwitzerland {
             get {
-                return this.Item.GetTextWithFallback("fr-CH");
+                return this.Item.GetTextWithFallback(TranslatableText.FrenchSwitzerlandLanguageCode);
             }
             set {
-                this.Item.SetText(value, "fr-CH");
+                this.Item.SetText(value, TranslatableText.FrenchSwitzerlandLanguageCode);
             }
         }
 
         public string GermanAustria {
             get {
-                return this.Item.GetTextWithFallback("de-AT");
+                return this.Item.GetTextWithFallback(TranslatableText.GermanAustriaLanguageCode);
             }
             set {
-                this.Item.SetText(value, "de-AT");
+                this.Item.SetText(value, TranslatableText.GermanAustriaLanguageCode);
             }
         }
 
@@ -171,46 +171,46 @@ namespace Valrozo.ecDeclare.Core.Wpf {
         /// </summary>
         public string GermanBelgium {
             get {
-                return this.Item.GetTextWithFallback("de-DE");
+                return this.Item.GetTextWithFallback(TranslatableText.GermanBelgiumLanguageCode);
             }
             set {
-                this.Item.SetText(value, "de-DE");
+                this.Item.SetText(value, TranslatableText.GermanBelgiumLanguageCode);
             }
         }
 
         public string GermanGermany {
             get {
-                return this.Item.GetTextWithFallback("de-DE");
+                return this.Item.GetTextWithFallback(TranslatableText.GermanGermanyLanguageCode);
             }
             set {
-                this.Item.SetText(value, "de-DE");
+                this.Item.SetText(value, TranslatableText.GermanGermanyLanguageCode);
             }
         }
 
         public string GermanLiechtenstein {
             get {
-                return this.Item.GetTextWithFallback("de-LI");
+                return this.Item.GetTextWithFallback(TranslatableText.GermanLiechtensteinLanguageCode);
             }
             set {
-                this.Item.SetText(value, "de-LI");
+                this.Item.SetText(value, TranslatableText.GermanLiechtensteinLanguageCode);
             }
         }
 
         public string GermanLuxembourg {
             get {
-                return this.Item.GetTextWithFallback("de-LU");
+                return this.Item.GetTextWithFallback(TranslatableText.GermanLuxembourgLanguageCode);
             }
             set {
-                this.Item.SetText(value, "de-LU");
+                this.Item.SetText(value, TranslatableText.GermanLuxembourgLanguageCode);
             }
         }
 
         public string GermanSwitzerland {
             get {
-                return this.Item.GetTextWithFallback("de-CH");
+                return this.Item.GetTextWithFallback(TranslatableText.GermanSwitzerlandLanguageCode);
             }
             set {
-                this.Item.SetText(value, "de-CH");
+                this.Item.SetText(value, TranslatableText.GermanSwitzerlandLanguageCode);
             }
         }
 
@@ -219,37 +219,37 @@ namespace Valrozo.ecDeclare.Core.Wpf {
         /// </summary>
         public string GreekCyprus {
             get {
-                return this.Item.GetTextWithFallback("el-GR");
+                return this.Item.GetTextWithFallback(TranslatableText.GreekCyprusLanguageCode);
             }
             set {
-                this.Item.SetText(value, "el-GR");
+                this.Item.SetText(value, TranslatableText.GreekCyprusLanguageCode);
             }
         }
 
         public string GreekGreece {
             get {
-                return this.Item.GetTextWithFallback("el-GR");
+                return this.Item.GetTextWithFallback(TranslatableText.GreekGreeceLanguageCode);
             }
             set {
-                this.Item.SetText(value, "el-GR");
+                this.Item.SetText(value, TranslatableText.GreekGreeceLanguageCode);
             }
         }
 
         public string HungarianHungary {
             get {
-                return this.Item.GetTextWithFallback("hu-HU");
+                return this.Item.GetTextWithFallback(TranslatableText.HungarianHungaryLanguageCode);
             }
             set {
-                this.Item.SetText(value, "hu-HU");
+                this.Item.SetText(value, TranslatableText.HungarianHungaryLanguageCode);
             }
         }
 
         public string IcelandicIceland {
             get {
-                return this.Item.GetTextWithFallback("is-IS");
+                return this.Item.GetTextWithFallback(TranslatableText.IcelandicIcelandLanguageCode);
             }
             set {
-                this.Item.SetText(value, "is-IS");
+                this.Item.SetText(value, TranslatableText.IcelandicIcelandLanguageCode);
             }
         }
 
@@ -259,10 +259,10 @@ namespace Valrozo.ecDeclare.Core.Wpf {
         /// </summary>
         public string IrishIreland {
             get {
-                return this.Item.GetTextWithFallback("en-IE");
+                return this.Item.GetTextWithFallback(TranslatableText.IrishIrelandLanguageCode);
             }
             set {
-                this.Item.SetText(value, "en-IE");
+                this.Item.SetText(value, TranslatableText.IrishIrelandLanguageCode);
             }
         }
 
@@ -273,19 +273,19 @@ namespace Valrozo.ecDeclare.Core.Wpf {
 
         public string ItalianItaly {
             get {
-                return this.Item.GetTextWithFallback("it-IT");
+                return this.Item.GetTextWithFallback(TranslatableText.ItalianItalyLanguageCode);
             }
             set {
-                this.Item.SetText(value, "it-IT");
+                this.Item.SetText(value, TranslatableText.ItalianItalyLanguageCode);
             }
         }
 
         public string ItalianSwitzerland {
             get {
-                return this.Item.GetTextWithFallback("it-CH");
+                return this.Item.GetTextWithFallback(TranslatableText.ItalianSwitzerlandLanguageCode);
             }
             set {
-                this.Item.SetText(value, "it-CH");
+                this.Item.SetText(value, TranslatableText.ItalianSwitzerlandLanguageCode);
             }
         }
 
@@ -296,28 +296,28 @@ namespace Valrozo.ecDeclare.Core.Wpf {
 
         public string LatvianLatvia {
             get {
-                return this.Item.GetTextWithFallback("lv-LV");
+                return this.Item.GetTextWithFallback(TranslatableText.LatvianLatviaLanguageCode);
             }
             set {
-                this.Item.SetText(value, "lv-LV");
+                this.Item.SetText(value, TranslatableText.LatvianLatviaLanguageCode);
             }
         }
 
         public string LithuanianLithuania {
             get {
-                return this.Item.GetTextWithFallback("lt-LT");
+                return this.Item.GetTextWithFallback(TranslatableText.LithuanianLithuaniaLanguageCode);
             }
             set {
-                this.Item.SetText(value, "lt-LT");
+                this.Item.SetText(value, TranslatableText.LithuanianLithuaniaLanguageCode);
             }
         }
 
         public string MaltaMaltese {
             get {
-                return this.Item.GetTextWithFallback("en-GB");
+                return this.Item.GetTextWithFallback(TranslatableText.MaltaMalteseLanguageCode);
             }
             set {
-                this.Item.SetText(value, "en-GB");
+                this.Item.SetText(value, TranslatableText.MaltaMalteseLanguageCode);
             }
         }
 
@@ -326,10 +326,10 @@ namespace Valrozo.ecDeclare.Core.Wpf {
         /// </summary>
         public string NorwegianNorway {
             get {
-                return this.Item.GetTextWithFallback("nn-NO");
+                return this.Item.GetTextWithFallback(TranslatableText.NorwegianNorwayLanguageCode);
             }
             set {
-                this.Item.SetText(value, "nn-NO");
+                this.Item.SetText(value, TranslatableText.NorwegianNorwayLanguageCode);
             }
         }
 
@@ -339,37 +339,37 @@ namespace Valrozo.ecDeclare.Core.Wpf {
         /// </summary>
         public string Original {
             get {
-                return this.Item.GetTextWithFallback("original");
+                return this.Item.GetTextWithFallback(TranslatableText.OriginalLanguageCode);
             }
             set {
-                this.Item.SetText(value, "original");
+                this.Item.SetText(value, TranslatableText.OriginalLanguageCode);
             }
         }
 
         public string PolishPoland {
             get {
-                return this.Item.GetTextWithFallback("pl-PL");
+                return this.Item.GetTextWithFallback(TranslatableText.PolishPolandLanguageCode);
             }
             set {
-                this.Item.SetText(value, "pl-PL");
+                this.Item.SetText(value, TranslatableText.PolishPolandLanguageCode);
             }
         }
 
         public string PortuguesePortogal {
             get {
-                return this.Item.GetTextWithFallback("pt-PT");
+                return this.Item.GetTextWithFallback(TranslatableText.PortuguesePortogalLanguageCode);
             }
             set {
-                this.Item.SetText(value, "pt-PT");
+                this.Item.SetText(value, TranslatableText.PortuguesePortogalLanguageCode);
             }
         }
 
         public string RomanianRomania {
             get {
-                return this.Item.GetTextWithFallback("ro-RO");
+                return this.Item.GetTextWithFallback(TranslatableText.RomanianRomaniaLanguageCode);
             }
             set {
-                this.Item.SetText(value, "ro-RO");
+                this.Item.SetText(value, TranslatableText.RomanianRomaniaLanguageCode);
             }
         }
 
@@ -380,46 +380,46 @@ namespace Valrozo.ecDeclare.Core.Wpf {
 
         public string SlovakSlovakia {
             get {
-                return this.Item.GetTextWithFallback("sk-SK");
+                return this.Item.GetTextWithFallback(TranslatableText.SlovakSlovakiaLanguageCode);
             }
             set {
-                this.Item.SetText(value, "sk-SK");
+                this.Item.SetText(value, TranslatableText.SlovakSlovakiaLanguageCode);
             }
         }
 
         public string SlovenianSlovenia {
             get {
-                return this.Item.GetTextWithFallback("sl-SI");
+                return this.Item.GetTextWithFallback(TranslatableText.SlovenianSloveniaLanguageCode);
             }
             set {
-                this.Item.SetText(value, "sl-SI");
+                this.Item.SetText(value, TranslatableText.SlovenianSloveniaLanguageCode);
             }
         }
 
         public string SpanishSpain {
             get {
-                return this.Item.GetTextWithFallback("es-ES");
+                return this.Item.GetTextWithFallback(TranslatableText.SpanishSpainLanguageCode);
             }
             set {
-                this.Item.SetText(value, "es-ES");
+                this.Item.SetText(value, TranslatableText.SpanishSpainLanguageCode);
             }
         }
 
         public string SwedishFinland {
             get {
-                return this.Item.GetTextWithFallback("sv-FI");
+                return this.Item.GetTextWithFallback(TranslatableText.SwedishFinlandLanguageCode);
             }
             set {
-                this.Item.SetText(value, "sv-FI");
+                this.Item.SetText(value, TranslatableText.SwedishFinlandLanguageCode);
             }
         }
 
         public string SwedishSweden {
             get {
-                return this.Item.GetTextWithFallback("sv-SE");
+                return this.Item.GetTextWithFallback(TranslatableText.SwedishSwedenLanguageCode);
             }
             set {
-                this.Item.SetText(value, "sv-SE");
+                this.Item.SetText(value, TranslatableText.SwedishSwedenLanguageCode);
             }
         }
 
@@ -430,10 +430,10 @@ namespace Valrozo.ecDeclare.Core.Wpf {
 
         public string TurkishTurkey {
             get {
-                return this.Item.GetTextWithFallback("tr-TR");
+                return this.Item.GetTextWithFallback(TranslatableText.TurkishTurkeyLanguageCode);
             }
             set {
-                this.Item.SetText(value, "tr-TR");
+                this.Item.SetText(value, TranslatableText.TurkishTurkeyLanguageCode);
             }
         }
     }
