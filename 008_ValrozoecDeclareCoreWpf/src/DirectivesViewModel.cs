@@ -194,12 +194,12 @@ namespace Valrozo.ecDeclare.Core.Wpf
                 foreach (Directive item in documentRepository.LoadApplicationDefined(DocumentType))
                 {
                     if (!SelectedDirectives.Any(x => x.Id == item.Id))
-                        AvailableDirectives.Add((Directive)item);
+                        AvailableDirectives.Add(item);
                 }
-                foreach (Directive itm in documentRepository.LoadUserDefined(DocumentType))
+                foreach (Directive item in documentRepository.LoadUserDefined(DocumentType))
                 {
-                    if (!SelectedDirectives.Any(x => x.Id == itm.Id))
-                        AvailableDirectives.Add((Directive)itm);
+                    if (!SelectedDirectives.Any(x => x.Id == item.Id))
+                        AvailableDirectives.Add(item);
                 }
             }
         }

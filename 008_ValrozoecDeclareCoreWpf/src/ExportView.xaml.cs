@@ -47,11 +47,11 @@ namespace Valrozo.ecDeclare.Core.Wpf
             {
                 // Toggles the language row's Selected flag; rows bound to anything but a
                 // LanguageViewModel are left unchanged.
-                LanguageViewModel viewmodel = gridrow.DataContext as LanguageViewModel;
+                LanguageViewModel languageViewModel = gridrow.DataContext as LanguageViewModel;
 
-                if (viewmodel != null)
+                if (languageViewModel != null)
                 {
-                    viewmodel.Selected = !viewmodel.Selected;
+                    languageViewModel.Selected = !languageViewModel.Selected;
                 }
             }
         }

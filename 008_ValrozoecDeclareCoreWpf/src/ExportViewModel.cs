@@ -399,8 +399,8 @@ namespace Valrozo.ecDeclare.Core.Wpf
                 // ToArray takes a snapshot so that removing entries does not change the sequence
                 // being enumerated; the plain language collection is rebuilt for every selected
                 // entry.
-                var containLanguages = this.declaration.ExportOptions.ExportLanguages.Where(x => !Language.CreateCollection().Any(y => y.CultureInfo.Name == x.CultureInfo.Name)).ToArray();
-                Array.ForEach(containLanguages, x => this.declaration.ExportOptions.ExportLanguages.Remove(x));
+                var countrySpecificLanguages = this.declaration.ExportOptions.ExportLanguages.Where(x => !Language.CreateCollection().Any(y => y.CultureInfo.Name == x.CultureInfo.Name)).ToArray();
+                Array.ForEach(countrySpecificLanguages, x => this.declaration.ExportOptions.ExportLanguages.Remove(x));
             }
         }
 

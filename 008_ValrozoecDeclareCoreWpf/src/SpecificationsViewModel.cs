@@ -156,9 +156,9 @@ namespace Valrozo.ecDeclare.Core.Wpf
             }
             else if (e.Action == NotifyCollectionChangedAction.Remove)
             {
-                foreach (var newItem in e.OldItems)
+                foreach (var oldItem in e.OldItems)
                 {
-                    this.declaration.Specifications.Remove(newItem as Specification);
+                    this.declaration.Specifications.Remove(oldItem as Specification);
                 }
             }
             else if (e.Action == NotifyCollectionChangedAction.Reset)
@@ -248,7 +248,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
                 this.FillAvailableSpecificationCollection();
             }
 
-            this.NotifyPropertyChanged(null as string);
+            this.NotifyPropertyChanged(null);
         }
 
         private bool RemoveItemCommandOnCanExecute(EmptyCommandParameter args)

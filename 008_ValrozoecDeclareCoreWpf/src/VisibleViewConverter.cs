@@ -12,10 +12,10 @@ namespace Valrozo.ecDeclare.Core.Wpf
     {
         public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
-            var visibility = (VisibleView) value;
+            var visibleView = (VisibleView) value;
             var param = (string) parameter;
 
-            if (visibility.ToString() == param)
+            if (visibleView.ToString() == param)
             {
                 return Visibility.Visible;
             }

@@ -180,9 +180,9 @@ namespace Valrozo.ecDeclare.Reporting
             return value / scale;
         }
 
-        private static double CalculateScale(double value1, double value2)
+        private static double CalculateScale(double size, double maximum)
         {
-            return value1 / value2;
+            return size / maximum;
         }
 
         /// <summary>
@@ -201,17 +201,17 @@ namespace Valrozo.ecDeclare.Reporting
                 maximumHeight = originalHeight;
 
             var convertedSize = new Size();
-            double ratio1 = CalculateScale(originalWidth, maximumWidth);
-            double ratio2 = CalculateScale(originalHeight, maximumHeight);
+            double widthRatio = CalculateScale(originalWidth, maximumWidth);
+            double heightRatio = CalculateScale(originalHeight, maximumHeight);
 
-            if (ratio1 >= ratio2)
+            if (widthRatio >= heightRatio)
             {
                 convertedSize.Width = Convert.ToInt32(maximumWidth);
-                convertedSize.Height = Convert.ToInt32(ApplyScaleToValue(originalHeight, ratio1));
+                convertedSize.Height = Convert.ToInt32(ApplyScaleToValue(originalHeight, widthRatio));
             }
             else
             {
-                convertedSize.Width = Convert.ToInt32(ApplyScaleToValue(originalWidth, ratio2));
+                convertedSize.Width = Convert.ToInt32(ApplyScaleToValue(originalWidth, heightRatio));
                 convertedSize.Height = Convert.ToInt32(maximumHeight);
             }
 
@@ -251,8 +251,8 @@ namespace Valrozo.ecDeclare.Reporting
                     if (!string.IsNullOrEmpty(mergefieldText))
                     {
                         // Split() with no arguments splits on any whitespace, and repeated spaces
-                        // give empty entries. So parts[3] is the name only when the code has a
-                        // single leading space, as in " MERGEFIELD Name" which splits to "", "",
+                        // give empty entries. So parts[3] is the name only when the code has two
+                        // leading spaces, as in "  MERGEFIELD Name" which splits to "", "",
                         // "MERGEFIELD", "Name". An empty parts[3] is skipped by the check that
                         // follows.
                         string[] parts = mergefieldText.Split();
@@ -490,9 +490,9 @@ namespace Valrozo.ecDeclare.Reporting
                 }
             }
 
-            foreach (Node paragraph in pendingRemovals)
+            foreach (Node node in pendingRemovals)
             {
-                paragraph.Remove();
+                node.Remove();
             }
 
             // Merge Sections with the same page styles that Aspose.Words cannot merge automatically because of duplicate paragraph in section body.
@@ -635,7 +635,7 @@ namespace Valrozo.ecDeclare.Reporting
         private class DocumentMailMergeDataSource<T> : IMailMergeDataSource
             where T : Valrozo.ecDeclare.Model.DocumentBase
         {
-            private readonly ICollection<T> directives;
+            private readonly ICollection<T> documents;
 
             private readonly string languageCode;
 
@@ -654,7 +654,7 @@ namespace Valrozo.ecDeclare.Reporting
                 if (string.IsNullOrEmpty(languageCode)) throw new ArgumentException("languageCode is null or empty.", "languageCode");
 
                 this.tableName = tableName;
-                directives = documents;
+                this.documents = documents;
                 this.languageCode = languageCode;
             }
 
@@ -665,7 +665,7 @@ namespace Valrozo.ecDeclare.Reporting
 
             private bool IsEndOfFile
             {
-                get { return recordIndex >= directives.Count; }
+                get { return recordIndex >= documents.Count; }
             }
 
             public IMailMergeDataSource GetChildDataSource(string tableName)
@@ -681,13 +681,13 @@ namespace Valrozo.ecDeclare.Reporting
                 switch (fieldName ?? string.Empty)
                 {
                     case "Number":
-                        fieldValue = directives.ElementAt(recordIndex).GetTitleNumber(languageCode);
+                        fieldValue = documents.ElementAt(recordIndex).GetTitleNumber(languageCode);
                         return true;
                     case "Title":
-                    if (directives.ElementAt(recordIndex).TitleText != null)
+                    if (documents.ElementAt(recordIndex).TitleText != null)
                     {
-                        fieldValue = directives.ElementAt(recordIndex).TitleText.GetTextWithFallback(languageCode);
-                        string alternativeNumberText = directives.ElementAt(recordIndex).AlternativeNumber != null ? directives.ElementAt(recordIndex).AlternativeNumber.GetTextWithFallback(languageCode) : null;
+                        fieldValue = documents.ElementAt(recordIndex).TitleText.GetTextWithFallback(languageCode);
+                        string alternativeNumberText = documents.ElementAt(recordIndex).AlternativeNumber != null ? documents.ElementAt(recordIndex).AlternativeNumber.GetTextWithFallback(languageCode) : null;
                         if (!string.IsNullOrEmpty(alternativeNumberText))
                         {
                             fieldValue = string.Format("{0} [{1}]", fieldValue, alternativeNumberText);
@@ -698,9 +698,9 @@ namespace Valrozo.ecDeclare.Reporting
 
                     break;
                     case "OJ":
-                        if (directives.ElementAt(recordIndex).PublicationNumber != null)
+                        if (documents.ElementAt(recordIndex).PublicationNumber != null)
                         {
-                            fieldValue = directives.ElementAt(recordIndex).PublicationNumber.GetTextWithFallback(languageCode);
+                            fieldValue = documents.ElementAt(recordIndex).PublicationNumber.GetTextWithFallback(languageCode);
                             return true;
                         }
                         break;

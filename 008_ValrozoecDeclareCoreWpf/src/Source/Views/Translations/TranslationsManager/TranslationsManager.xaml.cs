@@ -75,7 +75,7 @@ namespace Valrozo.ecDeclare.Core.Wpf.Source.Views.Translations.TranslationsManag
       this.userSession = userSession;
       // Software rendering is set on Loaded, not here, because the window has no HwndSource until
       // it is shown.
-      this.Loaded += StakholdersManagerWindow_Loaded;
+      this.Loaded += TranslationsManager_Loaded;
     }
 
     #endregion // Construction
@@ -91,7 +91,7 @@ namespace Valrozo.ecDeclare.Core.Wpf.Source.Views.Translations.TranslationsManag
     /// <param name="e">
     /// The event args.
     /// </param>
-    private void StakholdersManagerWindow_Loaded(object sender, RoutedEventArgs e)
+    private void TranslationsManager_Loaded(object sender, RoutedEventArgs e)
     {
       // The cast to HwndSource holds only once the window is on screen; before Loaded,
       // PresentationSource.FromVisual gives no source to set the render mode on.
