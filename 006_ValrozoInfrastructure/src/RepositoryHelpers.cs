@@ -242,8 +242,7 @@ namespace Valrozo.Infrastructure
                 return ReadValueAsBoolean(null);
             }
 
-            XElement nameElement = element.Element(name);
-            return ReadValueAsBoolean(nameElement);
+            return ReadValueAsBoolean(element.Element(name));
         }
 
         /// <summary>

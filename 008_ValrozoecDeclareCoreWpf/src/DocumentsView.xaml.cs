@@ -42,7 +42,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
             
             // The focused row is cast with "as", so a row that is not a Specification, or no row,
             // leaves the selection null rather than throwing.
-            Specification document = tv.Grid.GetRow((int)e.RowData.RowHandle.Value) as Specification;
+            Specification document = tv.Grid.GetRow(e.RowData.RowHandle.Value) as Specification;
 
             if(tv.Name == "AvailableView")
                 viewModel.SelectedInAvailableSpecifications = document;

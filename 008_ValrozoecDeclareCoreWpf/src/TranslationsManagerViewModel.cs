@@ -222,7 +222,7 @@ namespace Valrozo.ecDeclare.Core.Wpf
             this.LanguagesCollection = new ReadOnlyCollection<LanguageViewModel>(
                 newLanguagesList.OrderBy(x => x.DisplayName).ToArray());
 
-            this.NotifyPropertyChanged(null as string);
+            this.NotifyPropertyChanged(null);
         }
 
         /// <summary>
