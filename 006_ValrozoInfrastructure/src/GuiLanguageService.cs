@@ -53,8 +53,7 @@ namespace Valrozo.Infrastructure
 
             if (!string.IsNullOrEmpty(selectedGuiLanguage))
             {
-                // An unknown culture name throws here, which is the InvalidOperationException case
-                // listed in the header.
+                // An unknown culture name throws CultureNotFoundException here.
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo(selectedGuiLanguage);
             }
 

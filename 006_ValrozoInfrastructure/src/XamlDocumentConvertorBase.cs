@@ -169,8 +169,8 @@ namespace Valrozo.Infrastructure
             this.ProcessChilds(sourceDocument.Root);
             this.OnRootEnd(sourceDocument.Root);
 
-            // StartedLists is cleared only after ConvertedValue is set, so subclasses must finish
-            // their output in OnRootEnd.
+            // Subclasses set ConvertedValue in their Teardown override; the base Teardown only
+            // clears StartedLists.
             this.Teardown();
 
             return this.ConvertedValue;

@@ -57,8 +57,7 @@ namespace Valrozo.ecDeclare.Reporting
             this.waitService = waitService;
             this.printDialogService = printDialogService;
 
-            // Overwrite prompt is set before Configure so the "reportfile" configuration starts
-            // with it.
+            // Overwrite prompt is set here, since Configure leaves it as it is.
             this.saveFileService.OverwritePrompt = true;
 
             // The report folder is created up front so later saves and lookups find it.
