@@ -105,26 +105,19 @@ namespace Valrozo.ecDeclare.Infrastructure.Repositories
 
             // Any exception during the build or the save is passed on to the caller, so a failed
             // write is not mistaken for success.
-            try
-            {
-                // Only valid documents are written. AlternativeNumber is written only for
-                // standards.
-                new XDocument(new XElement("Items",
-                                           from document in documents
-                                           where document.IsValid
-                                           select
-                                               new XElement("Item", document.Id.CreateXAttribute("id"),
-                                                            document.TitleNumber.CreateXElement("TitleNumber"),
-                                                            document.TitleText.CreateXElement("TitleText"),
-                                                            document.PublicationNumber.CreateXElement("PublicationNumber"),
-                                                            document is Standard
-                                                                ? document.AlternativeNumber.CreateXElement("AlternativeNumber")
-                                                                : null))).Save(path);
-            }
-            catch
-            {
-                throw;
-            }
+            // Only valid documents are written. AlternativeNumber is written only for
+            // standards.
+            new XDocument(new XElement("Items",
+                                       from document in documents
+                                       where document.IsValid
+                                       select
+                                           new XElement("Item", document.Id.CreateXAttribute("id"),
+                                                        document.TitleNumber.CreateXElement("TitleNumber"),
+                                                        document.TitleText.CreateXElement("TitleText"),
+                                                        document.PublicationNumber.CreateXElement("PublicationNumber"),
+                                                        document is Standard
+                                                            ? document.AlternativeNumber.CreateXElement("AlternativeNumber")
+                                                            : null))).Save(path);
         }
 
         private static DocumentBase CreateNewItem(DocumentType documentType, XElement item)
