@@ -94,9 +94,10 @@ namespace Valrozo.LabelGen.Model
         /// </param>
         public new void Add(T item)
         {
-            // Only this Add subscribes and only this Remove unsubscribes. Being declared with new
-            // rather than as overrides, they run only when called through this type. Insert, the
-            // indexer, Clear, RemoveAt and calls through a base-class reference bypass them.
+            // Only this Add subscribes. Being declared with new rather than as an override, it runs
+            // only when called through this type; Insert, the indexer and calls through a
+            // base-class reference bypass it. Every removal unsubscribes, in RemoveItem,
+            // SetItem and ClearItems.
             // Adding the same item twice subscribes twice, so each change raises
             // CollectionItemChanged twice.
             if (item is INotifyPropertyChanged)
@@ -115,15 +116,40 @@ namespace Valrozo.LabelGen.Model
         /// </param>
         public new bool Remove(T item)
         {
-            // The handler is detached even when the item is not in the collection and base.Remove
-            // returns false. For a duplicated item, one subscription and one occurrence are
-            // removed together, so the remaining copy stays subscribed once.
+            // base.Remove passes through RemoveItem, which detaches the handler. For a duplicated
+            // item, one subscription and one occurrence are removed together, so the remaining
+            // copy stays subscribed once.
+            return base.Remove(item);
+        }
+
+        protected override void RemoveItem(int index)
+        {
+            Unsubscribe(this[index]);
+            base.RemoveItem(index);
+        }
+
+        protected override void SetItem(int index, T item)
+        {
+            Unsubscribe(this[index]);
+            base.SetItem(index, item);
+        }
+
+        protected override void ClearItems()
+        {
+            foreach (T item in this)
+            {
+                Unsubscribe(item);
+            }
+
+            base.ClearItems();
+        }
+
+        private void Unsubscribe(T item)
+        {
             if (item is INotifyPropertyChanged)
             {
                 (item as INotifyPropertyChanged).PropertyChanged -= OnItemPropertyChanged;
             }
-
-            return base.Remove(item);
         }
 
         /// <summary>

@@ -482,12 +482,13 @@ namespace Valrozo.LabelGen.Model
         return this;
       }
 
-      // If the page margin already covers the printer margin, this difference is zero or negative.
-      var diffInHorizontal = printerMarginHorizontal.ValueInMeters - this.PageMarginLeft.ValueInMeters;
-      var diffInVertical = printerMarginVertical.ValueInMeters - this.PageMarginTop.ValueInMeters;
+      // Each label padding becomes the larger of its own value and the part of the printer margin
+      // that the page margin does not cover, so a side that already fits keeps its padding.
+      var diffInHorizontal = Math.Max(this.LabelPaddingLeft.ValueInMeters, printerMarginHorizontal.ValueInMeters - this.PageMarginLeft.ValueInMeters);
+      var diffInVertical = Math.Max(this.LabelPaddingTop.ValueInMeters, printerMarginVertical.ValueInMeters - this.PageMarginTop.ValueInMeters);
 
-      var newPageMarginHorizontal = printerMarginHorizontal.ValueInMeters - this.PageMarginLeft.ValueInMeters;
-      var newPageMarginVertical = printerMarginVertical.ValueInMeters - this.PageMarginTop.ValueInMeters;
+      var newPageMarginHorizontal = Math.Max(this.LabelPaddingRight.ValueInMeters, printerMarginHorizontal.ValueInMeters - this.PageMarginLeft.ValueInMeters);
+      var newPageMarginVertical = Math.Max(this.LabelPaddingBottom.ValueInMeters, printerMarginVertical.ValueInMeters - this.PageMarginTop.ValueInMeters);
       try
       {
         // The constructor runs every validation again, so the adjusted values must still pass all

@@ -374,6 +374,11 @@ namespace Valrozo.ecDeclare.Core.Wpf
 
         private void SelectBusinessLogoImageCommandOnExecute(EmptyCommandParameter args)
         {
+            if (declaration == null)
+            {
+                return;
+            }
+
             var showResult = ShowFileDialogForImageSelection();
             // showResult is a nullable bool, so a cancelled dialog (false) and a dialog that never
             // showed (null) are both skipped.
@@ -405,6 +410,11 @@ namespace Valrozo.ecDeclare.Core.Wpf
 
         private void SelectSignatureImageCommandOnExecute(EmptyCommandParameter args)
         {
+            if (declaration == null)
+            {
+                return;
+            }
+
             var showResult = ShowFileDialogForImageSelection();
             if (showResult == true && File.Exists(openFileService.FileName))
             {

@@ -40,6 +40,23 @@ namespace Valrozo.Tests.LabelGenEditors
         }
 
         [Fact]
+        public void ASubstanceTakenOutOfAMixtureNoLongerChangesIt()
+        {
+            var first = new ClpSubstanceIdentificationData(new TranslatableText(), "1");
+            var second = new ClpSubstanceIdentificationData(new TranslatableText(), "2");
+            var mixture = new ClpProductIdentificationsData("clp", new TranslatableText(), new[] { first, second });
+            mixture.Substances.RemoveAt(0);
+            mixture.Substances.Clear();
+            var changed = new List<string>();
+            mixture.PropertyChanged += (s, e) => changed.Add(e.PropertyName);
+
+            first.Number = "10";
+            second.Number = "20";
+
+            Assert.Empty(changed);
+        }
+
+        [Fact]
         public void TextIsEditedInTwoLanguages()
         {
             var name = new TranslatableText();

@@ -51,6 +51,11 @@ namespace Valrozo.Tests.LabelGenOutput
             Assert.NotSame(template, adjusted);
             Assert.True(adjusted.FitsOnPageImageableArea(Mm(5), Mm(4)));
             Assert.Equal(template.Id, adjusted.Id);
+
+            // Only the horizontal printer margin is exceeded: the top and bottom keep their padding.
+            PrintPageConfiguration wideMargins = Template(2, 100, 2, 6, 1).TryToAdjustToPageImageableArea(Mm(5), Mm(4));
+            Assert.True(wideMargins.FitsOnPageImageableArea(Mm(5), Mm(4)));
+            Assert.Equal(Mm(1).ValueInMeters, wideMargins.LabelPaddingTop.ValueInMeters, 9);
         }
 
         [Fact]

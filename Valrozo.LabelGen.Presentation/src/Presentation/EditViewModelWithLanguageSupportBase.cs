@@ -24,8 +24,8 @@ namespace Valrozo.LabelGen.Presentation
                 if (editedViewClient != null)
                 {
                     // Selects the language matching the view client's display language. The source
-                    // must implement IList<Language>; if no code matches, the result is null, and
-                    // the selection setter would then throw.
+                    // must implement IList<Language>; if no code matches, no language is selected
+                    // and the view client keeps its display language.
                     SelectedLanguageInView = (Languages.SourceCollection as IList<Language>)
                         .FirstOrDefault(item => item.LanguageCode == EditedViewClient.DisplayLanguage);
                 }
@@ -64,9 +64,14 @@ namespace Valrozo.LabelGen.Presentation
                 {
                     selectedLanguageInView = value;
                     // Pushes the choice to the view client before the subclass hook and the
-                    // notification run, so both see the new display language.
-                    EditedViewClient.SetDisplayLanguage(value.LanguageCode);
-					DoOnSelectedLanguageInViewChanged();
+                    // notification run, so both see the new display language. No language leaves
+                    // the view client and the subclass as they were.
+                    if (value != null)
+                    {
+                        EditedViewClient.SetDisplayLanguage(value.LanguageCode);
+                        DoOnSelectedLanguageInViewChanged();
+                    }
+
                     FirePropertyChanged("SelectedLanguageInView");
                 }
             }
