@@ -108,22 +108,11 @@ namespace Valrozo.LabelGen.Model
             base.Add(item);
         }
 
-        /// <summary>
-        ///   Removes the first occurrence of the specified item from this collection.
-        /// </summary>
-        /// <param name="item">
-        ///   The item to be removed.
-        /// </param>
-        public new bool Remove(T item)
-        {
-            // base.Remove passes through RemoveItem, which detaches the handler. For a duplicated
-            // item, one subscription and one occurrence are removed together, so the remaining
-            // copy stays subscribed once.
-            return base.Remove(item);
-        }
-
         protected override void RemoveItem(int index)
         {
+            // Remove, RemoveAt and calls through a base-class reference all pass through here. For
+            // a duplicated item, one subscription and one occurrence are removed together, so the
+            // remaining copy stays subscribed once.
             Unsubscribe(this[index]);
             base.RemoveItem(index);
         }
